@@ -1,0 +1,16 @@
+using Waiter.Mobile.Core.Infrastructure.Logging;
+using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.ViewModels;
+
+namespace WaiterAndroid.UI.Pages.OrderPage.TableService
+{
+    /// <summary>
+    /// Table-order screen bound to the additional-order view model, logging under its own type.
+    /// </summary>
+    public class AdditionalOrderFragment : TableOrderFragment<AdditionalOrderViewModel>
+    {
+        public AdditionalOrderFragment()
+            : base(LogHost.GetLogger<AdditionalOrderFragment>())
+        {
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Microsoft.Extensions.Logging;
+using Waiter.Mobile.Core.Infrastructure.Logging;
+using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.ViewModels;
+
+namespace WaiterAndroid.UI.Pages.OrderPage.TableService
+{
+    /// <summary>
+    /// Table-service order screen bound to InstaceTableOrderViewModel; all behaviour comes from
+    /// TableOrderFragment.
+    /// </summary>
+    public class InstanceOrderFragment : TableOrderFragment<InstaceTableOrderViewModel>
+    {
+        public InstanceOrderFragment() : base(LogHost.GetLogger<InstanceOrderFragment>())
+        {
+        }
+    }
+}

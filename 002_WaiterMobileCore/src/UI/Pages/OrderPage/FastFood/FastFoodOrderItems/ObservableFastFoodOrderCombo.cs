@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.ViewModels;
+using Waiter.Mobile.Core.UI.Pages.OrderPage.OrderItems;
+using Waiter.Shared.Domain.OrderAggregate;
+using Waiter.Shared.Enums;
+
+namespace Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.FastFoodOrderItems
+{
+    public class ObservableFastFoodOrderCombo(IFastFoodOrderViewModel viewModel, OrderCombo orderCombo)
+        : ObservableOrderCombo(viewModel, orderCombo)
+    {
+        private readonly IFastFoodOrderViewModel _viewModel = viewModel;
+
+        public override bool IsCourseVisible => false;
+
+        /// <summary>
+        /// Rebuilds every skeleton product under a new Id with status New and cleared cooking,
+        /// print and serve times. Skeleton keys and the combo's own Id stay the same as in the
+        /// source.
+        /// </summary>
+        protected override ObservableFastFoodOrderCombo Copy()
+        {
+            var newOrderCombo = new Dictionary<Guid, OrderProduct>();
+
+            foreach (var orderProductKeyValuePair in OrderCombo.Skeleton)
+            {
+                // Runs on the source entry before the copy is built, so the copied Course is
+                // whatever this call left on it.
+                ViewModel.SetCourseForNewProduct(orderProductKeyValuePair.Value);
+
+                newOrderCombo.Add(orderProductKeyValuePair.Key,
+                    new OrderProduct(Guid.NewGuid(), orderProductKeyValuePair.Value.Product)
+                    {
+                        Amount = orderProductKeyValuePair.Value.Amount,
+                        Size = orderProductKeyValuePair.Value.Size,
+                        Modifiers = orderProductKeyValuePair.Value.Modifiers.Select(x => x with { Id = Guid.NewGuid() }).ToList(),
+                        PriceDto = orderProductKeyValuePair.Value.PriceDto,
+                        Status = OrderItemStatusInternal.New,
+                        Deleted = orderProductKeyValuePair.Value.Deleted,
+                        Comment = orderProductKeyValuePair.Value.Comment,
+                        CookingFinishTime = default,
+                        CookingStartTime = default,
+                        Course = orderProductKeyValuePair.Value.Course,
+                        PrintTime = default,
+                        ServeTime = default
+                    });
+            }
+
+            // Amount, Price, Name and SourceActionId are taken from the source combo unchanged.
+            var newOrderComboCopy = new OrderCombo(OrderCombo.Id)
+            {
+                Amount = OrderCombo.Amount,
+                Price = OrderCombo.Price,
+                Name = OrderCombo.Name,
+                SourceActionId = OrderCombo.SourceActionId,
+                Skeleton = newOrderCombo
+            };
+
+            return new ObservableFastFoodOrderCombo(_viewModel, newOrderComboCopy);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+
+namespace Waiter.Shared.Network.DTO.MobileNotifications
+{
+    /// <summary>
+    ///     Dishes back in stock notification message.
+    /// </summary>
+    /// <param name="UserId">Id of the user.</param>
+    /// <param name="DepartmentId">Id of the department.</param>
+    /// <param name="Dishes">List of dishes being back in stock.</param>
+    public record DishesBackInStockNotificationDto(Guid UserId, Guid DepartmentId, IReadOnlyList<string> Dishes)
+        : MobileNotificationBaseDto(
+            UserId,
+            DepartmentId);
+}
