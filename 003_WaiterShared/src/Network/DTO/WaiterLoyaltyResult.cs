@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Waiter.Shared.Domain;
+using Waiter.Shared.Network.DTO.LegacyLoyalty;
 
 namespace Waiter.Shared.Network.DTO
 {

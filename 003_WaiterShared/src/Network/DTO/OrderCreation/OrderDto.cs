@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using Waiter.Shared.ValidationAttributes;
+using LengthAttribute = Waiter.Shared.ValidationAttributes.LengthAttribute;
 
 namespace Waiter.Shared.Network.DTO.OrderCreation
 {

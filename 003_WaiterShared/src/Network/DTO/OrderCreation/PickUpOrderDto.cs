@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using Waiter.Shared.Domain.OrderAggregate;
 using Waiter.Shared.ValidationAttributes;
+using LengthAttribute = Waiter.Shared.ValidationAttributes.LengthAttribute;
 
 namespace Waiter.Shared.Network.DTO.OrderCreation
 {

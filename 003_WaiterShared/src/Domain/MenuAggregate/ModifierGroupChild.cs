@@ -1,0 +1,9 @@
+namespace Waiter.Shared.Domain.MenuAggregate;
+
+/// <summary>
+/// A group of modifiers of a product; its FreeAmount is shared by the whole group.
+/// </summary>
+public record ModifierGroupChild(Guid Id, IReadOnlyList<ModifierChild> Items)
+{
+    public int FreeAmount { get; init; }
+}

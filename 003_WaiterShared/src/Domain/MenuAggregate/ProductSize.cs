@@ -1,0 +1,3 @@
+namespace Waiter.Shared.Domain.MenuAggregate;
+
+public record ProductSize(Guid Id, decimal Price);

@@ -1,0 +1,5 @@
+namespace Waiter.Shared.Domain.OrderAggregate;
+
+public enum DeliveryStatus
+{
+}

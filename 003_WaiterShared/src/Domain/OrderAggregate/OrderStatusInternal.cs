@@ -1,0 +1,7 @@
+namespace Waiter.Shared.Domain.OrderAggregate;
+
+public enum OrderStatusInternal
+{
+    Created,
+    GuestBillPrinted
+}

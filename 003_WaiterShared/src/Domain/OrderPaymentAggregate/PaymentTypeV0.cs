@@ -1,0 +1,6 @@
+namespace Waiter.Shared.Domain.OrderPaymentAggregate;
+
+/// <summary>
+/// A way to pay offered at checkout.
+/// </summary>
+public record PaymentTypeV0;

@@ -1,0 +1,3 @@
+namespace Waiter.Shared.Domain.ProductCategories;
+
+public record ProductCategory;

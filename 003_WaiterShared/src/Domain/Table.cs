@@ -1,0 +1,3 @@
+namespace Waiter.Shared.Domain;
+
+public record Table(Guid Id, string Alias);

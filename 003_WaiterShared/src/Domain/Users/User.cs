@@ -1,0 +1,3 @@
+namespace Waiter.Shared.Domain.Users;
+
+public record User(Guid Id, string Name);
