@@ -23,9 +23,9 @@ namespace Waiter.Mobile.Core.UI.ValueConverters
                 return null;
             }
 
-            // "G" drops trailing zeros, e.g. 2.50 gives "2.5", using the region's decimal
+            // "G29" drops trailing zeros, e.g. 2.50 gives "2.5", using the region's decimal
             // separator.
-            return value.Value.ToString("G", Configuration.Region.Culture);
+            return value.Value.ToString("G29", Configuration.Region.Culture);
         }
     }
 }

@@ -1,0 +1,6 @@
+namespace Waiter.Shared.Domain;
+
+/// <summary>
+/// A table reservation.
+/// </summary>
+public record Booking;

@@ -1,0 +1,32 @@
+using System.Text.Json.Serialization;
+using Waiter.Shared.Enums;
+
+namespace Waiter.Shared.Domain;
+
+/// <summary>
+/// The restaurant's settings as the plugin server gives them at login.
+/// </summary>
+public class RestaurantConfiguration
+{
+    private RestaurantRegion? _region;
+
+    /// <summary>
+    /// Culture name of the restaurant's region, e.g. "en-US".
+    /// </summary>
+    public string Culture { get; init; } = string.Empty;
+
+    [JsonIgnore]
+    public RestaurantRegion Region => _region ??= new RestaurantRegion(Culture);
+
+    public int MaxCourseNumber { get; init; }
+
+    public IReadOnlyDictionary<CourseNumber, string> CustomCourseNames { get; init; } = new Dictionary<CourseNumber, string>();
+
+    public Version PluginVersion { get; init; } = new();
+
+    public bool OnlineMarkingCodeVerificationEnabled { get; init; }
+
+    public bool ServicePrintOnOrderExit { get; init; }
+
+    public bool DoNotLeaveOrderAfterPrinting { get; init; }
+}

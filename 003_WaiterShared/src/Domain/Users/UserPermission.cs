@@ -1,0 +1,9 @@
+namespace Waiter.Shared.Domain.Users;
+
+public enum UserPermission
+{
+    PrintBill,
+    RemovePrintedItems,
+    RemoveUnprintedItems,
+    UpdateDiscountApplication
+}
