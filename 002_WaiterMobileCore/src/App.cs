@@ -2,10 +2,21 @@ using System;
 
 using Microsoft.Extensions.Logging;
 
+using Arbus.Network;
+
 using MvvmCross;
+using MvvmCross.IoC;
 using MvvmCross.ViewModels;
 
+using Waiter.Mobile.Core.Application;
+using Waiter.Mobile.Core.Application.OrganizationConnectionRepository;
 using Waiter.Mobile.Core.Infrastructure.Logging;
+using Waiter.Mobile.Core.Infrastructure.Network.Plugin;
+using Waiter.Mobile.Core.Infrastructure.Repositories;
+using Waiter.Mobile.Core.UI.Pages.Begin;
+using Waiter.Mobile.Core.UI.Pages.Login;
+using Waiter.Mobile.Core.UI.Pages.OrdersPage;
+using Waiter.Shared.Domain;
 
 namespace Waiter.Mobile.Core
 {
@@ -16,9 +27,32 @@ namespace Waiter.Mobile.Core
             // Registered first so MvvmCross starts through AppStart; the crash handler is attached
             // only after the startup banner is logged.
             RegisterCustomAppStart<AppStart>();
+            RegisterServices(Mvx.IoCProvider!);
 
             _logger.LogInformation("================= Waiter is starting =================");
             AppDomain.CurrentDomain.UnhandledException += LogUnhandledException;
+        }
+
+        /// <summary>
+        /// The app's own services; the platform's setup registers its part (alerts, push
+        /// notifications, analytics) beside them.
+        /// </summary>
+        private static void RegisterServices(IMvxIoCProvider ioc)
+        {
+            var loginSession = new LoginSession();
+            ioc.RegisterSingleton(loginSession);
+            ioc.RegisterSingleton<ILoginSession>(loginSession);
+            // Read on every resolve, so it follows the restaurant of the current login.
+            ioc.RegisterType<RestaurantConfiguration>(() => loginSession.Configuration);
+
+            ioc.RegisterSingleton(new HttpClient());
+            ioc.RegisterSingleton<IHttpClientContext>(() => new HttpClientContext(ioc.Resolve<HttpClient>()));
+            ioc.LazyConstructAndRegisterSingleton<IOrganizationConnectionRepository, OrganizationConnectionRepository>();
+            ioc.LazyConstructAndRegisterSingleton<IOrganizationConnectionService, OrganizationConnectionService>();
+            ioc.LazyConstructAndRegisterSingleton<IPluginHttpContext, PluginHttpContext>();
+            ioc.LazyConstructAndRegisterSingleton<IBeginViewModelService, BeginViewModelService>();
+            ioc.LazyConstructAndRegisterSingleton<ILoginViewModelService, LoginViewModelService>();
+            ioc.LazyConstructAndRegisterSingleton<OrdersViewModelService, OrdersViewModelService>();
         }
 
         private void LogUnhandledException(object sender, UnhandledExceptionEventArgs args)

@@ -11,6 +11,11 @@ public class RestaurantConfiguration
     private RestaurantRegion? _region;
 
     /// <summary>
+    /// The restaurant's department; notifications and the phone's push registration name it.
+    /// </summary>
+    public Guid DepartmentId { get; init; }
+
+    /// <summary>
     /// Culture name of the restaurant's region, e.g. "en-US".
     /// </summary>
     public string Culture { get; init; } = string.Empty;

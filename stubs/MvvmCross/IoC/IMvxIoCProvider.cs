@@ -21,6 +21,9 @@ public interface IMvxIoCProvider
         where TInterface : class
         where TType : class, TInterface;
 
+    /// <summary>Registers a factory that runs on every resolve.</summary>
+    void RegisterType<TInterface>(Func<TInterface> constructor) where TInterface : class;
+
     bool CanResolve<T>() where T : class;
 
     /// <summary>Throws when T is not registered.</summary>

@@ -32,6 +32,9 @@ public class MvxIoCContainer : IMvxIoCProvider
         where TType : class, TInterface
         => Register(typeof(TInterface), () => IoCConstruct(typeof(TType)));
 
+    public void RegisterType<TInterface>(Func<TInterface> constructor) where TInterface : class
+        => Register(typeof(TInterface), () => constructor());
+
     public bool CanResolve<T>() where T : class => CanResolve(typeof(T));
 
     private bool CanResolve(Type type)

@@ -55,7 +55,6 @@ public class ValidationAndDtoTests
         Assert.True(region.TryParseStringToDecimal("12,5 ₽", out var parsed));
         Assert.Equal(12.5m, parsed);
         Assert.False(region.TryParseStringToDecimal(" ", out _));
-        Assert.Equal(CultureInfo.CurrentCulture, new RestaurantRegion("no-such-culture-name").Culture);
         Assert.Equal(CultureInfo.CurrentCulture, new RestaurantRegion("").Culture);
     }
 

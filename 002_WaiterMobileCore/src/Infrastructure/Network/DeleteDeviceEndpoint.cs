@@ -10,10 +10,10 @@ namespace Waiter.Mobile.Core.Infrastructure.Network
     /// </summary>
     public class DeleteDeviceEndpoint : ApiEndpoint
     {
-        private const string _waiterApiDevice = "https://device-registry.example/api/v1/users/{0}_{1}/device";
+        private const string _waiterApiDevice = "{0}/api/v1/users/{1}_{2}/device";
 
         public DeleteDeviceEndpoint(User user, Guid restaurantId) 
-            : base(HttpMethod.Delete, string.Format(_waiterApiDevice, restaurantId, user.Id))
+            : base(HttpMethod.Delete, string.Format(_waiterApiDevice, DeviceRegistrySettings.Address, restaurantId, user.Id))
         {
         }
     }

@@ -1,6 +1,5 @@
 using MvvmCross.Navigation;
 using System.Web;
-using Waiter.Mobile.Core.Domain.FastConnect;
 using Waiter.Mobile.Core.Infrastructure.Notifications.PushNotifications.External;
 using Waiter.Mobile.Core.UI.Pages.Begin;
 using Waiter.Mobile.Core.UI.Pages.Login;

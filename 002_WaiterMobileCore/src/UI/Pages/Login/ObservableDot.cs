@@ -1,5 +1,4 @@
 using MvvmCross.ViewModels;
-using Waiter.Shared.Lib.HolidayMood;
 
 namespace Waiter.Mobile.Core.UI.Pages.Login;
 

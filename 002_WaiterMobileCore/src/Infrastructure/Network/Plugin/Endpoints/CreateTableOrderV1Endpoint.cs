@@ -12,6 +12,12 @@ namespace Waiter.Mobile.Core.Infrastructure.Network.Plugin.Endpoints
         /// </summary>
         private readonly OrderDto _order;
 
+        public CreateTableOrderV1Endpoint(OrderDto order)
+            : base(HttpMethod.Post, "api/v1/orders")
+        {
+            _order = order;
+        }
+
         public override HttpContent CreateContent()
         {
             return ToJson(_order);

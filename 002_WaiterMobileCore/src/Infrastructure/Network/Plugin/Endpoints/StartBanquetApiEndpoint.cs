@@ -8,6 +8,12 @@ namespace Waiter.Mobile.Core.Infrastructure.Network.Plugin.Endpoints
     {
         private readonly OrderType _orderType;
 
+        public StartBanquetApiEndpoint(Guid bookingId, OrderType orderType)
+            : base(HttpMethod.Post, $"api/v2/bookings/{bookingId}/banquet")
+        {
+            _orderType = orderType;
+        }
+
         public override HttpContent CreateContent()
         {
             // The order type is wrapped in an ActivateReserveRequestDto, which becomes the JSON

@@ -11,6 +11,12 @@ namespace Waiter.Mobile.Core.Infrastructure.Network.Plugin.Endpoints.OrderEndpoi
         /// </summary>
         private readonly OrderProduct _orderProduct;
 
+        public AddOrderProductEndpoint(Guid orderId, Guid guestId, OrderProduct orderProduct)
+            : base(orderId, HttpMethod.Post, $"/guests/{guestId}/items")
+        {
+            _orderProduct = orderProduct;
+        }
+
         public override HttpContent CreateContent()
         {
             return ToJson(_orderProduct);

@@ -9,6 +9,12 @@ public class SetOrderItemModifiersEndpoint : OrderEndpoint
 {
 	private IReadOnlyList<OrderModifier> _modifiers;
 
+	public SetOrderItemModifiersEndpoint(Guid orderId, Guid itemId, IReadOnlyList<OrderModifier> modifiers)
+		: base(orderId, HttpMethod.Put, $"/items/{itemId}/modifiers")
+	{
+		_modifiers = modifiers;
+	}
+
 	/// <summary>
 	/// The body is the modifier list serialized as JSON, so the server receives the whole set for
 	/// the item.

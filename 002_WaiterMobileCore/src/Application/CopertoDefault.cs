@@ -1,0 +1,3 @@
+namespace Waiter.Mobile.Core.Application;
+
+public record CopertoDefault(Guid ProductId, Guid SectionId);

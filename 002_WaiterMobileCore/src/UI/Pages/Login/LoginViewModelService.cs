@@ -1,0 +1,24 @@
+using Waiter.Mobile.Core.Application;
+using Waiter.Mobile.Core.Infrastructure.Network.Plugin;
+using Waiter.Mobile.Core.Infrastructure.Network.Plugin.Endpoints;
+using Waiter.Mobile.Core.Infrastructure.Notifications.PushNotifications.External;
+
+namespace Waiter.Mobile.Core.UI.Pages.Login;
+
+public class LoginViewModelService(
+    IPluginHttpContext pluginHttpContext,
+    LoginSession loginSession,
+    IExternalPushNotifications externalPushNotifications) : ILoginViewModelService
+{
+    public async Task Login(string pin)
+    {
+        var user = await pluginHttpContext.RunEndpoint(new LoginEndpoint(pin)).ConfigureAwait(false);
+        // The user is set first: the requests below are made on the waiter's behalf.
+        loginSession.User = user;
+        loginSession.Configuration = await pluginHttpContext.RunEndpoint(new GetConfigurationEndpoint()).ConfigureAwait(false);
+        loginSession.Sections = await pluginHttpContext.RunEndpoint(new GetSectionsEndpoint()).ConfigureAwait(false);
+        loginSession.Coperto = await pluginHttpContext.RunEndpoint(new GetCopertoEndpoint()).ConfigureAwait(false);
+
+        externalPushNotifications.RegisterDevice(user, loginSession.Configuration.DepartmentId);
+    }
+}

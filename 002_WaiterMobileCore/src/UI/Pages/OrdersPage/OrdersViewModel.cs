@@ -1,0 +1,38 @@
+using MvvmCross.Commands;
+using MvvmCross.ViewModels;
+using Waiter.Mobile.Core.Application.Commands;
+using Waiter.Mobile.Core.UI.SeedWork.ViewModels;
+using Waiter.Shared.Domain.OrderAggregate;
+
+namespace Waiter.Mobile.Core.UI.Pages.OrdersPage;
+
+/// <summary>
+/// The waiter's open orders, loaded from the server each time the page appears.
+/// </summary>
+public class OrdersViewModel : ViewModel<object?>, IOrdersViewModel
+{
+    public OrdersViewModel(OrdersViewModelService viewModelService)
+    {
+        ViewModelService = viewModelService;
+        RefreshCommand = new TryCatchMvxAsyncCommand(Refresh);
+    }
+
+    public OrdersViewModelService ViewModelService { get; }
+
+    public MvxObservableCollection<Order> Orders { get; } = [];
+
+    public MvxAsyncCommand RefreshCommand { get; }
+
+    public override void ViewAppeared()
+    {
+        base.ViewAppeared();
+        RefreshCommand.Execute();
+    }
+
+    private async Task Refresh()
+    {
+        var orders = await DoWithProgress(ViewModelService.GetOrders()).ConfigureAwait(false);
+        Orders.Clear();
+        Orders.AddRange(orders.OrderBy(x => x.Number));
+    }
+}
