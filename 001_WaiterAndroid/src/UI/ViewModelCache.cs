@@ -1,4 +1,5 @@
 using Android.OS;
+using Android.Runtime;
 using MvvmCross;
 using MvvmCross.Platforms.Android.Views;
 using MvvmCross.ViewModels;

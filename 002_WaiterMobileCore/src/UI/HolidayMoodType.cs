@@ -9,6 +9,7 @@ namespace Waiter.Mobile.Core.UI
         NewYear = 1,
         ValentinesDay = 2,
         Halloween = 3,
-        WomensDay = 4
+        WomensDay = 4,
+        Navruz = 5
     }
 }

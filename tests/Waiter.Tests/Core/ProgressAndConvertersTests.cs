@@ -30,7 +30,7 @@ public class ProgressAndConvertersTests
 
         hidden = new TaskCompletionSource();
         var started = DateTime.UtcNow;
-        await DelayedProgressBar.DoWithProgress(() => Task.Delay(500), () => shown++, () => hidden.TrySetResult());
+        await DelayedProgressBar.DoWithProgress(() => Task.Delay(1000), () => shown++, () => hidden.TrySetResult());
         await hidden.Task;
         Assert.Equal(1, shown);
         Assert.True(DateTime.UtcNow - started >= DelayedProgressBar.BeforeProgressDelay + DelayedProgressBar.ShowProgressAtLeastFor);

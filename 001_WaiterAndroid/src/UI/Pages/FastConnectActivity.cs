@@ -1,6 +1,5 @@
 using Android.App;
 using Android.Content.PM;
-using WaiterAndroid.UI.FastConnect;
 using Waiter.Mobile.Core.UI.Pages.FastConnect;
 using WaiterAndroid.UI.SeedWork;
 

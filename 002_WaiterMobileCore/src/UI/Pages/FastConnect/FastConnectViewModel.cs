@@ -1,4 +1,5 @@
 using MvvmCross.Navigation;
+using Waiter.Mobile.Core.Infrastructure;
 using System.Web;
 using Waiter.Mobile.Core.Infrastructure.Notifications.PushNotifications.External;
 using Waiter.Mobile.Core.UI.Pages.Begin;
@@ -33,7 +34,7 @@ public class FastConnectViewModel : ViewModel<string>
     public override async void ViewAppeared()
     {
         base.ViewAppeared();
-        await FastConnect(NavigationParameter).ConfigureAwait(false);
+        await ExceptionCatcher.CatchException(() => FastConnect(NavigationParameter)).ConfigureAwait(false);
     }
 
     private async Task FastConnect(string deeplink)

@@ -34,5 +34,6 @@ public class OrdersViewModel : ViewModel<object?>, IOrdersViewModel
         var orders = await DoWithProgress(ViewModelService.GetOrders()).ConfigureAwait(false);
         Orders.Clear();
         Orders.AddRange(orders.OrderBy(x => x.Number));
+        await RaisePropertyChanged(nameof(Orders)).ConfigureAwait(false);
     }
 }

@@ -1,0 +1,81 @@
+// Stand-in for the phone as a program (no Android here): does the phone's part for the app and reads commands.
+using Android.StandIn;
+using WaiterAndroid;
+
+namespace AndroidHost;
+
+/// <summary>
+/// Boots the app as the phone does, then runs commands: "tap &lt;id or text&gt;", "type &lt;id&gt; &lt;text&gt;",
+/// "back", "show". Each answers with the screen once the app has settled.
+/// </summary>
+public static class PhoneHost
+{
+    /// <summary>
+    /// Boots the app; with a link the phone opens the activity that handles it (as for a scanned code),
+    /// else the launcher.
+    /// </summary>
+    public static string Start(string? link)
+    {
+        Phone.Boot(typeof(MainApplication));
+        if (link is null)
+            Phone.Launch();
+        else
+            Phone.OpenLink(link);
+        return Show();
+    }
+
+    public static string Execute(string command)
+    {
+        var parts = command.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        switch (parts.FirstOrDefault()?.ToLowerInvariant())
+        {
+            case "tap" when parts.Length > 1:
+                var target = string.Join(' ', parts.Skip(1));
+                if (Phone.Find(target) is not { } view || !Phone.Tap(view))
+                    return $"nothing to tap: {target}";
+                break;
+            case "type" when parts.Length == 3:
+                if (Phone.Find(parts[1]) is not { } field)
+                    return $"no view: {parts[1]}";
+                Phone.Type(field, parts[2]);
+                break;
+            case "back":
+                Phone.Back();
+                break;
+            case "show":
+                break;
+            default:
+                return "commands: tap <id or text> | type <id> <text> | back | show";
+        }
+
+        return Show();
+    }
+
+    /// <summary>
+    /// The screen once it stops changing: the app's work (requests to the server) runs on after a tap.
+    /// </summary>
+    public static string Show()
+    {
+        var screen = Describe();
+        var quietSince = DateTime.UtcNow;
+        var end = DateTime.UtcNow.AddSeconds(20);
+        while (DateTime.UtcNow - quietSince < TimeSpan.FromMilliseconds(1500) && DateTime.UtcNow < end)
+        {
+            Thread.Sleep(100);
+            var now = Describe();
+            if (now != screen)
+            {
+                screen = now;
+                quietSince = DateTime.UtcNow;
+            }
+        }
+
+        return screen;
+    }
+
+    private static string Describe()
+    {
+        var notifications = Phone.Notifications.Select(x => $"notification: {x.Notification.Title}: {x.Notification.Text}");
+        return string.Join(Environment.NewLine, [$"== {Phone.Current?.GetType().Name}", Phone.Describe(), .. notifications]);
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for MvvmCross' AndroidX RecyclerView support (not served here): an item's view with its own binding context (the item is its data context).
+using Android.Views;
+using MvvmCross.Binding.BindingContext;
+
+namespace MvvmCross.DroidX.RecyclerView;
+
+public class MvxRecyclerViewHolder : AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder, IMvxBindingContextOwner
+{
+    public MvxRecyclerViewHolder(View itemView, IMvxBindingContext context)
+        : base(itemView)
+    {
+        BindingContext = context;
+        itemView.Click += (_, _) => Click?.Invoke(this, EventArgs.Empty);
+    }
+
+    public event EventHandler? Click;
+
+    public IMvxBindingContext BindingContext { get; set; }
+
+    public object? DataContext
+    {
+        get => BindingContext.DataContext;
+        set => BindingContext.DataContext = value;
+    }
+}
