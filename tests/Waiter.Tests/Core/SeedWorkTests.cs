@@ -70,14 +70,17 @@ public class SeedWorkTests
         var work = new TaskCompletionSource<int>();
 
         var running = page.DoWithProgress(work.Task);
-        await Task.Delay(DelayedProgressBarWait);
-        Assert.True(page.IsProgressVisible);
+        Assert.True(await Eventually(() => page.IsProgressVisible));
         work.SetResult(5);
 
         Assert.Equal(5, await running);
-        await Task.Delay(600);
-        Assert.False(page.IsProgressVisible);
+        Assert.True(await Eventually(() => !page.IsProgressVisible));
     }
 
-    static readonly TimeSpan DelayedProgressBarWait = TimeSpan.FromMilliseconds(450);
+    static async Task<bool> Eventually(Func<bool> condition)
+    {
+        for (var i = 0; i < 100 && !condition(); i++)
+            await Task.Delay(20);
+        return condition();
+    }
 }
