@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Specialized;
 using System.Windows.Input;
 using Android.Views;
-using MvvmCross.Binding.Attributes;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.DroidX.RecyclerView.ItemTemplates;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
@@ -21,7 +20,6 @@ public class MvxRecyclerAdapter : AndroidX.RecyclerView.Widget.RecyclerView.Adap
 
     public IMvxTemplateSelector? ItemTemplateSelector { get; set; }
 
-    [MvxSetToNullAfterBinding]
     public virtual IEnumerable? ItemsSource
     {
         get => _itemsSource;
@@ -42,10 +40,8 @@ public class MvxRecyclerAdapter : AndroidX.RecyclerView.Widget.RecyclerView.Adap
         }
     }
 
-    [MvxSetToNullAfterBinding]
     public ICommand? ItemClick { get; set; }
 
-    [MvxSetToNullAfterBinding]
     public ICommand? ItemLongClick { get; set; }
 
     public override int ItemCount => _itemsSource?.Cast<object?>().Count() ?? 0;

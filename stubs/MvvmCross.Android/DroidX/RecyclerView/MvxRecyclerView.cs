@@ -4,7 +4,6 @@ using System.Windows.Input;
 using Android.Content;
 using Android.Util;
 using AndroidX.RecyclerView.Widget;
-using MvvmCross.Binding.Attributes;
 using MvvmCross.DroidX.RecyclerView.ItemTemplates;
 
 namespace MvvmCross.DroidX.RecyclerView;
@@ -43,7 +42,6 @@ public class MvxRecyclerView : AndroidX.RecyclerView.Widget.RecyclerView
         }
     }
 
-    [MvxSetToNullAfterBinding]
     public IEnumerable? ItemsSource
     {
         get => Adapter?.ItemsSource;
@@ -56,14 +54,12 @@ public class MvxRecyclerView : AndroidX.RecyclerView.Widget.RecyclerView
         set => Adapter!.ItemTemplateSelector = value;
     }
 
-    [MvxSetToNullAfterBinding]
     public ICommand? ItemClick
     {
         get => Adapter?.ItemClick;
         set => Adapter!.ItemClick = value;
     }
 
-    [MvxSetToNullAfterBinding]
     public ICommand? ItemLongClick
     {
         get => Adapter?.ItemLongClick;
