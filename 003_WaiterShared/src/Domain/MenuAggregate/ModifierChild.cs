@@ -8,6 +8,11 @@ public record ModifierChild(Product Product)
     public int DefaultAmount { get; init; }
 
     /// <summary>
+    /// Units the guest must take; above zero the modifier must be chosen.
+    /// </summary>
+    public int MinAmount { get; init; }
+
+    /// <summary>
     /// Units given free of charge.
     /// </summary>
     public int FreeAmount { get; init; }

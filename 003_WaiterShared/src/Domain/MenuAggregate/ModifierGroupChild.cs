@@ -6,4 +6,9 @@ namespace Waiter.Shared.Domain.MenuAggregate;
 public record ModifierGroupChild(Guid Id, IReadOnlyList<ModifierChild> Items)
 {
     public int FreeAmount { get; init; }
+
+    /// <summary>
+    /// Units the guest must choose from the group.
+    /// </summary>
+    public int MinAmount { get; init; }
 }

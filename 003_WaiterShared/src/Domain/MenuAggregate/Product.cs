@@ -1,3 +1,5 @@
+using Waiter.Shared.Enums;
+
 namespace Waiter.Shared.Domain.MenuAggregate;
 
 /// <summary>
@@ -17,4 +19,18 @@ public record Product
     /// A marked product needs its marking code scanned before the order is closed.
     /// </summary>
     public bool IsMarked { get; init; }
+
+    /// <summary>
+    /// The course a new line of this product starts in.
+    /// </summary>
+    public CourseNumber DefaultCourse { get; init; }
+
+    /// <summary>
+    /// The sections the product is sold in; empty means every section.
+    /// </summary>
+    public IReadOnlyList<Guid> SectionIds { get; init; } = [];
+
+    public IReadOnlyList<string> Barcodes { get; init; } = [];
+
+    public bool IncludedInSection(Section section) => SectionIds.Count == 0 || SectionIds.Contains(section.Id);
 }

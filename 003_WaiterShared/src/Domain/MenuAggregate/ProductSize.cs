@@ -1,3 +1,9 @@
 namespace Waiter.Shared.Domain.MenuAggregate;
 
-public record ProductSize(Guid Id, decimal Price);
+public record ProductSize(Guid Id, decimal Price)
+{
+    /// <summary>
+    /// The size a new line of the product gets when none is chosen.
+    /// </summary>
+    public bool IsDefault { get; init; }
+}
