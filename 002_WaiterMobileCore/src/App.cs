@@ -15,6 +15,7 @@ using Waiter.Mobile.Core.Infrastructure.Network.Plugin;
 using Waiter.Mobile.Core.Infrastructure.Repositories;
 using Waiter.Mobile.Core.UI.Pages.Begin;
 using Waiter.Mobile.Core.UI.Pages.Login;
+using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService;
 using Waiter.Mobile.Core.UI.Pages.OrdersPage;
 using Waiter.Shared.Domain;
 
@@ -53,6 +54,9 @@ namespace Waiter.Mobile.Core
             ioc.LazyConstructAndRegisterSingleton<IBeginViewModelService, BeginViewModelService>();
             ioc.LazyConstructAndRegisterSingleton<ILoginViewModelService, LoginViewModelService>();
             ioc.LazyConstructAndRegisterSingleton<OrdersViewModelService, OrdersViewModelService>();
+            ioc.LazyConstructAndRegisterSingleton<IRestaurantRepository, RestaurantRepository>();
+            // One a page: it keeps whether the order's section cooks by courses.
+            ioc.RegisterType<ICourseHandler, CourseHandler>();
         }
 
         private void LogUnhandledException(object sender, UnhandledExceptionEventArgs args)

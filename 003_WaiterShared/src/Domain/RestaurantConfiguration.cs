@@ -34,4 +34,6 @@ public class RestaurantConfiguration
     public bool ServicePrintOnOrderExit { get; init; }
 
     public bool DoNotLeaveOrderAfterPrinting { get; init; }
+
+    public OrderTypeRequirement OrderTypeRequirement { get; init; }
 }

@@ -23,6 +23,7 @@ public static class Translate
     public static string ChooseWaiter => "Choose a waiter";
     public static string close => "Close";
     public static string CommentForSectionAreNotEnabled => "Comments are not enabled for {0}";
+    public static string Combos => "Combos";
     public static string coperto_choose => "Choose coperto";
     public static string CouldNotVerify => "Could not verify";
     public static string Course => "Course {0}";

@@ -7,7 +7,6 @@ using Waiter.Mobile.Core.Application;
 using Waiter.Mobile.Core.Application.MenuRepositoryManager;
 using Waiter.Mobile.Core.UI.Extensions;
 using Waiter.Mobile.Core.UI.SeedWork.ViewModels;
-using Waiter.Mobile.Core.UI.Styles;
 using Waiter.Shared.Domain;
 using Waiter.Shared.Domain.MenuAggregate;
 using Waiter.Shared.Resources;

@@ -1,6 +1,8 @@
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using Waiter.Mobile.Core.Application.Commands;
+using Waiter.Mobile.Core.Infrastructure.Analytics;
+using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.ViewModels;
 using Waiter.Mobile.Core.UI.SeedWork.ViewModels;
 using Waiter.Shared.Domain.OrderAggregate;
 
@@ -15,6 +17,7 @@ public class OrdersViewModel : ViewModel<object?>, IOrdersViewModel
     {
         ViewModelService = viewModelService;
         RefreshCommand = new TryCatchMvxAsyncCommand(Refresh);
+        OpenOrderCommand = new TryCatchMvxAsyncCommand<Order>(OpenOrder);
     }
 
     public OrdersViewModelService ViewModelService { get; }
@@ -23,10 +26,18 @@ public class OrdersViewModel : ViewModel<object?>, IOrdersViewModel
 
     public MvxAsyncCommand RefreshCommand { get; }
 
+    public MvxAsyncCommand<Order> OpenOrderCommand { get; }
+
     public override void ViewAppeared()
     {
         base.ViewAppeared();
         RefreshCommand.Execute();
+    }
+
+    private Task OpenOrder(Order order)
+    {
+        AppAnalytics.TrackEvent(AppAnalytics.Event.OpenOrder);
+        return NavigationService.Navigate<InstaceTableOrderViewModel, Order>(order);
     }
 
     private async Task Refresh()

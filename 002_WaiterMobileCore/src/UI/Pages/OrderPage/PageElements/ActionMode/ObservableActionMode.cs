@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Commands;
-using Waiter.Mobile.Core.App;
 using Waiter.Mobile.Core.Application.Commands;
 using Waiter.Mobile.Core.Infrastructure.Analytics;
 using Waiter.Mobile.Core.Infrastructure.Logging;

@@ -10,6 +10,13 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.PageElements.Menu;
 public record MenuLevel(IReadOnlyList<ObservableMenuItem> Items, string? Name, MenuLevel? Previous)
 {
 	/// <summary>
+	/// A tab's top level: no name, nothing to go back to.
+	/// </summary>
+	public MenuLevel(IReadOnlyList<ObservableMenuItem> items) : this(items, null, null)
+	{
+	}
+
+	/// <summary>
 	/// Builds a new root level on every access.
 	/// </summary>
 	public static MenuLevel Empty => new([], null, null);

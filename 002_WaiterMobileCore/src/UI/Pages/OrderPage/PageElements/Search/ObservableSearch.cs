@@ -19,7 +19,7 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.PageElements.Search;
 /// <summary>
 /// Search field state; debounces typed queries into a search-results menu level.
 /// </summary>
-public class ObservableSearch : MvxNotifyPropertyChanged
+public class ObservableSearch : MvxNotifyPropertyChanged, ISearchController
 {
 		private readonly IOrderViewModel viewModel;
 		private readonly ILoginSession loginSession;

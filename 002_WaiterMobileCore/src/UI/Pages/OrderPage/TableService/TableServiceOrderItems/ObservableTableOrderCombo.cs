@@ -1,7 +1,6 @@
 using Waiter.Shared.Domain.OrderAggregate;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.OrderItems;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.ViewModels;
-using Waiter.Mobile.Core.UI.Printing;
 using Waiter.Shared.Enums;
 
 namespace Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.TableServiceOrderItems;
@@ -9,6 +8,11 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.TableServiceOrderIt
 public class ObservableTableOrderCombo : ObservableOrderCombo
 {
 		private readonly ITableOrderViewModel viewModel;
+
+		public ObservableTableOrderCombo(ITableOrderViewModel viewModel, OrderCombo orderCombo) : base(viewModel, orderCombo)
+		{
+				this.viewModel = viewModel;
+		}
 
 		/// <summary>
 		/// The course picker is shown only with kitchen courses enabled and for Pending or New

@@ -1,7 +1,6 @@
 using Waiter.Shared.Domain.OrderAggregate;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.OrderItems;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.ViewModels;
-using Waiter.Mobile.Core.UI.Printing;
 using Waiter.Shared.Enums;
 
 namespace Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.TableServiceOrderItems;
@@ -9,6 +8,11 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.TableServiceOrderIt
 public class ObservableTableOrderProduct : ObservableOrderProduct
 {
 		private readonly ITableOrderViewModel viewModel;
+
+		public ObservableTableOrderProduct(ITableOrderViewModel viewModel, OrderProduct orderProduct) : base(viewModel, orderProduct)
+		{
+				this.viewModel = viewModel;
+		}
 
 		public override bool IsCourseVisible =>
 				viewModel.CourseHandler.KitchenCoursesEnabled

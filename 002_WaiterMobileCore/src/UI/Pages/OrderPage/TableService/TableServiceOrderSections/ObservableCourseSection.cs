@@ -19,6 +19,13 @@ public class ObservableCourseSection : ObservableSection, IVisibleObservableSect
     private readonly Microsoft.Extensions.Logging.ILogger<ObservableCourseSection> _logger;
     private MvxAsyncCommand _startCookingCommand;
 
+    public ObservableCourseSection(Course course, ITableOrderViewModel viewModel) : base(viewModel)
+    {
+        _course = course;
+        _viewModel = viewModel;
+        _logger = Infrastructure.Logging.LogHost.GetLogger<ObservableCourseSection>();
+    }
+
     public Course Course => _course;
     public override string Name => _course.Name;
     /// <summary>

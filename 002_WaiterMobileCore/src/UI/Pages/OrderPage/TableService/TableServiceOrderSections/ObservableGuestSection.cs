@@ -16,10 +16,17 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.TableServiceOrderSe
 /// <summary>
 /// One guest's part of a table order; identity, name and subtotal all read through DomainGuest.
 /// </summary>
-public class ObservableGuestSection : ObservableSection
+public class ObservableGuestSection : ObservableSection, IVisibleObservableSection
 {
 		private readonly ITableOrderViewModel viewModel;
 		private readonly ILogger<ObservableGuestSection> _logger;
+
+		public ObservableGuestSection(Guest guest, ITableOrderViewModel viewModel) : base(viewModel)
+		{
+				DomainGuest = guest;
+				this.viewModel = viewModel;
+				_logger = LogHost.GetLogger<ObservableGuestSection>();
+		}
 
 		public Guest DomainGuest { get; set; }
 

@@ -13,7 +13,6 @@ using Waiter.Mobile.Core.Infrastructure.Logging;
 using Waiter.Mobile.Core.UI.AlertDialog;
 using Waiter.Mobile.Core.UI.Pages.InOrderCopertoPage;
 using Waiter.Mobile.Core.UI.Pages.OrderItemSplitPage;
-using Waiter.Mobile.Core.UI.Pages.OrderItemSplitPage.Splits;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.OrderItems;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.OrderSections;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.TableServiceOrderItems;

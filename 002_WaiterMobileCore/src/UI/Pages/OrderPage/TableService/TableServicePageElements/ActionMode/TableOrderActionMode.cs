@@ -23,6 +23,12 @@ public class TableOrderActionMode : ObservableActionMode, ITableOrderActionMode
     private TryCatchMvxAsyncCommand _splitCommand;
     private MvxAsyncCommand _mixCommand;
 
+    public TableOrderActionMode(ITableOrderViewModel viewModel) : base(viewModel)
+    {
+        _viewModel = viewModel;
+        _logger = Infrastructure.Logging.LogHost.GetLogger<TableOrderActionMode>();
+    }
+
     public TryCatchMvxAsyncCommand SplitCommand => 
         _splitCommand ?? (_splitCommand = new TryCatchMvxAsyncCommand(Split));
     public MvxAsyncCommand MixCommand => 
@@ -58,7 +64,7 @@ public class TableOrderActionMode : ObservableActionMode, ITableOrderActionMode
         AppAnalytics.TrackEvent("items_moved_to_guest", "items_selected", itemsToMove.Count);
         // The local sections and Elements are updated first, and the order service is told only
         // afterwards.
-        _viewModel.OrderService.MoveItemsToGuest(_viewModel.Order, guestToMoveItemsTo.Id, new d<Guid>(itemsToMove.Select(x => x.Id).ToList()));
+        _viewModel.OrderService.MoveItemsToGuest(_viewModel.Order, guestToMoveItemsTo.Id, new List<Guid>(itemsToMove.Select(x => x.Id).ToList()));
         TurnOff();
     }
 

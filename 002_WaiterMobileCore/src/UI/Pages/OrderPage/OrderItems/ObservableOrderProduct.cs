@@ -1,0 +1,80 @@
+using Waiter.Mobile.Core.Infrastructure.Analytics;
+using Waiter.Mobile.Core.UI.Pages.OrderPage.ViewModels;
+using Waiter.Shared.Domain.Food.OutOfStock;
+using Waiter.Shared.Domain.OrderAggregate;
+using Waiter.Shared.Enums;
+
+namespace Waiter.Mobile.Core.UI.Pages.OrderPage.OrderItems;
+
+/// <summary>
+/// A dish of the order with its size, modifiers, comment and marking code.
+/// </summary>
+public abstract class ObservableOrderProduct(IOrderViewModel viewModel, OrderProduct orderProduct)
+    : ObservableOrderItem(viewModel)
+{
+    public OrderProduct OrderProduct { get; private set; } = orderProduct;
+
+    protected override OrderItem Item => OrderProduct;
+
+    protected override CourseNumber CourseNumber => OrderProduct.Course;
+
+    public override bool Deleted => OrderProduct.Deleted;
+
+    public override string Name => OrderProduct.Product.Name;
+
+    public override decimal Amount => OrderProduct.Amount;
+
+    public override OrderItemStatusInternal Status
+    {
+        get => OrderProduct.Status;
+        set => OrderProduct.Status = value;
+    }
+
+    public override DateTime? PrintTime => OrderProduct.PrintTime;
+
+    public override string Comment => OrderProduct.Comment;
+
+    public override string Modifiers => string.Join(", ", OrderProduct.Modifiers.Where(x => !x.Deleted).Select(x => x.Amount > 1 ? $"{x.Product.Name} x{x.Amount}" : x.Product.Name));
+
+    public override bool IsMix => OrderProduct.IsMix;
+
+    public override MarkingCodeState MarkingCodeState => !OrderProduct.Product.IsMarked
+        ? MarkingCodeState.NotMarked
+        : string.IsNullOrEmpty(OrderProduct.MarkingCode) ? MarkingCodeState.ScanRequired : MarkingCodeState.Scanned;
+
+    public override bool IsInOutOfStockList(OutOfStockList outOfStockList) => outOfStockList.Contains(OrderProduct.Product.Id);
+
+    public override void SetCookingStarted()
+    {
+        OrderProduct.CookingStartTime = DateTime.Now;
+        base.SetCookingStarted();
+    }
+
+    public void Update(OrderProduct orderProduct)
+    {
+        OrderProduct = orderProduct;
+        RaiseAllPropertiesChanged();
+    }
+
+    protected abstract ObservableOrderProduct Copy();
+
+    public override async Task Repeat()
+    {
+        AppAnalytics.TrackEvent("item_repeated");
+        await ViewModel.SectionWithDish(this).AddItem(Copy()).ConfigureAwait(false);
+    }
+
+    public override void SaveAmount(decimal amount)
+    {
+        OrderProduct.Amount = amount;
+        ViewModel.OrderService.SaveOrderItemAmount(ViewModel.Order, Id, amount);
+        RaiseItemAndSectionChanged();
+    }
+
+    public override void SaveComment(string comment)
+    {
+        OrderProduct.Comment = comment;
+        ViewModel.OrderService.SaveOrderItemComment(ViewModel.Order, Id, comment);
+        RaisePropertyChanged(nameof(Comment));
+    }
+}
