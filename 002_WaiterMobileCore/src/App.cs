@@ -9,6 +9,8 @@ using MvvmCross.IoC;
 using MvvmCross.ViewModels;
 
 using Waiter.Mobile.Core.Application;
+using Waiter.Mobile.Core.Application.MenuRepositoryManager;
+using Waiter.Mobile.Core.Application.OrderRepositoryManager;
 using Waiter.Mobile.Core.Application.OrganizationConnectionRepository;
 using Waiter.Mobile.Core.Infrastructure.Logging;
 using Waiter.Mobile.Core.Infrastructure.Network.Plugin;
@@ -50,6 +52,9 @@ namespace Waiter.Mobile.Core
             ioc.LazyConstructAndRegisterSingleton<IOrganizationConnectionRepository, OrganizationConnectionRepository>();
             ioc.LazyConstructAndRegisterSingleton<IOrganizationConnectionService, OrganizationConnectionService>();
             ioc.LazyConstructAndRegisterSingleton<IPluginHttpContext, PluginHttpContext>();
+            ioc.LazyConstructAndRegisterSingleton<IOrderRepository, OrderRepository>();
+            ioc.LazyConstructAndRegisterSingleton<IOrderService, OrderService>();
+            ioc.LazyConstructAndRegisterSingleton<IMenuService, MenuService>();
             ioc.LazyConstructAndRegisterSingleton<IBeginViewModelService, BeginViewModelService>();
             ioc.LazyConstructAndRegisterSingleton<ILoginViewModelService, LoginViewModelService>();
             ioc.LazyConstructAndRegisterSingleton<OrdersViewModelService, OrdersViewModelService>();

@@ -1,4 +1,5 @@
 using Waiter.Mobile.Core.Application;
+using Waiter.Mobile.Core.Application.MenuRepositoryManager;
 using Waiter.Mobile.Core.Infrastructure.Network.Plugin;
 using Waiter.Mobile.Core.Infrastructure.Network.Plugin.Endpoints;
 using Waiter.Mobile.Core.Infrastructure.Notifications.PushNotifications.External;
@@ -8,6 +9,7 @@ namespace Waiter.Mobile.Core.UI.Pages.Login;
 public class LoginViewModelService(
     IPluginHttpContext pluginHttpContext,
     LoginSession loginSession,
+    IMenuService menuService,
     IExternalPushNotifications externalPushNotifications) : ILoginViewModelService
 {
     public async Task Login(string pin)
@@ -17,6 +19,7 @@ public class LoginViewModelService(
         loginSession.User = user;
         loginSession.Configuration = await pluginHttpContext.RunEndpoint(new GetConfigurationEndpoint()).ConfigureAwait(false);
         loginSession.Sections = await pluginHttpContext.RunEndpoint(new GetSectionsEndpoint()).ConfigureAwait(false);
+        await menuService.UpdateMenu().ConfigureAwait(false);
         loginSession.Coperto = await pluginHttpContext.RunEndpoint(new GetCopertoEndpoint()).ConfigureAwait(false);
 
         externalPushNotifications.RegisterDevice(user, loginSession.Configuration.DepartmentId);
