@@ -28,6 +28,7 @@ public static class PluginServerApp
         var waiterRoutes = app.MapGroup("/api").AddEndpointFilter(WaiterHeader.Require);
         RestaurantRoutes.Map(waiterRoutes);
         OrderRoutes.Map(waiterRoutes);
+        OrderItemRoutes.Map(waiterRoutes);
         DeviceRoutes.Map(app);
         return app;
     }

@@ -23,6 +23,7 @@ public sealed class PluginState
         Sections = Node(seed, "sections");
         Coperto = Node(seed, "coperto");
         Menu = Node(seed, "menu");
+        RemainingAmounts = Node(seed, "remainingAmounts");
         Discounts = Node(seed, "discounts");
         OrderTypes = Node(seed, "orderTypes");
         DeletionReasons = Node(seed, "deletionReasons");
@@ -46,6 +47,11 @@ public sealed class PluginState
     public JsonNode Coperto { get; }
 
     public JsonNode Menu { get; }
+
+    /// <summary>
+    /// The products running out, with what is left of each (0 = stopped).
+    /// </summary>
+    public JsonNode RemainingAmounts { get; }
 
     public JsonNode Discounts { get; }
 

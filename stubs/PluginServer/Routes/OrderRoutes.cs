@@ -1,6 +1,11 @@
 // Stand-in for the restaurant POS plugin server (not available here): the order routes, over the typed orders of the state.
+using System.Text.Json;
+using Waiter.Shared.Domain;
 using Waiter.Shared.Domain.OrderAggregate;
 using Waiter.Shared.Domain.Users;
+using Waiter.Shared.Enums;
+using Waiter.Shared.Network.DTO.OrderCreation;
+using static PluginServer.Routes.OrderLookup;
 
 namespace PluginServer.Routes;
 
@@ -21,27 +26,100 @@ public static class OrderRoutes
         // An additional order on the tables of the open order that stands on the given table.
         api.MapPost("/v2/orders", (Guid parentOrderTableId, HttpContext http, PluginState state) =>
         {
-            var waiter = WaiterHeader.Current(http);
             lock (state.Gate)
             {
                 var parent = state.Orders.FirstOrDefault(x => x.Tables?.Any(t => t.Id == parentOrderTableId) == true);
-                if (parent is null)
+                return parent is null
+                    ? Results.NotFound()
+                    : PluginJson.Ok(Open(state, http, parent.Tables!.ToList(), [new Guest(Guid.NewGuid(), "1", [])]));
+            }
+        });
+
+        // A table order: the tables, guests (with the menu products they ordered) and type of the request.
+        api.MapPost("/v1/orders", (OrderDto dto, HttpContext http, PluginState state) =>
+        {
+            lock (state.Gate)
+            {
+                var tables = Sections(state).SelectMany(x => x.Tables).Where(x => dto.Tables.Contains(x.Id)).ToList();
+                var products = Menu(state).AllProducts;
+                var guests = dto.Guests.Select(g => new Guest(Guid.NewGuid(), g.Name, g.Products
+                    .Select(id => (OrderItem)new OrderProduct(Guid.NewGuid(), products.First(x => x.Id == id))).ToList()));
+                if (tables.Count != dto.Tables.Count || dto.Guests.SelectMany(x => x.Products).Any(id => products.All(x => x.Id != id)))
                 {
-                    return Results.NotFound();
+                    return Results.BadRequest();
                 }
 
-                var order = new Order
-                {
-                    Id = Guid.NewGuid(),
-                    Number = state.NextOrderNumber(),
-                    OpenTime = DateTime.Now,
-                    User = new User(waiter.Id, waiter.Name),
-                    Tables = parent.Tables!.ToList(),
-                    Guests = [new Guest(Guid.NewGuid(), "1", [])],
-                };
-                state.Orders.Add(order);
+                var order = Open(state, http, tables, guests.ToList());
+                order.EstimatedGuestsCount = dto.EstimatedGuestsCount;
+                order.OrderType = OrderTypes(state).FirstOrDefault(x => x.Id == dto.OrderTypeId)!;
                 return PluginJson.Ok(order);
             }
         });
+
+        // The open order of a client's card.
+        api.MapGet("/v2/orders/by-card", (string card, PluginState state) =>
+        {
+            lock (state.Gate)
+            {
+                return state.Orders.FirstOrDefault(x => x.ExternalIdentifier == card) is { } order
+                    ? PluginJson.Ok(order)
+                    : Results.NotFound();
+            }
+        });
+
+        var one = api.MapGroup("/v2/orders/{orderId:guid}");
+        one.MapGet("", (Guid orderId, PluginState state) => Edit(state, orderId, PluginJson.Ok));
+        one.MapDelete("", (Guid orderId, PluginState state) => Edit(state, orderId, order =>
+        {
+            state.Orders.Remove(order);
+            return Results.NoContent();
+        }));
+
+        one.MapPut("/order-type", (Guid orderId, Guid value, PluginState state) => Edit(state, orderId, order =>
+        {
+            if (OrderTypes(state).FirstOrDefault(x => x.Id == value) is not { } type)
+            {
+                return Results.NotFound();
+            }
+
+            order.OrderType = type;
+            return Results.NoContent();
+        }));
+
+        one.MapGet("/combo-categories", (Guid orderId, PluginState state) =>
+            Edit(state, orderId, _ => PluginJson.Ok(state.Menu["comboCategories"])));
+
+        one.MapGet("/split-requirement", (Guid orderId, PluginState state) =>
+            Edit(state, orderId, _ => PluginJson.Ok((OrderSplitRequirement)state.Configuration["orderSplitRequirement"]!.GetValue<int>())));
+
+        // Every guest but the first leaves for an order of their own on the same tables.
+        one.MapPost("/split", (Guid orderId, HttpContext http, PluginState state) => Edit(state, orderId, order =>
+        {
+            foreach (var guest in order.Guests.Skip(1).ToList())
+            {
+                order.Guests.Remove(guest);
+                Open(state, http, order.Tables!.ToList(), [guest]);
+            }
+
+            return PluginJson.Ok(new { });
+        }));
     }
+
+    private static Order Open(PluginState state, HttpContext http, List<Table> tables, List<Guest> guests)
+    {
+        var waiter = WaiterHeader.Current(http);
+        var order = new Order
+        {
+            Id = Guid.NewGuid(),
+            Number = state.NextOrderNumber(),
+            OpenTime = DateTime.Now,
+            User = new User(waiter.Id, waiter.Name),
+            Tables = tables,
+            Guests = guests,
+        };
+        state.Orders.Add(order);
+        return order;
+    }
+
+    private static List<OrderType> OrderTypes(PluginState state) => state.OrderTypes.Deserialize<List<OrderType>>(PluginJson.Options)!;
 }

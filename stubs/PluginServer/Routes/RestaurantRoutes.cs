@@ -11,6 +11,7 @@ public static class RestaurantRoutes
         MapNode(api, "/v1/sections", state => state.Sections);
         MapNode(api, "/v1/coperto", state => state.Coperto);
         MapNode(api, "/v1/menu", state => state.Menu);
+        MapNode(api, "/v1/menu/remaining", state => state.RemainingAmounts);
         MapNode(api, "/v1/discounts", state => state.Discounts);
         MapNode(api, "/v1/order-types", state => state.OrderTypes);
         MapNode(api, "/v1/deletion-reasons", state => state.DeletionReasons);
