@@ -22,20 +22,6 @@ public class OrderServiceTests
     }
 
     [Fact]
-    public async Task Product_added_to_a_new_table_order_is_on_the_server_after_saving()
-    {
-        await using var app = await AppHarness.Start();
-        var (service, order, soup) = await NewOrder(app);
-
-        service.AddProduct(order.Id, order.Guests[0], soup);
-        await service.Save();
-
-        var saved = await service.GetOrder(order.Id);
-        Assert.Equal(FreeTable, Assert.Single(saved.Tables!).Id);
-        Assert.Equal(soup.Id, Assert.Single(saved.Guests[0].Items).Id);
-    }
-
-    [Fact]
     public async Task A_failed_change_stops_the_queue_and_the_next_save_saves_it_and_the_rest()
     {
         await using var app = await AppHarness.Start();

@@ -28,21 +28,55 @@ namespace Waiter.Mobile.Core.Application.OrderRepositoryManager
             _saver = new OrderChangesSaver(repository);
         }
 
-        public void AddProduct(Guid orderId, Guest guest, OrderProduct product) =>
+        // The order held by the page changes with each queued edit, so the page's list, rebuilt
+        // from it, keeps the edit before the server has it.
+        public void AddProduct(Guid orderId, Guest guest, OrderProduct product)
+        {
+            guest.Items.Add(product);
             _saver.Enqueue(new AddProductItemChange(orderId, guest.Id, product));
+        }
 
-        public void AddCombo(Order order, Guest guest, OrderCombo combo) => _saver.Enqueue(new AddComboChange(order, guest.Id, combo));
+        public void AddCombo(Order order, Guest guest, OrderCombo combo)
+        {
+            guest.Items.Add(combo);
+            _saver.Enqueue(new AddComboChange(order, guest.Id, combo));
+        }
 
-        public void AddOrderCoperto(Guid orderId, Guest guest, OrderCoperto coperto) =>
+        public void AddOrderCoperto(Guid orderId, Guest guest, OrderCoperto coperto)
+        {
+            guest.Items.Add(coperto);
             _saver.Enqueue(new AddOrderCopertoChange(orderId, guest.Id, coperto));
+        }
 
-        public void AddGuest(Order order, Guest guest) => _saver.Enqueue(new AddOrderGuestChange(order, guest));
+        public void AddGuest(Order order, Guest guest)
+        {
+            order.Guests.Add(guest);
+            _saver.Enqueue(new AddOrderGuestChange(order, guest));
+        }
 
-        public void DeleteGuest(Order order, Guest guest) => _saver.Enqueue(new DeleteOrderGuestChange(order, guest.Id));
+        public void DeleteGuest(Order order, Guest guest)
+        {
+            order.Guests.Remove(guest);
+            _saver.Enqueue(new DeleteOrderGuestChange(order, guest.Id));
+        }
 
-        public void DeleteOrderCombo(Order order, Guid comboId) => _saver.Enqueue(new DeleteOrderComboChange(order, comboId));
+        public void DeleteOrderCombo(Order order, Guid comboId)
+        {
+            RemoveItem(order, comboId);
+            _saver.Enqueue(new DeleteOrderComboChange(order, comboId));
+        }
 
-        public void DeleteUnprintedItem(Order order, Guid itemId) => _saver.Enqueue(new DeleteUnprintedItemOrderChange(order, itemId));
+        public void DeleteUnprintedItem(Order order, Guid itemId)
+        {
+            RemoveItem(order, itemId);
+            _saver.Enqueue(new DeleteUnprintedItemOrderChange(order, itemId));
+        }
+
+        private static void RemoveItem(Order order, Guid itemId)
+        {
+            foreach (var guest in order.Guests)
+                guest.Items.RemoveAll(x => x.Id == itemId);
+        }
 
         public void CookCourse(Order order, CourseNumber course) => _saver.Enqueue(new CookCourseOrderChange(order, course));
 
