@@ -17,6 +17,7 @@ using Waiter.Mobile.Core.Infrastructure.Network.Plugin;
 using Waiter.Mobile.Core.Infrastructure.Repositories;
 using Waiter.Mobile.Core.UI.Pages.Begin;
 using Waiter.Mobile.Core.UI.Pages.Login;
+using Waiter.Mobile.Core.UI.Pages.ModifiersPage;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService;
 using Waiter.Mobile.Core.UI.Pages.OrdersPage;
 using Waiter.Shared.Domain;
@@ -62,6 +63,7 @@ namespace Waiter.Mobile.Core
             ioc.LazyConstructAndRegisterSingleton<IRestaurantRepository, RestaurantRepository>();
             // One a page: it keeps whether the order's section cooks by courses.
             ioc.RegisterType<ICourseHandler, CourseHandler>();
+            ioc.RegisterType<IModifiersHandler, ModifiersHandler>();
         }
 
         private void LogUnhandledException(object sender, UnhandledExceptionEventArgs args)

@@ -6,4 +6,9 @@ namespace Waiter.Shared.Domain;
 public record Section(Guid Id, string Name, IReadOnlyList<Table> Tables)
 {
     public bool KitchenCoursesEnabled { get; init; }
+
+    /// <summary>
+    /// Whether the waiter may comment the items of the hall's orders.
+    /// </summary>
+    public bool CommentsEnabled { get; init; } = true;
 }

@@ -8,6 +8,7 @@ public static class Translate
     public static string AccessDenied => "Access denied";
     public static string AllGuestItemsWillBeDeleted => "All the guest's items will be deleted";
     public static string AllowAccessYourCameraToScanBarcodes => "Allow access to your camera to scan barcodes";
+    public static string Amount => "Amount";
     public static string AtTheExpenseOf => "At the expense of {0}";
     public static string BackInStock => "Back in stock";
     public static string BiometricLogin => "Biometric login";
@@ -22,6 +23,7 @@ public static class Translate
     public static string CheckYourConnectionAndTryAgain => "Check your connection and try again";
     public static string ChooseWaiter => "Choose a waiter";
     public static string close => "Close";
+    public static string Comment => "Comment";
     public static string CommentForSectionAreNotEnabled => "Comments are not enabled for {0}";
     public static string Combos => "Combos";
     public static string coperto_choose => "Choose coperto";
@@ -49,6 +51,7 @@ public static class Translate
     public static string masx => "max";
     public static string mc_license_limit => "The licence limit of mobile clients is reached";
     public static string min => "min";
+    public static string Modifiers => "Modifiers";
     public static string MoveHere => "Move here";
     public static string MoveToNewOrder => "Move to a new order";
     public static string new_order => "New order";
@@ -75,6 +78,7 @@ public static class Translate
     public static string PluginUpdateNeeded => "Plugin update needed";
     public static string PluginVersionOutOfDate => "The plugin version is out of date";
     public static string preparing => "Preparing";
+    public static string Price => "Price";
     public static string Print => "Print";
     public static string PrintGuestBill => "Print guest bill";
     public static string ready => "Ready";
@@ -92,6 +96,7 @@ public static class Translate
     public static string select_sections => "Select sections";
     public static string served => "Served";
     public static string settings => "Settings";
+    public static string Size => "Size";
     public static string Sms => "SMS";
     public static string sort_by_order_number => "By order number";
     public static string Split => "Split";

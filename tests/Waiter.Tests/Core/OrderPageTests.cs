@@ -20,13 +20,13 @@ public class OrderPageTests
 {
     static readonly Guid FreeTable = Guid.Parse("21000000-0000-4000-8000-000000000005");
 
-    static async Task Login(AppHarness app)
+    internal static async Task Login(AppHarness app)
     {
         await app.Resolve<IBeginViewModelService>().ConnectToTerminal(app.ServerQr);
         await app.Resolve<ILoginViewModelService>().Login("1234");
     }
 
-    static async Task<NewOrderViewModel> OpenNewOrder(AppHarness app)
+    internal static async Task<NewOrderViewModel> OpenNewOrder(AppHarness app)
     {
         await Login(app);
         await app.Resolve<IMvxNavigationService>().Navigate<NewOrderViewModel, OrderDto>(new OrderDto([FreeTable], [new GuestDto("1", [])], null, 1));
@@ -35,7 +35,7 @@ public class OrderPageTests
         return page;
     }
 
-    static async Task TapInMenu(IOrderViewModel page, params string[] names)
+    internal static async Task TapInMenu(IOrderViewModel page, params string[] names)
     {
         foreach (var name in names)
             await page.Menu.ItemClickCommand.ExecuteAsync(page.Menu.Level.Items.Single(x => x.Name == name));
@@ -59,7 +59,7 @@ public class OrderPageTests
         Assert.Same(page.GuestSections[0], page.SelectedSection);
     }
 
-    static async Task<InstaceTableOrderViewModel> OpenSeedOrder(AppHarness app)
+    internal static async Task<InstaceTableOrderViewModel> OpenSeedOrder(AppHarness app)
     {
         await Login(app);
         var order = app.Server.State.Orders.Single(x => x.Number == 101);

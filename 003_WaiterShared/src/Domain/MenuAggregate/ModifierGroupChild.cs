@@ -11,4 +11,11 @@ public record ModifierGroupChild(Guid Id, IReadOnlyList<ModifierChild> Items)
     /// Units the guest must choose from the group.
     /// </summary>
     public int MinAmount { get; init; }
+
+    /// <summary>
+    /// Units the guest may choose from the group; 1 makes it a choice of one.
+    /// </summary>
+    public int MaxAmount { get; init; }
+
+    public string Name { get; init; } = string.Empty;
 }

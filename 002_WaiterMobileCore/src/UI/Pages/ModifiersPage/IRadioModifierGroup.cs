@@ -1,13 +1,8 @@
-using MvvmCross.ViewModels;
+namespace Waiter.Mobile.Core.UI.Pages.ModifiersPage;
 
-namespace Waiter.Mobile.Core.UI.Pages.ModifiersPage
+/// <summary>
+/// A group of the modifiers page whose options are chosen one at a time.
+/// </summary>
+public interface IRadioModifierGroup
 {
-    /// <summary>
-    /// Contravariant in T, so a group of a base type can accept any derived modifier type.
-    /// </summary>
-    public interface IRadioModifierGroup<in T> : IRadioModifierGroup
-        where T : MvxNotifyPropertyChanged
-    {
-        public void ChangeSelectedModifier(T modifier);
-    }
 }

@@ -123,8 +123,10 @@ public class ModifiersHandler : IModifiersHandler
         {
             var section = new SingleModifierGroupHeader(
                 singleModifiers.Select(x => new OrderModifierExtended(
-                    existingSingleModifiers.FirstOrDefault(e => e.ModifierChild.Product.Id == x.Product.Id)?.Id,
-                    x
+                    existingSingleModifiers.FirstOrDefault(e => e.ModifierChild.Product.Id == x.Product.Id)?.Id ?? Guid.NewGuid(),
+                    x,
+                    0,
+                    Guid.Empty
                 )).ToList(),
                 modifierChanged
             );

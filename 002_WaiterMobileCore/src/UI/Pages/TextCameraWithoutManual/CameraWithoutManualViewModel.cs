@@ -1,4 +1,6 @@
+using MvvmCross.Commands;
 using MvvmCross.Navigation;
+using Waiter.Mobile.Core.UI.Extensions;
 using Waiter.Mobile.Core.UI.SeedWork.ViewModels;
 
 namespace Waiter.Mobile.Core.UI.Pages.TextCameraWithoutManual;
@@ -10,4 +12,11 @@ public abstract class CameraWithoutManualViewModel(IMvxNavigationService navigat
     : ViewModelResult<ViewModelResultParameter<string>, string>
 {
     public abstract string Prompt { get; }
+
+    public MvxAsyncCommand CloseCommand => new(() => NavigationService.Close(this));
+
+    /// <summary>
+    /// The scanner read a code: the page closes and hands it to the caller.
+    /// </summary>
+    public Task Scanned(string code) => NavigationService.CloseWithResult(this, code);
 }

@@ -105,7 +105,12 @@ public abstract class ObservableOrderItem : MvxNotifyPropertyChanged, IObservabl
 
     public virtual Task ScanMarkingCode() => Task.CompletedTask;
 
-    protected virtual Task EditAmount() => Task.CompletedTask;
+    protected virtual Task EditAmount() => ViewModel.NavigationService.Navigate<OrderItemAmountViewModel, IObservableItem>(this);
+
+    /// <summary>
+    /// A tap outside the action mode.
+    /// </summary>
+    protected virtual Task OnTap() => Task.CompletedTask;
 
     public abstract Task Repeat();
 
@@ -124,7 +129,7 @@ public abstract class ObservableOrderItem : MvxNotifyPropertyChanged, IObservabl
     public Task OnClick()
     {
         if (!ViewModel.ActionMode.IsOn)
-            return Task.CompletedTask;
+            return OnTap();
 
         IsSelected = !IsSelected;
         if (ViewModel.ActionMode.SelectedDishes.Count == 0)

@@ -1,4 +1,6 @@
+using MvvmCross.Commands;
 using Waiter.Mobile.Core.Infrastructure.Analytics;
+using Waiter.Mobile.Core.UI.Pages.ModifiersPage;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.ViewModels;
 using Waiter.Shared.Domain.Food.OutOfStock;
 using Waiter.Shared.Domain.OrderAggregate;
@@ -69,6 +71,67 @@ public abstract class ObservableOrderProduct(IOrderViewModel viewModel, OrderPro
         OrderProduct.Amount = amount;
         ViewModel.OrderService.SaveOrderItemAmount(ViewModel.Order, Id, amount);
         RaiseItemAndSectionChanged();
+    }
+
+    public MvxCommand ServeCommand => new(ServeOrUnserve, () => IsPrinted && !Deleted);
+
+    /// <summary>
+    /// A product with sizes or modifiers in the menu opens them while it is not printed.
+    /// </summary>
+    protected override Task OnTap()
+    {
+        var menu = ViewModel.MenuService.Menu;
+        var product = OrderProduct.Product;
+        if (IsPrinted || !menu.GetSizes(product).Any() && !menu.GetGroupModifiers(product).Any() && !menu.GetSimpleModifiers(product).Any())
+            return Task.CompletedTask;
+        return ViewModel.NavigationService.Navigate<ModifiersViewModel, ModifiersViewModel.Parameter>(new(OrderProduct, SaveModifiers));
+    }
+
+    private Task SaveModifiers()
+    {
+        if (OrderProduct.Size != null)
+            ViewModel.OrderService.SaveOrderItemSize(ViewModel.Order, Id, OrderProduct.Size);
+        ViewModel.OrderService.SaveOrderItemModifiers(ViewModel.Order, Id, OrderProduct.Modifiers);
+        RaiseItemAndSectionChanged();
+        return Task.CompletedTask;
+    }
+
+    public override Task EditComment() => ViewModel.TableSection.CommentsEnabled
+        ? ViewModel.NavigationService.Navigate<OrderItemCommentViewModel, IObservableItem>(this)
+        : ViewModel.ShowCommentsAreNotAllowed(ViewModel.TableSection);
+
+    public override Task AdjustOpenPrice() => OrderProduct.Product.CanSetOpenPrice
+        ? ViewModel.NavigationService.Navigate<OpenPriceViewModel, ObservableOrderProduct>(this)
+        : Task.CompletedTask;
+
+    public void SetOpenPrice(decimal price)
+    {
+        OrderProduct.OpenPrice = price;
+        ViewModel.OrderService.SetOpenPrice(ViewModel.Order, Id, price);
+        RaiseItemAndSectionChanged();
+    }
+
+    /// <summary>
+    /// A served product goes back to ready; any other printed one is served.
+    /// </summary>
+    private void ServeOrUnserve()
+    {
+        if (Status == OrderItemStatusInternal.Served)
+        {
+            Status = OrderItemStatusInternal.Ready;
+            OrderProduct.ServeTime = null;
+            ViewModel.OrderService.UnserveItem(ViewModel.Order, Id);
+            AppAnalytics.TrackEvent("item_unserved");
+        }
+        else
+        {
+            Status = OrderItemStatusInternal.Served;
+            OrderProduct.ServeTime = DateTime.Now;
+            ViewModel.OrderService.ServeItem(ViewModel.Order, Id);
+            AppAnalytics.TrackEvent("item_served");
+        }
+
+        RaisePropertyChanged(nameof(Status));
     }
 
     public override void SaveComment(string comment)

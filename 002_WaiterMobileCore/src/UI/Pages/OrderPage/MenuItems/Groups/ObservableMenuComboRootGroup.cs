@@ -1,4 +1,5 @@
 using MvvmCross.Navigation;
+using Waiter.Mobile.Core.UI.Pages.OrderPage.PageElements.Menu;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.ViewModels;
 using Waiter.Shared.Domain;
 using Waiter.Shared.Resources;
@@ -15,7 +16,12 @@ public class ObservableMenuComboRootGroup(IReadOnlyList<ComboCategory> categorie
     public override string Name => Translate.Combos;
 
     /// <summary>
-    /// The combo page opens from here once it is part of the app.
+    /// Opens a level with the combos of every category.
     /// </summary>
-    public override Task OnClick(IOrderViewModel viewModel, IMvxNavigationService navigationService) => Task.CompletedTask;
+    public override Task OnClick(IOrderViewModel viewModel, IMvxNavigationService navigationService)
+    {
+        var combos = Categories.SelectMany(x => x.Combos).Select(x => new ObservableMenuCombo(x)).ToList();
+        viewModel.Menu.Level = new MenuLevel(combos, Name, viewModel.Menu.Level);
+        return Task.CompletedTask;
+    }
 }
