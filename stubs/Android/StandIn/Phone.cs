@@ -1,6 +1,6 @@
 // Stand-in for the Android SDK (no Android here): the stand-in's own plumbing, no Android API: the phone as a host
-// program (or a test) drives it. Boot the app, launch its launcher activity, open a link, press back, tap and type,
-// read the current screen's views, the open dialogs and the posted notifications. Everything runs as UI work
+// program (or a test) drives it. Boot the app, launch its launcher activity, open a link, press back, tap, long tap,
+// type, choose a menu item, read the current screen's views, menus, open dialogs and posted notifications. Everything runs as UI work
 // (see MainThread), so a call returns once the phone has settled.
 using System.Globalization;
 using System.Reflection;
@@ -9,6 +9,8 @@ using Android.App;
 using Android.Content;
 using Android.Views;
 using Android.Widget;
+using AndroidX.AppCompat.View.Menu;
+using AndroidX.AppCompat.Widget;
 
 namespace Android.StandIn;
 
@@ -37,6 +39,9 @@ public static class Phone
 
     internal static List<Dialog> OpenDialogs { get; } = new();
 
+    /// <summary>The popup menu showing, if any.</summary>
+    internal static PopupMenu? Popup { get; set; }
+
     /// <summary>
     /// Starts the app's process: creates the Application subclass and runs its OnCreate. The phone has a language:
     /// where the host's culture is the invariant one, the phone's is en-US.
@@ -55,6 +60,7 @@ public static class Phone
         {
             ActivityStack.Clear();
             OpenDialogs.Clear();
+            Popup = null;
             Application.Current = application;
             application.OnCreate();
         });
@@ -76,10 +82,21 @@ public static class Phone
     /// <summary>What a scanned code or tapped link does: an ACTION_VIEW intent for the activity whose [IntentFilter] takes it.</summary>
     public static Activity? OpenLink(string uri) => StartAndSettle(new Intent(Intent.ActionView, Android.Net.Uri.Parse(uri)));
 
-    /// <summary>Cancels the top dialog if it is cancelable, else the current activity handles back.</summary>
+    /// <summary>
+    /// Closes the popup menu or the contextual bar, else cancels the top dialog if it is cancelable, else the current
+    /// activity handles back.
+    /// </summary>
     public static void Back() => MainThread.Run(() =>
     {
-        if (OpenDialogs.LastOrDefault() is { } dialog)
+        if (Popup != null)
+        {
+            Popup = null;
+        }
+        else if (ActivityStack.Current?.CurrentActionMode is { } mode)
+        {
+            mode.Finish();
+        }
+        else if (OpenDialogs.LastOrDefault() is { } dialog)
         {
             dialog.OnBackPressed();
         }
@@ -107,6 +124,45 @@ public static class Phone
         }
 
         return target is { Enabled: true } && target.PerformClick();
+    });
+
+    /// <summary>
+    /// Long-taps a view on screen: the touch goes to it or to its nearest clickable or long-clickable parent. False
+    /// when nothing handles the long click.
+    /// </summary>
+    public static bool LongTap(View view) => OnUi(() =>
+    {
+        View? target = view;
+        while (target is { Clickable: false, LongClickable: false })
+        {
+            target = target.Parent;
+        }
+
+        return view.IsShown && target is { Enabled: true } && target.PerformLongClick();
+    });
+
+    /// <summary>
+    /// Chooses a shown menu item by its id name or title: of the popup menu if one shows, else of the contextual bar,
+    /// else of a toolbar on screen. False when there is no such item.
+    /// </summary>
+    public static bool Choose(string idNameOrTitle) => OnUi(() =>
+    {
+        bool Matches((int Id, string? Title) item) => IdName(item.Id) == idNameOrTitle || item.Title == idNameOrTitle;
+        if (Popup is { } popup)
+        {
+            var item = ((MenuBuilder)popup.Menu).VisibleItems.FirstOrDefault(Matches);
+            Popup = null;
+            return item.Id != 0 && popup.Listener?.OnMenuItemClick(popup.Menu.FindItem(item.Id)) == true;
+        }
+
+        if (ActivityStack.Current?.CurrentActionMode is { } mode)
+        {
+            var item = ((MenuBuilder)mode.Menu!).VisibleItems.FirstOrDefault(Matches);
+            return item.Id != 0 && mode.Callback?.OnActionItemClicked(mode, mode.Menu!.FindItem(item.Id)) == true;
+        }
+
+        var toolbar = Screen().Select(v => v.View).OfType<Toolbar>().LastOrDefault(t => ((MenuBuilder)t.Menu).VisibleItems.Any(Matches));
+        return toolbar?.Listener?.OnMenuItemClick(toolbar.Menu.FindItem(((MenuBuilder)toolbar.Menu).VisibleItems.First(Matches).Id)) == true;
     });
 
     /// <summary>Focuses a text field on screen and replaces its text, as typing does.</summary>
@@ -148,17 +204,45 @@ public static class Phone
         return views;
     });
 
-    /// <summary>The topmost visible view whose id name (e.g. "login_button") or text is the given one.</summary>
+    /// <summary>
+    /// The topmost visible view whose id name (e.g. "login_button") or text is the given one; "name#2" is the second
+    /// such view from the top of the screen.
+    /// </summary>
     public static View? Find(string idNameOrText)
-        => Screen().Select(v => v.View).LastOrDefault(v => IdName(v.Id) == idNameOrText || (v as TextView)?.Text == idNameOrText);
+    {
+        var hash = idNameOrText.LastIndexOf('#');
+        var nth = hash > 0 && int.TryParse(idNameOrText[(hash + 1)..], out var n) ? n : 0;
+        var name = nth > 0 ? idNameOrText[..hash] : idNameOrText;
+        var found = Screen().Select(v => v.View).Where(v => IdName(v.Id) == name || (v as TextView)?.Text == name).ToList();
+        return nth > 0 ? found.ElementAtOrDefault(nth - 1) : found.LastOrDefault();
+    }
 
     /// <summary>The name of an id of the app's Resource.Id class (or a framework id); null for none.</summary>
     public static string? IdName(int id)
         => FrameworkIds.TryGetValue(id, out var name) ? name : AppResources.NameOf(id) is ("id", var idName) ? idName : null;
 
-    /// <summary>The screen as text, a view a line: type, #id, "text", hint and state.</summary>
-    public static string Describe()
-        => string.Join(Environment.NewLine, Screen().Select(v => new string(' ', 2 * v.Depth) + Describe(v.View)));
+    /// <summary>
+    /// The screen as text, a view a line: type, #id, "text", hint, state and a toolbar's menu items; then the
+    /// contextual bar's and the popup menu's items.
+    /// </summary>
+    public static string Describe() => OnUi(() =>
+    {
+        var lines = Screen().Select(v => new string(' ', 2 * v.Depth) + Describe(v.View)).ToList();
+        if (ActivityStack.Current?.CurrentActionMode is { } mode)
+        {
+            lines.Add($"action bar \"{mode.Title}\":{Describe(mode.Menu!)}");
+        }
+
+        if (Popup != null)
+        {
+            lines.Add($"popup menu:{Describe(Popup.Menu)}");
+        }
+
+        return string.Join(Environment.NewLine, lines);
+    });
+
+    private static string Describe(IMenu menu)
+        => string.Concat(((MenuBuilder)menu).VisibleItems.Select(i => $" {IdName(i.Id)} \"{i.Title}\""));
 
     /// <summary>Polls the condition as UI work until it holds; false when the timeout (5 s by default) passes first.</summary>
     public static bool WaitUntil(Func<bool> condition, TimeSpan? timeout = null)
@@ -192,6 +276,11 @@ public static class Phone
             {
                 text.Append(" hint \"").Append(textView.Hint).Append('"');
             }
+        }
+
+        if (view is Toolbar toolbar)
+        {
+            text.Append(" menu:").Append(Describe(toolbar.Menu));
         }
 
         if (view is CompoundButton { Checked: true })

@@ -17,6 +17,15 @@ namespace WaiterAndroid.UI.Extensions
             return view;
         }
 
+        public static TView SetInvisible<TView>(this TView view)
+            where TView : View
+        {
+            view.Visibility = ViewStates.Invisible;
+            return view;
+        }
+
+        public static bool IsGone(this View view) => view.Visibility == ViewStates.Gone;
+
         /// <summary>
         /// Gone, not invisible: the view gives up its layout space.
         /// </summary>

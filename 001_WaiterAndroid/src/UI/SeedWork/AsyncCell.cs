@@ -1,5 +1,6 @@
 using Android.Content;
 using Android.Views;
+using Android.Widget;
 using AndroidX.AsyncLayoutInflater.View;
 using MvvmCross.Binding.BindingContext;
 using WaiterAndroid.Extensions;

@@ -71,6 +71,23 @@ public class Activity : Context
 
     public void RunOnUiThread(Action action) => MainThread.Run(action);
 
+    /// <summary>The contextual bar on screen, if any.</summary>
+    internal ActionMode? CurrentActionMode { get; private set; }
+
+    /// <summary>Null when the callback's OnCreateActionMode declines; a bar already on screen is finished first.</summary>
+    public ActionMode? StartActionMode(ActionMode.ICallback? callback)
+    {
+        CurrentActionMode?.Finish();
+        var mode = new Bar(this) { Callback = callback };
+        if (callback?.OnCreateActionMode(mode, mode.Menu) != true)
+        {
+            return null;
+        }
+
+        CurrentActionMode = mode;
+        return mode;
+    }
+
     protected virtual void OnCreate(Bundle? savedInstanceState)
     {
     }
@@ -147,6 +164,20 @@ public class Activity : Context
     {
         State = ActivityState.Destroyed;
         OnDestroy();
+    }
+
+    private sealed class Bar(Activity activity) : ActionMode
+    {
+        public override IMenu? Menu { get; } = new AndroidX.AppCompat.View.Menu.MenuBuilder(activity);
+
+        public override void Finish()
+        {
+            if (activity.CurrentActionMode == this)
+            {
+                activity.CurrentActionMode = null;
+                Callback?.OnDestroyActionMode(this);
+            }
+        }
     }
 }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Android SDK (no Android here): android.graphics bitmaps and paint flags; nothing draws. Its tiny types share this file.
+// Stand-in for the Android SDK (no Android here): android.graphics bitmaps, paint flags, canvas and rectangles; nothing draws. Its tiny types share this file.
 namespace Android.Graphics;
 
 /// <summary>An image kept as its encoded bytes; nothing decodes or draws it.</summary>
@@ -22,4 +22,27 @@ public enum PaintFlags
     AntiAlias = 1,
     UnderlineText = 8,
     StrikeThruText = 16,
+}
+
+public class Canvas : Java.Lang.Object
+{
+}
+
+public class Rect : Java.Lang.Object
+{
+    public Rect()
+    {
+    }
+
+    public Rect(int left, int top, int right, int bottom) => (Left, Top, Right, Bottom) = (left, top, right, bottom);
+
+    public int Left { get; set; }
+
+    public int Top { get; set; }
+
+    public int Right { get; set; }
+
+    public int Bottom { get; set; }
+
+    public void SetEmpty() => (Left, Top, Right, Bottom) = (0, 0, 0, 0);
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Android SDK (no Android here): android.util (attribute sets, dimensions). Its tiny types share this file.
+// Stand-in for the Android SDK (no Android here): android.util (attribute sets, dimensions, sparse arrays). Its tiny types share this file.
 namespace Android.Util;
 
 /// <summary>The attributes of one element of a layout file, as a view's constructor gets them.</summary>
@@ -40,4 +40,15 @@ public static class TypedValue
         ComplexUnitType.Sp => value * (metrics?.ScaledDensity ?? 1f),
         _ => value,
     };
+}
+
+public class SparseIntArray : Java.Lang.Object
+{
+    private readonly Dictionary<int, int> _values = new();
+
+    public void Put(int key, int value) => _values[key] = value;
+
+    public int Get(int key) => _values.GetValueOrDefault(key);
+
+    public void Clear() => _values.Clear();
 }

@@ -14,6 +14,7 @@ public class View : Java.Lang.Object
 
     private IOnClickListener? _onClickListener;
     private EventHandler? _click;
+    private EventHandler<LongClickEventArgs>? _longClick;
 
     public View(Context context)
         : this(context, null)
@@ -48,7 +49,32 @@ public class View : Java.Lang.Object
         remove => _click -= value;
     }
 
+    /// <summary>A view with a long click handler is long-clickable.</summary>
+    public event EventHandler<LongClickEventArgs>? LongClick
+    {
+        add
+        {
+            _longClick += value;
+            LongClickable = true;
+        }
+
+        remove => _longClick -= value;
+    }
+
     public Context Context { get; }
+
+    public bool LongClickable { get; set; }
+
+    public ViewGroup.LayoutParams? LayoutParameters { get; set; }
+
+    public int MinimumHeight { get; private set; }
+
+    /// <summary>Nothing lays out: every view sits at 0, 0 with no size.</summary>
+    public int Left => 0;
+
+    public int Right => 0;
+
+    public int Bottom => 0;
 
     public int Id { get; set; } = NoId;
 
@@ -102,6 +128,29 @@ public class View : Java.Lang.Object
         return handled;
     }
 
+    /// <summary>Runs the LongClick handlers; true when one handled it.</summary>
+    public bool PerformLongClick()
+    {
+        var args = new LongClickEventArgs(_longClick != null);
+        _longClick?.Invoke(this, args);
+        return args.Handled;
+    }
+
+    /// <summary>The phone has no vibration motor: nothing happens.</summary>
+    public bool PerformHapticFeedback(FeedbackConstants feedbackConstant) => true;
+
+    public void SetMinimumHeight(int minHeight) => MinimumHeight = minHeight;
+
+    /// <summary>Windows come and go on Android only: the phone never calls it.</summary>
+    protected virtual void OnAttachedToWindow()
+    {
+    }
+
+    /// <summary>Windows come and go on Android only: the phone never calls it.</summary>
+    protected virtual void OnDetachedFromWindow()
+    {
+    }
+
     public View? FindViewById(int id) => id == NoId ? null : FindViewTraversal(id);
 
     /// <summary>Throws, as Android does, when the view of that id is of another type.</summary>
@@ -136,5 +185,10 @@ public class View : Java.Lang.Object
     public interface IOnClickListener
     {
         void OnClick(View? v);
+    }
+
+    public class LongClickEventArgs(bool handled) : EventArgs
+    {
+        public bool Handled { get; set; } = handled;
     }
 }

@@ -92,6 +92,25 @@ public class ViewGroup : View
     internal override View? FindViewTraversal(int id)
         => base.FindViewTraversal(id) ?? _children.Select(c => c.FindViewTraversal(id)).FirstOrDefault(v => v != null);
 
+    /// <summary>Layout animations are drawn: the phone never calls it.</summary>
+    protected virtual void AttachLayoutAnimationParameters(View? child, LayoutParams? @params, int index, int count)
+    {
+    }
+
+    public class LayoutParams : Java.Lang.Object
+    {
+        public const int MatchParent = -1;
+        public const int WrapContent = -2;
+
+        public LayoutParams(int width, int height) => (Width, Height) = (width, height);
+
+        public int Width { get; set; }
+
+        public int Height { get; set; }
+
+        public Animations.LayoutAnimationController.AnimationParameters? LayoutAnimationParameters { get; set; }
+    }
+
     public class ChildViewAddedEventArgs : EventArgs
     {
         public ChildViewAddedEventArgs(View? parent, View? child)

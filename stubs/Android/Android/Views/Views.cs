@@ -1,5 +1,6 @@
 // Stand-in for the Android SDK (no Android here): android.view's small types (visibility, window, menus, action mode). They share this file.
 using Android.OS;
+using AndroidX.AppCompat.View.Menu;
 
 namespace Android.Views;
 
@@ -29,6 +30,8 @@ public class Window : Java.Lang.Object
 public interface IMenu
 {
     IMenuItem? FindItem(int id);
+
+    void Clear();
 }
 
 public interface IMenuItem
@@ -38,10 +41,47 @@ public interface IMenuItem
     IMenuItem? SetTitle(string? title);
 
     IMenuItem? SetVisible(bool visible);
+
+    /// <summary>Icons are drawn: nothing happens.</summary>
+    IMenuItem? SetIcon(int iconRes);
 }
 
-/// <summary>A contextual bar over the screen (e.g. for selected items).</summary>
+public enum FeedbackConstants
+{
+    LongPress = 0,
+    VirtualKey = 1,
+}
+
+/// <summary>Adds the items of a menu resource to a menu.</summary>
+public class MenuInflater : Java.Lang.Object
+{
+    public void Inflate(int menuRes, IMenu? menu) => (menu as MenuBuilder)?.Inflate(menuRes);
+}
+
+/// <summary>
+/// A contextual bar over the screen (e.g. for selected items), started by Activity.StartActionMode; the phone
+/// chooses its items. Finish ends it and tells its callback.
+/// </summary>
 public abstract class ActionMode : Java.Lang.Object
 {
     public string? Title { get; set; }
+
+    public abstract IMenu? Menu { get; }
+
+    public MenuInflater MenuInflater { get; } = new();
+
+    internal ICallback? Callback { get; init; }
+
+    public abstract void Finish();
+
+    public interface ICallback
+    {
+        bool OnActionItemClicked(ActionMode? mode, IMenuItem? item);
+
+        bool OnCreateActionMode(ActionMode? mode, IMenu? menu);
+
+        void OnDestroyActionMode(ActionMode? mode);
+
+        bool OnPrepareActionMode(ActionMode? mode, IMenu? menu);
+    }
 }

@@ -12,7 +12,8 @@ namespace MvvmCross.DroidX.RecyclerView;
 
 /// <summary>
 /// Follows an INotifyCollectionChanged source: every change rebuilds the item views. Each item view is inflated
-/// from the template selector's layout with its local:MvxBind bound to the item; a tap runs ItemClick with the item.
+/// from the template selector's layout with its local:MvxBind bound to the item; a tap runs ItemClick with the item,
+/// a long tap ItemLongClick.
 /// </summary>
 public class MvxRecyclerAdapter : AndroidX.RecyclerView.Widget.RecyclerView.Adapter
 {
@@ -60,14 +61,25 @@ public class MvxRecyclerAdapter : AndroidX.RecyclerView.Widget.RecyclerView.Adap
         var context = new MvxBindingContext();
         var itemView = new Owner(context).BindingInflate(Selector.GetItemLayoutId(viewType), parent, false);
         var holder = new MvxRecyclerViewHolder(itemView, context);
-        holder.Click += (_, _) =>
-        {
-            if (ItemClick?.CanExecute(holder.DataContext) == true)
-            {
-                ItemClick.Execute(holder.DataContext);
-            }
-        };
+        holder.Click += OnItemViewClick;
+        holder.LongClick += OnItemViewLongClick;
         return holder;
+    }
+
+    protected virtual void OnItemViewClick(object? sender, EventArgs e) => Execute(ItemClick, ((MvxRecyclerViewHolder)sender!).DataContext);
+
+    protected virtual void OnItemViewLongClick(object? sender, global::Android.Views.View.LongClickEventArgs e)
+        => e.Handled = Execute(ItemLongClick, ((MvxRecyclerViewHolder)sender!).DataContext);
+
+    private static bool Execute(ICommand? command, object? item)
+    {
+        if (command?.CanExecute(item) != true)
+        {
+            return false;
+        }
+
+        command.Execute(item);
+        return true;
     }
 
     public override void OnBindViewHolder(ViewHolder holder, int position) => ((MvxRecyclerViewHolder)holder).DataContext = GetItem(position);

@@ -11,9 +11,12 @@ public class MvxRecyclerViewHolder : AndroidX.RecyclerView.Widget.RecyclerView.V
     {
         BindingContext = context;
         itemView.Click += (_, _) => Click?.Invoke(this, EventArgs.Empty);
+        itemView.LongClick += (_, e) => LongClick?.Invoke(this, e);
     }
 
     public event EventHandler? Click;
+
+    public event EventHandler<global::Android.Views.View.LongClickEventArgs>? LongClick;
 
     public IMvxBindingContext BindingContext { get; set; }
 

@@ -7,6 +7,14 @@ public abstract class Drawable : Java.Lang.Object
     public virtual void SetTint(int tintColor)
     {
     }
+
+    public Rect Bounds { get; set; } = new();
+
+    public virtual int IntrinsicHeight => -1;
+
+    public virtual void Draw(Canvas canvas)
+    {
+    }
 }
 
 /// <summary>A plain colour; also the blank placeholder for the app's drawable resources.</summary>

@@ -13,6 +13,11 @@ public class PopupMenu : Java.Lang.Object
 
     public IMenu Menu => _menu;
 
+    public MenuInflater MenuInflater { get; } = new();
+
+    /// <summary>The phone shows it until an item is chosen, back is pressed or another popup shows.</summary>
+    public void Show() => Android.StandIn.Phone.Popup = this;
+
     public void Inflate(int menuRes) => _menu.Inflate(menuRes);
 
     internal IOnMenuItemClickListener? Listener { get; private set; }

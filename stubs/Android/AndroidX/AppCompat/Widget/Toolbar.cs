@@ -1,12 +1,15 @@
-// Stand-in for AndroidX (no Android here): androidx.appcompat.widget.Toolbar, a screen's top bar.
+// Stand-in for AndroidX (no Android here): androidx.appcompat.widget.Toolbar, a screen's top bar with its menu items.
 using Android.Content;
 using Android.Util;
 using Android.Views;
+using AndroidX.AppCompat.View.Menu;
 
 namespace AndroidX.AppCompat.Widget;
 
 public class Toolbar : ViewGroup
 {
+    private readonly MenuBuilder _menu;
+
     public Toolbar(Context context)
         : this(context, null)
     {
@@ -14,8 +17,15 @@ public class Toolbar : ViewGroup
 
     public Toolbar(Context context, IAttributeSet? attrs)
         : base(context, attrs)
-    {
-    }
+        => _menu = new MenuBuilder(context);
+
+    public IMenu Menu => _menu;
+
+    internal IOnMenuItemClickListener? Listener { get; private set; }
+
+    public void InflateMenu(int resId) => _menu.Inflate(resId);
+
+    public void SetOnMenuItemClickListener(IOnMenuItemClickListener? listener) => Listener = listener;
 
     public interface IOnMenuItemClickListener
     {

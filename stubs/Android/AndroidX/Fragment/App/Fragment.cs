@@ -15,6 +15,8 @@ public class Fragment : Java.Lang.Object, ILifecycleOwner
     /// <summary>The root view OnCreateView returned, while the fragment has one.</summary>
     public View? View { get; internal set; }
 
+    public bool IsResumed => State == FragmentState.Resumed;
+
     /// <summary>The id of the container view the fragment is in; 0 for none (a dialog).</summary>
     public int Id { get; internal set; }
 

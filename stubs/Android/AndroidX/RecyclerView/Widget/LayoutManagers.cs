@@ -1,5 +1,7 @@
-// Stand-in for AndroidX (no Android here): androidx.recyclerview.widget layout managers and item touch helper; nothing lays out or swipes. They share this file.
+// Stand-in for AndroidX (no Android here): androidx.recyclerview.widget layout managers, scroller, divider and item touch helper; nothing lays out, scrolls, draws or swipes. They share this file.
 using Android.Content;
+using Android.Graphics.Drawables;
+using Android.Util;
 
 namespace AndroidX.RecyclerView.Widget;
 
@@ -16,14 +18,17 @@ public class LinearLayoutManager : RecyclerView.LayoutManager
     public LinearLayoutManager(Context? context, int orientation, bool reverseLayout)
     {
     }
+
+    public bool RecycleChildrenOnDetach { get; set; }
 }
 
 public class GridLayoutManager : LinearLayoutManager
 {
     public GridLayoutManager(Context? context, int spanCount)
         : base(context)
-    {
-    }
+        => SpanCount = spanCount;
+
+    public int SpanCount { get; set; }
 
     /// <summary>Spans only lay items out: nothing happens.</summary>
     public void SetSpanSizeLookup(SpanSizeLookup? spanSizeLookup)
@@ -57,4 +62,22 @@ public class ItemTouchHelper : RecyclerView.ItemDecoration
         {
         }
     }
+}
+
+public class LinearSmoothScroller : Java.Lang.Object
+{
+    public LinearSmoothScroller(Context? context)
+    {
+    }
+
+    protected virtual float CalculateSpeedPerPixel(DisplayMetrics displayMetrics) => 25f / displayMetrics.Density;
+}
+
+public class DividerItemDecoration : RecyclerView.ItemDecoration
+{
+    public DividerItemDecoration(Context? context, int orientation)
+    {
+    }
+
+    public Drawable? Drawable { get; set; }
 }

@@ -1,6 +1,6 @@
 // Stand-in for AndroidX (no Android here): androidx.recyclerview.widget.RecyclerView. It makes and binds a view holder
 // for every item of its adapter whenever the adapter is set or reports a change, and holds their item views as its
-// children; nothing scrolls, recycles or lays out.
+// children; nothing scrolls, recycles, lays out or draws.
 using Android.Content;
 using Android.StandIn;
 using Android.Util;
@@ -14,6 +14,7 @@ public class RecyclerView : ViewGroup
     private readonly List<ItemDecoration> _decorations = new();
     private Adapter? _adapter;
     private LayoutManager? _layout;
+    private RecycledViewPool _pool = new();
 
     public RecyclerView(Context context)
         : this(context, null)
@@ -47,6 +48,17 @@ public class RecyclerView : ViewGroup
     public LayoutManager? GetLayoutManager() => _layout;
 
     public void AddItemDecoration(ItemDecoration decor) => _decorations.Add(decor);
+
+    public void SetRecycledViewPool(RecycledViewPool? pool) => _pool = pool ?? new RecycledViewPool();
+
+    public RecycledViewPool GetRecycledViewPool() => _pool;
+
+    public int GetChildAdapterPosition(View child) => _holders.FirstOrDefault(h => h.ItemView == child)?.AdapterPosition ?? -1;
+
+    /// <summary>Nothing scrolls: nothing happens.</summary>
+    public void SmoothScrollToPosition(int position)
+    {
+    }
 
     internal void Refresh() => MainThread.Run(() =>
     {
@@ -101,10 +113,41 @@ public class RecyclerView : ViewGroup
 
     public abstract class LayoutManager : Java.Lang.Object
     {
+        /// <summary>The item views stay the list's children: nothing happens.</summary>
+        public virtual void RemoveAllViews()
+        {
+        }
     }
 
-    /// <summary>Decorations draw: nothing happens.</summary>
+    /// <summary>Decorations draw: the phone never calls them.</summary>
     public abstract class ItemDecoration : Java.Lang.Object
     {
+        public virtual void OnDraw(Android.Graphics.Canvas c, RecyclerView parent, State state)
+        {
+        }
+
+        public virtual void GetItemOffsets(Android.Graphics.Rect outRect, View view, RecyclerView parent, State state)
+        {
+        }
+    }
+
+    public class State : Java.Lang.Object
+    {
+    }
+
+    /// <summary>Keeps the caps it is given; nothing is recycled.</summary>
+    public class RecycledViewPool : Java.Lang.Object
+    {
+        private readonly Dictionary<int, int> _max = new();
+
+        public virtual void SetMaxRecycledViews(int viewType, int max) => _max[viewType] = max;
+
+        public virtual void PutRecycledView(ViewHolder? scrap)
+        {
+        }
+
+        public int GetRecycledViewCount(int viewType) => 0;
+
+        public virtual void Clear() => _max.Clear();
     }
 }

@@ -1,5 +1,7 @@
 using Microsoft.Extensions.Logging;
+using MvvmCross.Platforms.Android.Presenters.Attributes;
 using Waiter.Mobile.Core.Infrastructure.Logging;
+using Waiter.Mobile.Core.UI.Pages.Main;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.ViewModels;
 
 namespace WaiterAndroid.UI.Pages.OrderPage.TableService
@@ -8,6 +10,7 @@ namespace WaiterAndroid.UI.Pages.OrderPage.TableService
     /// Table-service order screen bound to InstaceTableOrderViewModel; all behaviour comes from
     /// TableOrderFragment.
     /// </summary>
+    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.fragmentContainer, AddFragment = true, AddToBackStack = true)]
     public class InstanceOrderFragment : TableOrderFragment<InstaceTableOrderViewModel>
     {
         public InstanceOrderFragment() : base(LogHost.GetLogger<InstanceOrderFragment>())

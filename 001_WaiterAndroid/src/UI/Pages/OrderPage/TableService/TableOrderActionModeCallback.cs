@@ -4,7 +4,6 @@ using Android.Widget;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Platforms.Android.Binding;
 using WaiterAndroid.UI.Extensions;
-using WaiterAndroid.UI.Pages.OrderPage.FastFood;
 using Waiter.Mobile.Core.Infrastructure.Logging;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.TableServicePageElements.ActionMode;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.ViewModels;
@@ -18,16 +17,11 @@ namespace WaiterAndroid.UI.Pages.OrderPage.TableService
     public class TableOrderActionModeCallback : Java.Lang.Object, ActionMode.ICallback
     {
         private readonly ITableOrderViewModel _viewModel;
-        
-        /// <summary>
-        /// Logs under the fast-food callback's category, so entries from both callbacks share one
-        /// logger name.
-        /// </summary>
-        private readonly ILogger<FastFoodOrderActionModeCallback> _logger;
+        private readonly ILogger<TableOrderActionModeCallback> _logger;
         public TableOrderActionModeCallback(ITableOrderViewModel viewModel)
         {
             _viewModel = viewModel;
-            _logger = LogHost.GetLogger<FastFoodOrderActionModeCallback>();
+            _logger = LogHost.GetLogger<TableOrderActionModeCallback>();
         }
 
         #region Implementation of ActionMode.ICallback

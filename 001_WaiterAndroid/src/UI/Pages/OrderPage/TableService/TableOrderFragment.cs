@@ -5,7 +5,6 @@ using Android.Views;
 using MvvmCross.Platforms.Android.Binding;
 using Microsoft.Extensions.Logging;
 using WaiterAndroid.UI.Extensions;
-using WaiterAndroid.UI.Pages.OrderPage.FastFood;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.TableServicePageElements.ActionMode;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.ViewModels;
 

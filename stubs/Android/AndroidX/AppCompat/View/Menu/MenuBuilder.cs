@@ -14,6 +14,11 @@ public class MenuBuilder : Java.Lang.Object, IMenu
 
     public IMenuItem? FindItem(int id) => _items.FirstOrDefault(i => i.ItemId == id);
 
+    public void Clear() => _items.Clear();
+
+    /// <summary>The items shown, as (id, title).</summary>
+    internal IEnumerable<(int Id, string? Title)> VisibleItems => _items.Where(i => i.IsVisible).Select(i => (i.ItemId, i.Title));
+
     /// <summary>Icons only change how items are drawn: nothing happens.</summary>
     public void SetOptionalIconsVisible(bool visible)
     {
@@ -50,5 +55,7 @@ public class MenuBuilder : Java.Lang.Object, IMenu
             IsVisible = visible;
             return this;
         }
+
+        public IMenuItem? SetIcon(int iconRes) => this;
     }
 }
