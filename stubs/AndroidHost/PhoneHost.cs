@@ -5,8 +5,10 @@ using WaiterAndroid;
 namespace AndroidHost;
 
 /// <summary>
-/// Boots the app as the phone does, then runs commands: "tap &lt;id or text&gt;", "type &lt;id&gt; &lt;text&gt;",
-/// "back", "show". Each answers with the screen once the app has settled.
+/// Boots the app as the phone does, then runs commands: "tap &lt;id or text&gt;", "hold &lt;id or text&gt;" (a long
+/// tap), "type &lt;id&gt; &lt;text&gt;", "choose &lt;menu item id or title&gt;" (of the popup menu, the contextual bar or
+/// a toolbar), "back", "show"; "name#2" is the second view of that id or text. Each answers with the screen once the
+/// app has settled.
 /// </summary>
 public static class PhoneHost
 {
@@ -34,6 +36,16 @@ public static class PhoneHost
                 if (Phone.Find(target) is not { } view || !Phone.Tap(view))
                     return $"nothing to tap: {target}";
                 break;
+            case "hold" when parts.Length > 1:
+                var held = string.Join(' ', parts.Skip(1));
+                if (Phone.Find(held) is not { } heldView || !Phone.LongTap(heldView))
+                    return $"nothing to hold: {held}";
+                break;
+            case "choose" when parts.Length > 1:
+                var item = string.Join(' ', parts.Skip(1));
+                if (!Phone.Choose(item))
+                    return $"no menu item: {item}";
+                break;
             case "type" when parts.Length == 3:
                 if (Phone.Find(parts[1]) is not { } field)
                     return $"no view: {parts[1]}";
@@ -45,7 +57,7 @@ public static class PhoneHost
             case "show":
                 break;
             default:
-                return "commands: tap <id or text> | type <id> <text> | back | show";
+                return "commands: tap <id or text> | hold <id or text> | type <id> <text> | choose <menu item> | back | show";
         }
 
         return Show();
