@@ -1,0 +1,24 @@
+using Android.StandIn;
+using AndroidHost;
+using PluginServer;
+using WaiterAndroid.UI.Pages.MainPage;
+
+namespace Waiter.Tests.Android;
+
+/// <summary>
+/// Boots the phone on a fresh settings folder with the server's fast-connect link, as the camera opens it.
+/// </summary>
+internal static class PhoneSession
+{
+    /// <summary>False when the orders screen did not show in time.</summary>
+    public static bool Open(PluginServerHost server, string pin)
+    {
+        Environment.SetEnvironmentVariable("WAITER_DATA_DIR", Directory.CreateTempSubdirectory("waiter-").FullName);
+        Environment.SetEnvironmentVariable("WAITER_DEVICE_REGISTRY", server.Address.ToString().TrimEnd('/'));
+        PhoneHost.Start(Link(server, pin));
+        return Phone.WaitUntil(() => Phone.Current is MainActivity, TimeSpan.FromSeconds(20));
+    }
+
+    public static string Link(PluginServerHost server, string pin)
+        => $"waiter://fast-connect?host={server.Address.Host}&port={server.Address.Port}&pin={pin}";
+}
