@@ -1,0 +1,28 @@
+using Android.StandIn;
+using AndroidHost;
+using PluginServer;
+using Waiter.Shared.Domain.OrderAggregate;
+
+namespace Waiter.Tests.Android;
+
+public class OrderPageTests
+{
+    [Fact]
+    public async Task A_product_tapped_in_the_menu_goes_to_the_selected_guest_of_the_servers_order()
+    {
+        await using var server = await PluginServerHost.StartAsync();
+        Assert.True(PhoneSession.Open(server, "1234"));
+        Assert.True(Phone.WaitUntil(() => Phone.Find("101") != null));
+
+        PhoneHost.Execute("tap 101");
+        Assert.Contains("#item_name \"Beef burger\"", PhoneHost.Execute("tap text_view_guest_name#2"));
+        PhoneHost.Execute("tap Drinks");
+        PhoneHost.Execute("tap Lemonade");
+        PhoneHost.Execute("back");
+        var screen = PhoneHost.Execute("back");
+
+        Assert.DoesNotContain("#order_items", screen);
+        var guest = server.State.Orders.Single(x => x.Number == 101).Guests[1];
+        Assert.True(Phone.WaitUntil(() => guest.Items.OfType<OrderProduct>().Any(x => x.Product.Name == "Lemonade")));
+    }
+}
