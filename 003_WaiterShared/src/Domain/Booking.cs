@@ -3,4 +3,4 @@ namespace Waiter.Shared.Domain;
 /// <summary>
 /// A table reservation.
 /// </summary>
-public record Booking;
+public record Booking(Guid Id, Guid TableId);

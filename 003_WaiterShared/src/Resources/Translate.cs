@@ -27,6 +27,7 @@ public static class Translate
     public static string coperto_choose => "Choose coperto";
     public static string CouldNotVerify => "Could not verify";
     public static string Course => "Course {0}";
+    public static string CreateOrder => "Create order";
     public static string Delete => "Delete";
     public static string DeleteGuest => "Delete guest";
     public static string DiscountsAndSurcharges => "Discounts and surcharges";
@@ -95,9 +96,11 @@ public static class Translate
     public static string Sms => "SMS";
     public static string sort_by_order_number => "By order number";
     public static string Split => "Split";
+    public static string StartBooking => "Start booking";
     public static string StartCooking => "Start cooking";
     public static string Subtotal => "Subtotal";
     public static string Surcharge => "Surcharge {0}";
+    public static string TableIsBooked => "Table {0} is booked";
     public static string TableIsCallingYou => "Table {0} is calling you";
     public static string TableWithNumber => "Table {0}";
     public static string TakeAnotherCopyOfTheItemAndRepeatScan => "Take another copy of the item and scan again";

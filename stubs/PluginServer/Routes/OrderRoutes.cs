@@ -4,6 +4,7 @@ using Waiter.Shared.Domain;
 using Waiter.Shared.Domain.OrderAggregate;
 using Waiter.Shared.Domain.Users;
 using Waiter.Shared.Enums;
+using Waiter.Shared.Network.DTO;
 using Waiter.Shared.Network.DTO.OrderCreation;
 using static PluginServer.Routes.OrderLookup;
 
@@ -35,15 +36,18 @@ public static class OrderRoutes
             }
         });
 
-        // A table order: the tables, guests (with the menu products they ordered) and type of the request.
+        // A table order: the tables, guests (with the menu products they ordered, coperto among them) and type of the request.
         api.MapPost("/v1/orders", (OrderDto dto, HttpContext http, PluginState state) =>
         {
             lock (state.Gate)
             {
                 var tables = Sections(state).SelectMany(x => x.Tables).Where(x => dto.Tables.Contains(x.Id)).ToList();
                 var products = Menu(state).AllProducts;
+                var coperto = state.Coperto["products"].Deserialize<List<Guid>>()!;
                 var guests = dto.Guests.Select(g => new Guest(Guid.NewGuid(), g.Name, g.Products
-                    .Select(id => (OrderItem)new OrderProduct(Guid.NewGuid(), products.First(x => x.Id == id))).ToList()));
+                    .Select(id => products.First(x => x.Id == id))
+                    .Select(x => coperto.Contains(x.Id) ? (OrderItem)new OrderCoperto(Guid.NewGuid(), x) : new OrderProduct(Guid.NewGuid(), x))
+                    .ToList()));
                 if (tables.Count != dto.Tables.Count || dto.Guests.SelectMany(x => x.Products).Any(id => products.All(x => x.Id != id)))
                 {
                     return Results.BadRequest();
@@ -52,6 +56,25 @@ public static class OrderRoutes
                 var order = Open(state, http, tables, guests.ToList());
                 order.EstimatedGuestsCount = dto.EstimatedGuestsCount;
                 order.OrderType = OrderTypes(state).FirstOrDefault(x => x.Id == dto.OrderTypeId)!;
+                return PluginJson.Ok(order);
+            }
+        });
+
+        // A booking becomes an order of the given type on its table, with one guest.
+        api.MapPost("/v2/bookings/{bookingId:guid}/activate", (Guid bookingId, ActivateReserveRequestDto dto, HttpContext http, PluginState state) =>
+        {
+            lock (state.Gate)
+            {
+                var bookings = state.Bookings.AsArray();
+                if (bookings.FirstOrDefault(x => x!["id"]!.GetValue<Guid>() == bookingId) is not { } booking)
+                {
+                    return Results.NotFound();
+                }
+
+                bookings.Remove(booking);
+                var tableId = booking["tableId"]!.GetValue<Guid>();
+                var order = Open(state, http, Sections(state).SelectMany(x => x.Tables).Where(x => x.Id == tableId).ToList(), [new Guest(Guid.NewGuid(), "1", [])]);
+                order.OrderType = dto.OrderType;
                 return PluginJson.Ok(order);
             }
         });

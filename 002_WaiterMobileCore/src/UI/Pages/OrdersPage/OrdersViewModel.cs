@@ -2,7 +2,10 @@ using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using Waiter.Mobile.Core.Application.Commands;
 using Waiter.Mobile.Core.Infrastructure.Analytics;
+using Waiter.Mobile.Core.Infrastructure.Network.Plugin;
+using Waiter.Mobile.Core.Infrastructure.Repositories;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.ViewModels;
+using Waiter.Mobile.Core.UI.Pages.Tables;
 using Waiter.Mobile.Core.UI.SeedWork.ViewModels;
 using Waiter.Shared.Domain.OrderAggregate;
 
@@ -13,9 +16,10 @@ namespace Waiter.Mobile.Core.UI.Pages.OrdersPage;
 /// </summary>
 public class OrdersViewModel : ViewModel<object?>, IOrdersViewModel
 {
-    public OrdersViewModel(OrdersViewModelService viewModelService)
+    public OrdersViewModel(OrdersViewModelService viewModelService, IPluginHttpContext pluginHttpContext, IRestaurantRepository restaurantRepository)
     {
         ViewModelService = viewModelService;
+        Tables = new TablesViewModel(viewModelService.LoginSession, pluginHttpContext, restaurantRepository, NavigationService);
         RefreshCommand = new TryCatchMvxAsyncCommand(Refresh);
         OpenOrderCommand = new TryCatchMvxAsyncCommand<Order>(OpenOrder);
     }
@@ -23,6 +27,11 @@ public class OrdersViewModel : ViewModel<object?>, IOrdersViewModel
     public OrdersViewModelService ViewModelService { get; }
 
     public MvxObservableCollection<Order> Orders { get; } = [];
+
+    /// <summary>
+    /// The tables page beside the orders list.
+    /// </summary>
+    public TablesViewModel Tables { get; }
 
     public MvxAsyncCommand RefreshCommand { get; }
 
@@ -46,5 +55,6 @@ public class OrdersViewModel : ViewModel<object?>, IOrdersViewModel
         Orders.Clear();
         Orders.AddRange(orders.OrderBy(x => x.Number));
         await RaisePropertyChanged(nameof(Orders)).ConfigureAwait(false);
+        await Tables.Refresh(orders).ConfigureAwait(false);
     }
 }
