@@ -21,7 +21,7 @@ public class CopertoOrderCreator(IMvxNavigationService navigationService, ILogin
     {
         var section = loginSession.Sections.First(x => x.Tables.Any(t => t.Id == tables[0].Id));
         var tableName = string.Format(Translate.TableWithNumber, string.Join(", ", tables.Select(x => x.Alias)));
-        return navigationService.Navigate<NewCopertoOrderViewModel, NewCopertoOrderViewModel.Parameter>(
+        return NavigationService.Navigate<NewCopertoOrderViewModel, NewCopertoOrderViewModel.Parameter>(
             new NewCopertoOrderViewModel.Parameter(section.Id, tableName, coperto => Open(tables, GetGuests(coperto))));
     }
 

@@ -15,6 +15,8 @@ namespace Waiter.Mobile.Core.UI.Pages.Tables.OrderCreators;
 /// </summary>
 public class NewOrderCreator(IMvxNavigationService navigationService) : IOrderCreator
 {
+    protected IMvxNavigationService NavigationService { get; } = navigationService;
+
     public virtual Task CreateOrder(IReadOnlyList<Table> tables) => Open(tables, [new GuestDto($"{Translate.guest} 1", [])]);
 
     /// <summary>
@@ -23,7 +25,7 @@ public class NewOrderCreator(IMvxNavigationService navigationService) : IOrderCr
     protected Task Open(IReadOnlyList<Table> tables, IReadOnlyList<GuestDto> guests)
     {
         AppAnalytics.TrackEvent(AppAnalytics.Event.CreateOrder);
-        return navigationService.Navigate<NewOrderViewModel, OrderDto>(
+        return NavigationService.Navigate<NewOrderViewModel, OrderDto>(
             new OrderDto(tables.Select(x => x.Id).ToList(), guests, null, guests.Count));
     }
 }
