@@ -17,6 +17,7 @@ using Waiter.Mobile.Core.Infrastructure.Network.Plugin;
 using Waiter.Mobile.Core.Infrastructure.Repositories;
 using Waiter.Mobile.Core.UI.Pages.Begin;
 using Waiter.Mobile.Core.UI.Pages.Login;
+using Waiter.Mobile.Core.UI.Pages.OrderItemSplitPage;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService;
 using Waiter.Mobile.Core.UI.Pages.OrdersPage;
 using Waiter.Shared.Domain;
@@ -60,6 +61,8 @@ namespace Waiter.Mobile.Core
             ioc.LazyConstructAndRegisterSingleton<ILoginViewModelService, LoginViewModelService>();
             ioc.LazyConstructAndRegisterSingleton<OrdersViewModelService, OrdersViewModelService>();
             ioc.LazyConstructAndRegisterSingleton<IRestaurantRepository, RestaurantRepository>();
+            ioc.LazyConstructAndRegisterSingleton<IUserRepository, UserRepository>();
+            ioc.LazyConstructAndRegisterSingleton<IOrderItemSplitViewModelService, OrderItemSplitViewModelService>();
             // One a page: it keeps whether the order's section cooks by courses.
             ioc.RegisterType<ICourseHandler, CourseHandler>();
         }

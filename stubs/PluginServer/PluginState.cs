@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using Waiter.Shared.Domain.OrderAggregate;
+using Waiter.Shared.Network.DTO;
 
 namespace PluginServer;
 
@@ -65,6 +66,11 @@ public sealed class PluginState
     /// The open orders of every waiter.
     /// </summary>
     public List<Order> Orders { get; }
+
+    /// <summary>
+    /// The printed items written off, each with its order.
+    /// </summary>
+    public List<(Guid OrderId, RemovePrintedItemsDto Removal)> WriteOffs { get; } = [];
 
     /// <summary>
     /// The device registry: the push token registered for a user of a restaurant.

@@ -19,5 +19,10 @@ public interface ILoginSession
 
     OrderGrouping Grouping { get; set; }
 
+    /// <summary>
+    /// The restaurant's reasons for removing printed items, loaded when first needed.
+    /// </summary>
+    IReadOnlyList<DeletionReason>? DeletionReasons { get; set; }
+
     bool UserHasPermission(UserPermission permission);
 }

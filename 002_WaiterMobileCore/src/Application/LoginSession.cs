@@ -19,5 +19,7 @@ public class LoginSession : ILoginSession
 
     public OrderGrouping Grouping { get; set; }
 
+    public IReadOnlyList<DeletionReason>? DeletionReasons { get; set; }
+
     public bool UserHasPermission(UserPermission permission) => User.HasPermission(permission);
 }

@@ -21,6 +21,7 @@ public static class Translate
     public static string ChangeWaiter => "Change waiter";
     public static string CheckYourConnectionAndTryAgain => "Check your connection and try again";
     public static string ChooseWaiter => "Choose a waiter";
+    public static string ChooseEmployee => "Choose an employee";
     public static string close => "Close";
     public static string CommentForSectionAreNotEnabled => "Comments are not enabled for {0}";
     public static string Combos => "Combos";
@@ -79,6 +80,8 @@ public static class Translate
     public static string PrintGuestBill => "Print guest bill";
     public static string ready => "Ready";
     public static string RemovalProhibited => "Removal prohibited";
+    public static string RemovalReason => "Reason for removal";
+    public static string RemoveItems => "Remove items";
     public static string Rename => "Rename";
     public static string repeat => "Repeat";
     public static string RunningOutOfStock => "Running out of stock";
@@ -104,6 +107,9 @@ public static class Translate
     public static string Total => "Total";
     public static string VerifyingTheItem => "Verifying the item";
     public static string WaitingPermissionToSellFromCRPT => "Waiting for permission to sell";
+    public static string WriteoffOnAnotherEmployee => "At the expense of an employee";
+    public static string WriteoffOnHouse => "On the house";
+    public static string WriteoffOnOrderWaiter => "At the expense of the order's waiter";
     public static string Welcome => "Welcome";
     public static string YouCannotAddThisItem => "You cannot add this item";
     public static string YouDoNotHavePermissionToEditDiscountsForOrder => "You do not have permission to edit discounts for the order";

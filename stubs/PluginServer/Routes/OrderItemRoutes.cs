@@ -1,6 +1,8 @@
 // Stand-in for the restaurant POS plugin server (not available here): the routes that change the guests and items of an order.
+using Waiter.Shared.Domain.Food;
 using Waiter.Shared.Domain.OrderAggregate;
 using Waiter.Shared.Enums;
+using Waiter.Shared.Network.DTO;
 using static PluginServer.Routes.OrderLookup;
 
 namespace PluginServer.Routes;
@@ -67,14 +69,7 @@ public static class OrderItemRoutes
         // The given items move, in their order, to the end of the guest's items.
         order.MapPut("/guests/{guestId:guid}/items", (Guid orderId, Guid guestId, List<Guid> itemIds, PluginState state) =>
             EditGuest(state, orderId, guestId, (o, target) =>
-            {
-                var moved = o.Guests.SelectMany(x => x.Items).Where(x => itemIds.Contains(x.Id)).ToList();
-                if (moved.Count != itemIds.Distinct().Count())
-                    return Results.NotFound();
-                o.Guests.ForEach(x => x.Items.RemoveAll(moved.Contains));
-                target.Items.AddRange(moved);
-                return Results.NoContent();
-            }));
+                TakeItems(o, itemIds) is { } moved ? Done(() => target.Items.AddRange(moved)) : Results.NotFound()));
 
         // The guest's items are billed; once every guest's are, so is the order.
         order.MapPost("/guests/{guestId:guid}/bill", (Guid orderId, Guid guestId, PluginState state) =>
@@ -117,6 +112,41 @@ public static class OrderItemRoutes
             EditItem<OrderItem>(state, orderId, itemId, (item, guest, index) => item is OrderProduct { Status: not OrderItemStatusInternal.New }
                 ? Results.Conflict()
                 : Done(() => guest.Items.RemoveAt(index))));
+
+        // The item's amount shared out between guests: the first share keeps the item, each other one is a copy.
+        order.MapPatch("/items/{itemId:guid}/split/guests", (Guid orderId, Guid itemId, List<GuestSplit> splits, PluginState state) =>
+            Edit(state, orderId, o => EditItem<OrderProduct>(state, orderId, itemId, (p, guest, index) =>
+            {
+                var guests = splits.Select(s => o.Guests.FirstOrDefault(x => x.Id == s.GuestId)).ToList();
+                if (splits.Count == 0 || guests.Contains(null) || splits.Sum(x => x.Amount) != p.Amount)
+                    return Results.BadRequest();
+                guest.Items.RemoveAt(index);
+                for (var i = 0; i < splits.Count; i++)
+                    guests[i]!.Items.Add(p with { Id = i == 0 ? p.Id : Guid.NewGuid(), Amount = splits[i].Amount, Modifiers = [.. p.Modifiers] });
+                return Results.NoContent();
+            })));
+
+        // Printed items written off with a reason, at someone's expense: part of an item lowers its amount, all of it
+        // deletes the item.
+        order.MapPost("/items/write-off", (Guid orderId, RemovePrintedItemsDto removal, PluginState state) => Edit(state, orderId, o =>
+        {
+            var items = o.Guests.SelectMany(x => x.Items).Where(x => removal.Amounts.ContainsKey(x.Id)).ToList();
+            if (items.Count != removal.Amounts.Count || state.DeletionReasons.AsArray().All(x => x!["id"]!.GetValue<Guid>() != removal.ReasonId)
+                || (removal.WriteoffType == WriteoffType.OnAnotherEmployee && state.FindWaiter(removal.EmployeeId ?? Guid.Empty) is null))
+                return Results.BadRequest();
+            foreach (var item in items)
+            {
+                if (item is OrderProduct p && removal.Amounts[p.Id] < p.Amount)
+                    p.Amount -= removal.Amounts[p.Id];
+                else if (item is OrderProduct product)
+                    product.Deleted = true;
+                else if (item is OrderCoperto coperto)
+                    coperto.Deleted = true;
+            }
+
+            state.WriteOffs.Add((orderId, removal));
+            return Results.NoContent();
+        }));
 
         // Two items mixed into one dish.
         order.MapPost("/items/{itemId:guid}/mix", (Guid orderId, Guid itemId, Guid with, PluginState state) =>

@@ -46,6 +46,18 @@ public static class OrderLookup
         Edit(state, orderId, order =>
             order.Guests.FirstOrDefault(x => x.Id == guestId) is { } guest ? change(order, guest) : Results.NotFound());
 
+    /// <summary>
+    /// Takes the given items out of the order's guests; null (and nothing taken) when one of them is not there.
+    /// </summary>
+    public static List<OrderItem>? TakeItems(Order order, List<Guid> itemIds)
+    {
+        var items = order.Guests.SelectMany(x => x.Items).Where(x => itemIds.Contains(x.Id)).ToList();
+        if (items.Count != itemIds.Distinct().Count())
+            return null;
+        order.Guests.ForEach(x => x.Items.RemoveAll(items.Contains));
+        return items;
+    }
+
     public static Menu Menu(PluginState state) => state.Menu.Deserialize<Menu>(PluginJson.Options)!;
 
     public static IReadOnlyList<Section> Sections(PluginState state) => state.Sections.Deserialize<List<Section>>(PluginJson.Options)!;

@@ -92,6 +92,12 @@ public static class OrderRoutes
         one.MapGet("/split-requirement", (Guid orderId, PluginState state) =>
             Edit(state, orderId, _ => PluginJson.Ok((OrderSplitRequirement)state.Configuration["orderSplitRequirement"]!.GetValue<int>())));
 
+        // The given items leave for a new order of one guest on the same tables.
+        one.MapPost("/items/move", (Guid orderId, List<Guid> itemIds, HttpContext http, PluginState state) => Edit(state, orderId, order =>
+            TakeItems(order, itemIds) is { } moved
+                ? PluginJson.Ok(Open(state, http, order.Tables!.ToList(), [new Guest(Guid.NewGuid(), "1", moved)]))
+                : Results.NotFound()));
+
         // Every guest but the first leaves for an order of their own on the same tables.
         one.MapPost("/split", (Guid orderId, HttpContext http, PluginState state) => Edit(state, orderId, order =>
         {

@@ -1,5 +1,6 @@
 // Stand-in for the restaurant POS plugin server (not available here): the restaurant's static data, served from the seed's nodes.
 using System.Text.Json.Nodes;
+using Waiter.Shared.Domain.Users;
 
 namespace PluginServer.Routes;
 
@@ -16,6 +17,8 @@ public static class RestaurantRoutes
         MapNode(api, "/v1/order-types", state => state.OrderTypes);
         MapNode(api, "/v1/deletion-reasons", state => state.DeletionReasons);
         MapNode(api, "/v1/bookings", state => state.Bookings);
+        // Every waiter of the seed counts as on shift.
+        api.MapGet("/v1/waiters", (PluginState state) => PluginJson.Ok(state.Waiters.Select(x => new User(x.Id, x.Name)).ToList()));
     }
 
     private static void MapNode(IEndpointRouteBuilder api, string route, Func<PluginState, JsonNode> node) =>

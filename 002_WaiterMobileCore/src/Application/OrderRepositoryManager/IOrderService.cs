@@ -5,6 +5,7 @@ using Waiter.Shared.Domain;
 using Waiter.Shared.Domain.MenuAggregate;
 using Waiter.Shared.Domain.OrderAggregate;
 using Waiter.Shared.Enums;
+using Waiter.Shared.Network.DTO;
 using Waiter.Shared.Network.DTO.OrderCreation;
 
 namespace Waiter.Mobile.Core.Application.OrderRepositoryManager
@@ -86,5 +87,9 @@ namespace Waiter.Mobile.Core.Application.OrderRepositoryManager
         Task SplitOrder(Guid orderId);
 
         Task MixOrderItems(Guid orderId, Guid itemId, Guid nextItemId);
+
+        Task RemovePrintedItems(Guid orderId, RemovePrintedItemsDto removal);
+
+        Task<Order> MoveItemsToNewOrder(Guid orderId, IReadOnlyList<Guid> itemIds);
     }
 }

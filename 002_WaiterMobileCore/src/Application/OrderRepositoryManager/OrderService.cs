@@ -8,6 +8,7 @@ using Waiter.Shared.Domain;
 using Waiter.Shared.Domain.MenuAggregate;
 using Waiter.Shared.Domain.OrderAggregate;
 using Waiter.Shared.Enums;
+using Waiter.Shared.Network.DTO;
 using Waiter.Shared.Network.DTO.OrderCreation;
 using Waiter.Shared.Resources;
 
@@ -170,5 +171,9 @@ namespace Waiter.Mobile.Core.Application.OrderRepositoryManager
         public Task SplitOrder(Guid orderId) => _repository.SplitOrder(orderId);
 
         public Task MixOrderItems(Guid orderId, Guid itemId, Guid nextItemId) => _repository.MixOrderItems(orderId, itemId, nextItemId);
+
+        public Task RemovePrintedItems(Guid orderId, RemovePrintedItemsDto removal) => _repository.RemovePrintedItems(orderId, removal);
+
+        public Task<Order> MoveItemsToNewOrder(Guid orderId, IReadOnlyList<Guid> itemIds) => _repository.MoveItemsToNewOrder(orderId, itemIds);
     }
 }

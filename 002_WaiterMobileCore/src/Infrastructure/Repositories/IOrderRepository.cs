@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Waiter.Shared.Domain;
 using Waiter.Shared.Domain.OrderAggregate;
 using Waiter.Shared.Enums;
+using Waiter.Shared.Network.DTO;
 using Waiter.Shared.Network.DTO.OrderCreation;
 
 namespace Waiter.Mobile.Core.Infrastructure.Repositories
@@ -81,5 +82,11 @@ namespace Waiter.Mobile.Core.Infrastructure.Repositories
         Task<OrderSplitRequirement> GetOrderSplitRequirement(Guid orderId);
 
         Task SplitOrder(Guid orderId);
+
+        Task SplitOrderItem(Guid orderId, Guid itemId, IReadOnlyList<GuestSplit> splits);
+
+        Task RemovePrintedItems(Guid orderId, RemovePrintedItemsDto removal);
+
+        Task<Order> MoveItemsToNewOrder(Guid orderId, IReadOnlyList<Guid> itemIds);
     }
 }

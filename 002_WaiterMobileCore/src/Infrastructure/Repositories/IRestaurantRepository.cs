@@ -1,3 +1,4 @@
+using Waiter.Shared.Domain;
 using Waiter.Shared.Domain.OrderAggregate;
 
 namespace Waiter.Mobile.Core.Infrastructure.Repositories;
@@ -8,4 +9,6 @@ namespace Waiter.Mobile.Core.Infrastructure.Repositories;
 public interface IRestaurantRepository
 {
     Task<IReadOnlyList<OrderType>> GetOrderTypes();
+
+    Task<IReadOnlyList<DeletionReason>> GetDeletionReasons();
 }

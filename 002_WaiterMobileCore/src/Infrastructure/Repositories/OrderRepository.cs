@@ -7,6 +7,7 @@ using Waiter.Mobile.Core.Infrastructure.Network.Plugin.Endpoints.OrderEndpoints;
 using Waiter.Shared.Domain;
 using Waiter.Shared.Domain.OrderAggregate;
 using Waiter.Shared.Enums;
+using Waiter.Shared.Network.DTO;
 using Waiter.Shared.Network.DTO.OrderCreation;
 
 namespace Waiter.Mobile.Core.Infrastructure.Repositories
@@ -108,5 +109,14 @@ namespace Waiter.Mobile.Core.Infrastructure.Repositories
             _context.RunEndpoint(new GetOrderSplitRequirementEndpoint(orderId));
 
         public Task SplitOrder(Guid orderId) => _context.RunEndpoint(new SplitOrderApiEndpoint(orderId));
+
+        public Task SplitOrderItem(Guid orderId, Guid itemId, IReadOnlyList<GuestSplit> splits) =>
+            _context.RunEndpoint(new SplitOrderItemByGuestsEndpoint(orderId, itemId, splits));
+
+        public Task RemovePrintedItems(Guid orderId, RemovePrintedItemsDto removal) =>
+            _context.RunEndpoint(new RemovePrintedItemsEndpoint(orderId, removal));
+
+        public Task<Order> MoveItemsToNewOrder(Guid orderId, IReadOnlyList<Guid> itemIds) =>
+            _context.RunEndpoint(new MoveItemsToNewOrderEndpoint(orderId, itemIds));
     }
 }

@@ -21,6 +21,8 @@ public class LoginViewModelService(
         loginSession.Sections = await pluginHttpContext.RunEndpoint(new GetSectionsEndpoint()).ConfigureAwait(false);
         await menuService.UpdateMenu().ConfigureAwait(false);
         loginSession.Coperto = await pluginHttpContext.RunEndpoint(new GetCopertoEndpoint()).ConfigureAwait(false);
+        // Loaded again when first needed, from the restaurant of this login.
+        loginSession.DeletionReasons = null;
 
         externalPushNotifications.RegisterDevice(user, loginSession.Configuration.DepartmentId);
     }

@@ -14,7 +14,7 @@ namespace Waiter.Mobile.Core.UI.Pages.RemoveItems
 		}
 
 		public override bool IsChevronVisible => true;
-		public User Employee { get; private set; }
+		public User? Employee { get; private set; }
 
 		public override void ResetState()
 		{
