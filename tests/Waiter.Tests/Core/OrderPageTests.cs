@@ -1,4 +1,5 @@
 using MvvmCross.Navigation;
+using Waiter.Mobile.Core.Application.OrderRepositoryManager;
 using Waiter.Mobile.Core.UI.Pages.Begin;
 using Waiter.Mobile.Core.UI.Pages.Login;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.MenuItems;
@@ -20,7 +21,7 @@ public class OrderPageTests
 {
     static readonly Guid FreeTable = Guid.Parse("21000000-0000-4000-8000-000000000005");
 
-    static async Task Login(AppHarness app)
+    internal static async Task Login(AppHarness app)
     {
         await app.Resolve<IBeginViewModelService>().ConnectToTerminal(app.ServerQr);
         await app.Resolve<ILoginViewModelService>().Login("1234");
@@ -35,7 +36,7 @@ public class OrderPageTests
         return page;
     }
 
-    static async Task TapInMenu(IOrderViewModel page, params string[] names)
+    internal static async Task TapInMenu(IOrderViewModel page, params string[] names)
     {
         foreach (var name in names)
             await page.Menu.ItemClickCommand.ExecuteAsync(page.Menu.Level.Items.Single(x => x.Name == name));
@@ -59,10 +60,11 @@ public class OrderPageTests
         Assert.Same(page.GuestSections[0], page.SelectedSection);
     }
 
-    static async Task<InstaceTableOrderViewModel> OpenSeedOrder(AppHarness app)
+    internal static async Task<InstaceTableOrderViewModel> OpenSeedOrder(AppHarness app)
     {
         await Login(app);
-        var order = app.Server.State.Orders.Single(x => x.Number == 101);
+        // The phone's copy of the order, as the orders list gets it from the server.
+        var order = await app.Resolve<IOrderService>().GetOrder(app.Server.State.Orders.Single(x => x.Number == 101).Id);
         await app.Resolve<IMvxNavigationService>().Navigate<InstaceTableOrderViewModel, Order>(order);
         var page = Assert.IsType<InstaceTableOrderViewModel>(app.CurrentScreen);
         page.Menu.HapticFeedback = () => { };
