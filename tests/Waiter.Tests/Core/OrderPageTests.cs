@@ -1,4 +1,5 @@
 using MvvmCross.Navigation;
+using Waiter.Mobile.Core.Application.OrderRepositoryManager;
 using Waiter.Mobile.Core.UI.Pages.Begin;
 using Waiter.Mobile.Core.UI.Pages.Login;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.MenuItems;
@@ -62,7 +63,8 @@ public class OrderPageTests
     internal static async Task<InstaceTableOrderViewModel> OpenSeedOrder(AppHarness app)
     {
         await Login(app);
-        var order = app.Server.State.Orders.Single(x => x.Number == 101);
+        // The phone's copy of the order, as the orders list gets it from the server.
+        var order = await app.Resolve<IOrderService>().GetOrder(app.Server.State.Orders.Single(x => x.Number == 101).Id);
         await app.Resolve<IMvxNavigationService>().Navigate<InstaceTableOrderViewModel, Order>(order);
         var page = Assert.IsType<InstaceTableOrderViewModel>(app.CurrentScreen);
         page.Menu.HapticFeedback = () => { };
