@@ -13,7 +13,7 @@ using MvvmCross.ViewModels;
 namespace MvvmCross.Platforms.Android.Presenters;
 
 /// <summary>
-/// Finds the view of a view model among the MvxActivity&lt;T&gt; and MvxFragment&lt;T&gt;
+/// Finds the view of a view model among the MvxActivity&lt;T&gt;, MvxFragment&lt;T&gt; and MvxDialogFragment&lt;T&gt;
 /// classes of the view assemblies. An activity is started through the phone with the view model handed over; a
 /// fragment goes into its [MvxFragmentPresentation] container of the host activity (started first when another
 /// activity is on top) by add or replace, on the back stack if the attribute says so; a dialog fragment is shown.
@@ -58,7 +58,14 @@ public class MvxAndroidViewPresenter : IMvxViewPresenter
 
     protected virtual void Show(Type view, IMvxViewModel viewModel)
     {
-        if (typeof(MvxFragment).IsAssignableFrom(view))
+        if (typeof(MvxDialogFragment).IsAssignableFrom(view))
+        {
+            var dialog = (MvxDialogFragment)Mvx.IoCProvider!.IoCConstruct(view);
+            dialog.ViewModel = viewModel;
+            dialog.Cancelable = view.GetCustomAttribute<MvxDialogFragmentPresentationAttribute>()?.Cancelable ?? true;
+            dialog.Show(HostActivity().SupportFragmentManager, view.FullName);
+        }
+        else if (typeof(MvxFragment).IsAssignableFrom(view))
         {
             var attribute = view.GetCustomAttribute<MvxFragmentPresentationAttribute>() ?? new MvxFragmentPresentationAttribute();
             if (attribute.ActivityHostViewModelType is { } hostType && !hostType.IsInstanceOfType((Phone.Current as MvxActivity)?.ViewModel))
@@ -106,7 +113,13 @@ public class MvxAndroidViewPresenter : IMvxViewPresenter
         foreach (var activity in Phone.Activities.OfType<FragmentActivity>().Reverse())
         {
             var manager = activity.SupportFragmentManager;
-            var fragment = manager.Fragments.LastOrDefault(f => (f as MvxFragment)?.ViewModel == viewModel);
+            var fragment = manager.Fragments.LastOrDefault(f => ((f as MvxFragment)?.ViewModel ?? (f as MvxDialogFragment)?.ViewModel) == viewModel);
+            if (fragment is DialogFragment dialog)
+            {
+                dialog.Dismiss();
+                return;
+            }
+
             if (fragment != null)
             {
                 if (manager.BackStackEntryCount > 0 && manager.Fragments[^1] == fragment)
@@ -128,13 +141,13 @@ public class MvxAndroidViewPresenter : IMvxViewPresenter
     private static FragmentActivity HostActivity()
         => Phone.Current as FragmentActivity ?? throw new InvalidOperationException("No FragmentActivity is on screen to host the fragment.");
 
-    /// <summary>The T of MvxActivity&lt;T&gt; or MvxFragment&lt;T&gt; the class derives from.</summary>
+    /// <summary>The T of MvxActivity&lt;T&gt;, MvxFragment&lt;T&gt; or MvxDialogFragment&lt;T&gt; the class derives from.</summary>
     private static Type? ViewModelTypeOf(Type view)
     {
         for (var type = view.BaseType; type != null; type = type.BaseType)
         {
             if (type.IsGenericType && type.GetGenericTypeDefinition() is var definition
-                && (definition == typeof(MvxActivity<>) || definition == typeof(MvxFragment<>)))
+                && (definition == typeof(MvxActivity<>) || definition == typeof(MvxFragment<>) || definition == typeof(MvxDialogFragment<>)))
             {
                 return type.GetGenericArguments()[0];
             }
@@ -146,5 +159,5 @@ public class MvxAndroidViewPresenter : IMvxViewPresenter
     private Type FindView(Type viewModelType)
         => _views.FirstOrDefault(v => v.ViewModel == viewModelType).View
             ?? _views.FirstOrDefault(v => v.ViewModel.IsAssignableFrom(viewModelType)).View
-            ?? throw new InvalidOperationException($"No view for {viewModelType.FullName}: no MvxActivity<T> or MvxFragment<T> of it in the view assemblies.");
+            ?? throw new InvalidOperationException($"No view for {viewModelType.FullName}: no MvxActivity<T>, MvxFragment<T> or MvxDialogFragment<T> of it in the view assemblies.");
 }
