@@ -17,7 +17,7 @@ public static class UpdatePluginBanner
     {
         if (!needToShow) return;
         var bannerView = LayoutInflater.FromContext(context).Inflate(Resource.Layout.update_plugin_banner, null);
-        bannerView!.AddTopWindowInsetsListener(true);
+        bannerView!.AddTopWindowInsetsListener();
         view.FindViewById<ViewGroup>(rootId)?.AddView(bannerView, 0);
         // The texts are looked up in the whole given view after the banner is added, so they are
         // found inside it.

@@ -14,13 +14,12 @@ public static class OrderRoutes
 {
     public static void Map(IEndpointRouteBuilder api)
     {
-        // The calling waiter's open orders.
-        api.MapGet("/v2/orders", (HttpContext http, PluginState state) =>
+        // The restaurant's open orders, each with its waiter.
+        api.MapGet("/v2/orders", (PluginState state) =>
         {
-            var waiter = WaiterHeader.Current(http);
             lock (state.Gate)
             {
-                return PluginJson.Ok(state.Orders.Where(x => x.User?.Id == waiter.Id).ToList());
+                return PluginJson.Ok(state.Orders.ToList());
             }
         });
 
@@ -106,6 +105,17 @@ public static class OrderRoutes
             }
 
             order.OrderType = type;
+            return Results.NoContent();
+        }));
+
+        one.MapPut("/waiter", (Guid orderId, Guid value, PluginState state) => Edit(state, orderId, order =>
+        {
+            if (state.FindWaiter(value) is not { } waiter)
+            {
+                return Results.NotFound();
+            }
+
+            order.User = new User(waiter.Id, waiter.Name);
             return Results.NoContent();
         }));
 

@@ -13,7 +13,7 @@ public class PinLengthFragment : BottomSheetDialogFragment<PinLengthViewModel>
 
     public override void OnViewCreated(Bundle? savedInstanceState)
     {
-        // Only sets the info text.
+        base.OnViewCreated(savedInstanceState);
         FindViewById<TextView>(Resource.Id.settings_code_length_info).Text = Translate.YourPinLengthWillBeSavedAfterLoggingIn;
     }
 }

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Waiter.Shared.Domain;
 using Waiter.Shared.Domain.MenuAggregate;
 using Waiter.Shared.Domain.OrderAggregate;
+using Waiter.Shared.Domain.Users;
 using Waiter.Shared.Enums;
 using Waiter.Shared.Network.DTO;
 using Waiter.Shared.Network.DTO.OrderCreation;
@@ -77,6 +78,8 @@ namespace Waiter.Mobile.Core.Application.OrderRepositoryManager
         Task PrintNotPrintedItems(Guid orderId, List<Guid> itemIds);
 
         Task ChangeOrderType(Order order, OrderType type);
+
+        Task ChangeWaiter(Order order, User waiter);
 
         Task<OrderSplitRequirement> GetOrderSplitRequirement(Guid orderId);
 

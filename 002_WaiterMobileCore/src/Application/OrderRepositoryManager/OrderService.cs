@@ -7,6 +7,7 @@ using Waiter.Mobile.Core.UI.AlertDialog;
 using Waiter.Shared.Domain;
 using Waiter.Shared.Domain.MenuAggregate;
 using Waiter.Shared.Domain.OrderAggregate;
+using Waiter.Shared.Domain.Users;
 using Waiter.Shared.Enums;
 using Waiter.Shared.Network.DTO;
 using Waiter.Shared.Network.DTO.OrderCreation;
@@ -140,6 +141,8 @@ namespace Waiter.Mobile.Core.Application.OrderRepositoryManager
         public Task PrintNotPrintedItems(Guid orderId, List<Guid> itemIds) => _repository.PrintNotPrintedItems(orderId, itemIds);
 
         public Task ChangeOrderType(Order order, OrderType type) => _repository.ChangeOrderType(order.Id, type.Id);
+
+        public Task ChangeWaiter(Order order, User waiter) => _repository.ChangeWaiter(order.Id, waiter.Id);
 
         public Task<OrderSplitRequirement> GetOrderSplitRequirement(Guid orderId) => _repository.GetOrderSplitRequirement(orderId);
 

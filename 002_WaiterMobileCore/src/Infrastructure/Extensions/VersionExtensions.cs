@@ -21,5 +21,13 @@ namespace Waiter.Mobile.Core.Infrastructure.Extensions
 			// Every version from 8.0 up counts as V8, including later major versions.
 			return pluginVersion >= _pluginV8Version;
 		}
+
+		/// <summary>
+		/// Older than the V7 API, the oldest plugin the app's requests are written for.
+		/// </summary>
+		public static bool IsOutdatedPlugin(this Version pluginVersion)
+		{
+			return pluginVersion < _pluginV7Version;
+		}
 	}
 }

@@ -73,6 +73,8 @@ namespace Waiter.Mobile.Core.Infrastructure.Repositories
 
         Task ChangeOrderType(Guid orderId, Guid orderTypeId);
 
+        Task ChangeWaiter(Guid orderId, Guid waiterId);
+
         Task PrintGuestBill(Guid orderId, Guid guestId);
 
         Task<IReadOnlyList<ComboCategory>> GetComboCategories(Guid orderId);

@@ -97,6 +97,8 @@ namespace Waiter.Mobile.Core.Infrastructure.Repositories
 
         public Task ChangeOrderType(Guid orderId, Guid orderTypeId) => _context.RunEndpoint(new ChangeOrderTypeEndpoint(orderId, orderTypeId));
 
+        public Task ChangeWaiter(Guid orderId, Guid waiterId) => _context.RunEndpoint(new ChangeOrderWaiterEndpoint(orderId, waiterId));
+
         public Task PrintGuestBill(Guid orderId, Guid guestId) => _context.RunEndpoint(new PrintGuestBillEndpoint(orderId, guestId));
 
         public Task<IReadOnlyList<ComboCategory>> GetComboCategories(Guid orderId) =>

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using Android.App;
 using Android.OS;
+using Android.Views;
 using Android.Widget;
 using Waiter.Mobile.Core.UI.Pages.Login;
 using WaiterAndroid.UI.SeedWork;
@@ -8,7 +9,8 @@ using WaiterAndroid.UI.SeedWork;
 namespace WaiterAndroid.UI.Pages.LoginPage;
 
 /// <summary>
-/// PIN entry: the digit buttons fill the dots; biometric login is offered where the phone allows it.
+/// PIN entry: the digit buttons fill the dots, as many as the PIN length; biometric login is offered where the phone
+/// allows it.
 /// </summary>
 [Activity]
 public class LoginActivity : AppActivity<LoginViewModel>
@@ -19,7 +21,7 @@ public class LoginActivity : AppActivity<LoginViewModel>
         Resource.Id.digit_5, Resource.Id.digit_6, Resource.Id.digit_7, Resource.Id.digit_8, Resource.Id.digit_9
     ];
 
-    private static readonly int[] DotIds = [Resource.Id.dot_1, Resource.Id.dot_2, Resource.Id.dot_3, Resource.Id.dot_4];
+    private static readonly int[] DotIds = [Resource.Id.dot_1, Resource.Id.dot_2, Resource.Id.dot_3, Resource.Id.dot_4, Resource.Id.dot_5, Resource.Id.dot_6];
 
     private BiometricLogin? _biometricLogin;
 
@@ -35,9 +37,12 @@ public class LoginActivity : AppActivity<LoginViewModel>
         }
 
         FindViewById<Button>(Resource.Id.delete_button)!.Click += (_, _) => ViewModel.DeleteCommand.Execute();
-        foreach (var dot in ViewModel.Dots)
-            dot.PropertyChanged += DotChanged;
-        ShowDots();
+        ViewModel.PropertyChanged += (_, e) =>
+        {
+            if (e.PropertyName == nameof(ViewModel.Dots))
+                RunOnUiThread(FollowDots);
+        };
+        FollowDots();
         // Made here: the prompt must be registered before the activity is resumed.
         _biometricLogin = new BiometricLogin(ViewModel, this);
     }
@@ -50,9 +55,20 @@ public class LoginActivity : AppActivity<LoginViewModel>
 
     private void DotChanged(object? sender, PropertyChangedEventArgs e) => RunOnUiThread(ShowDots);
 
+    private void FollowDots()
+    {
+        foreach (var dot in ViewModel.Dots)
+            dot.PropertyChanged += DotChanged;
+        ShowDots();
+    }
+
     private void ShowDots()
     {
         for (var i = 0; i < DotIds.Length; i++)
-            FindViewById<TextView>(DotIds[i])!.Text = ViewModel.Dots[i].HasValue ? "●" : "○";
+        {
+            var view = FindViewById<TextView>(DotIds[i])!;
+            view.Visibility = i < ViewModel.Dots.Count ? ViewStates.Visible : ViewStates.Gone;
+            view.Text = i < ViewModel.Dots.Count && ViewModel.Dots[i].HasValue ? "●" : "○";
+        }
     }
 }

@@ -1,6 +1,4 @@
-using MvvmCross.DroidX.Material;
-using WaiterAndroid.UI.OldContent.Bindings;
-using WaiterAndroid.UI.OldContent.Views.SortOrdersPage;
+using WaiterAndroid.UI.MvxBindings;
 using WaiterAndroid.UI.SeedWork;
 using Waiter.Mobile.Core.UI.Pages.OrdersSort;
 

@@ -2,30 +2,43 @@ using Microsoft.Maui.Storage;
 using MvvmCross.Commands;
 using Waiter.Mobile.Core.UI.AlertDialog;
 using Waiter.Mobile.Core.UI.Pages.OrdersPage;
+using Waiter.Mobile.Core.UI.Pages.PinLengthPage;
 using Waiter.Mobile.Core.UI.SeedWork.ViewModels;
 
 namespace Waiter.Mobile.Core.UI.Pages.Login;
 
 /// <summary>
 /// PIN entry: each digit fills the next dot, and a full PIN logs in. The PIN of the last login is
-/// kept for biometric login.
+/// kept for biometric login; a PIN length chosen here is kept once a login with it succeeds.
 /// </summary>
 public class LoginViewModel : ViewModel<object?>
 {
-    private const int PinLength = 4;
     private const string BiometricPinKey = "Login.BiometricPin";
+    private const string PinLengthKey = "Login.PinLength";
 
     private readonly ILoginViewModelService _loginViewModelService;
+    private readonly HolidayMoodType _mood = HolidayMood.GetMood();
     private string _pin = string.Empty;
+    private IReadOnlyList<ObservableDot> _dots;
 
     public LoginViewModel(ILoginViewModelService loginViewModelService)
     {
         _loginViewModelService = loginViewModelService;
-        var mood = HolidayMood.GetMood();
-        Dots = Enumerable.Range(0, PinLength).Select(_ => new ObservableDot(mood)).ToList();
+        _dots = CreateDots(Preferences.Default.Get(PinLengthKey, 4));
     }
 
-    public IReadOnlyList<ObservableDot> Dots { get; }
+    public IReadOnlyList<ObservableDot> Dots
+    {
+        get => _dots;
+        private set => SetProperty(ref _dots, value);
+    }
+
+    public MvxAsyncCommand OpenPinLengthCommand => new(() =>
+        NavigationService.Navigate<PinLengthViewModel, ViewModelResultParameter<int>>(new(x =>
+        {
+            _pin = string.Empty;
+            Dots = CreateDots(x);
+        })));
 
     public MvxAsyncCommand<string> DigitCommand => new MvxAsyncCommand<string>(EnterDigit);
 
@@ -37,14 +50,16 @@ public class LoginViewModel : ViewModel<object?>
 
     private async Task EnterDigit(string digit)
     {
-        if (_pin.Length == PinLength)
+        if (_pin.Length == Dots.Count)
             return;
 
         Dots[_pin.Length].SetSymbol(digit[0]);
         _pin += digit;
-        if (_pin.Length == PinLength)
+        if (_pin.Length == Dots.Count)
             await Login(_pin).ConfigureAwait(false);
     }
+
+    private List<ObservableDot> CreateDots(int length) => Enumerable.Range(0, length).Select(_ => new ObservableDot(_mood)).ToList();
 
     private void DeleteDigit()
     {
@@ -61,6 +76,7 @@ public class LoginViewModel : ViewModel<object?>
         {
             await DoWithProgress(_loginViewModelService.Login(pin)).ConfigureAwait(false);
             Preferences.Default.Set(BiometricPinKey, pin);
+            Preferences.Default.Set(PinLengthKey, pin.Length);
             await NavigationService.Navigate<OrdersViewModel>().ConfigureAwait(false);
         }
         catch (Exception e)

@@ -10,7 +10,7 @@ public class OrdersViewModelService(IPluginHttpContext pluginHttpContext, ILogin
     public ILoginSession LoginSession { get; } = loginSession;
 
     /// <summary>
-    /// The logged-in waiter's open orders.
+    /// The restaurant's open orders.
     /// </summary>
     public Task<IReadOnlyList<Order>> GetOrders() => pluginHttpContext.RunEndpoint(new GetOrdersEndpoint());
 }

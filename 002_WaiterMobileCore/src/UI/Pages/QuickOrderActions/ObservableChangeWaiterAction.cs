@@ -7,19 +7,17 @@ using Waiter.Mobile.Core.Application.OrderRepositoryManager;
 using Waiter.Mobile.Core.UI.AlertDialog;
 using Waiter.Mobile.Core.UI.Pages.ChooseWaiterPage;
 using Waiter.Mobile.Core.UI.Pages.OrdersPage;
-using Waiter.Mobile.Core.UI.Pages.QuickOrderActions;
 using Waiter.Shared.Domain.OrderAggregate;
 using Waiter.Shared.Domain.Users;
 using Waiter.Shared.Resources;
 
-namespace Waiter.Mobile.Core.Ui.Pages.QuickOrderActions
+namespace Waiter.Mobile.Core.UI.Pages.QuickOrderActions
 {
     /// <summary>
     /// Quick order action that lets the waiter hand the order over to a colleague picked on the
     /// choose-waiter page.
     /// </summary>
     public class ObservableChangeWaiterAction : ObservableQuickOrderAction
-#pragma warning restore CA1001
     {
         public ObservableChangeWaiterAction(IOrderService orderService, Order Order, IOrdersViewModel ordersViewModel)
             : base(QuickOrderActionType.ChangeWaiter)

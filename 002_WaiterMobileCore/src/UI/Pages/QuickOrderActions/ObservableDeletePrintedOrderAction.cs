@@ -11,7 +11,6 @@ using Waiter.Mobile.Core.Infrastructure.Extensions;
 using Waiter.Mobile.Core.Infrastructure.Logging;
 using Waiter.Mobile.Core.Infrastructure.Repositories;
 using Waiter.Mobile.Core.UI.AlertDialog;
-using Waiter.Mobile.Core.UI.ItemsListing.FoodListingAction;
 using Waiter.Mobile.Core.UI.Pages.OrdersPage;
 using Waiter.Mobile.Core.UI.Pages.RemoveItems;
 using Waiter.Shared.Resources;
@@ -85,12 +84,13 @@ public class ObservableDeletePrintedOrderAction : ObservableQuickOrderAction
 
     /// <summary>
     /// Runs only when the user confirms on the reasons screen. The event is tracked before the
-    /// delete starts, so it is recorded even if the delete fails.
+    /// delete starts, so it is recorded even if the delete fails; the list then shows the order gone.
     /// </summary>
-    private Task DeleteOrderCallback()
+    private async Task DeleteOrderCallback()
     {
         AppAnalytics.TrackEvent("order_deleted", "is_order_printed", true);
 
-        return _orderService.DeleteOrder(_orderId);
+        await _orderService.DeleteOrder(_orderId).ConfigureAwait(false);
+        await _ordersViewModel.RefreshCommand.ExecuteAsync().ConfigureAwait(false);
     }
 }

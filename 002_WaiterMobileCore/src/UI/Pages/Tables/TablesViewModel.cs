@@ -10,6 +10,7 @@ using Waiter.Mobile.Core.Infrastructure.Network.Plugin;
 using Waiter.Mobile.Core.Infrastructure.Network.Plugin.Endpoints;
 using Waiter.Mobile.Core.Infrastructure.Repositories;
 using Waiter.Mobile.Core.UI.Pages.Tables.OrderCreators;
+using Waiter.Shared.Domain;
 using Waiter.Shared.Domain.OrderAggregate;
 
 namespace Waiter.Mobile.Core.UI.Pages.Tables;
@@ -40,12 +41,12 @@ public class TablesViewModel(
         new TryCatchMvxAsyncCommand<ObservableTable>(x => GetOrderCreator(x).CreateOrder([x.Table]));
 
     /// <summary>
-    /// The halls of the login, with the given open orders and the server's bookings on their tables.
+    /// The given halls, with the given open orders and the server's bookings on their tables.
     /// </summary>
-    public async Task Refresh(IReadOnlyList<Order> orders)
+    public async Task Refresh(IReadOnlyList<Order> orders, IReadOnlyList<Section> sections)
     {
         var bookings = await pluginHttpContext.RunEndpoint(new GetBookingsEndpoint()).ConfigureAwait(false);
-        Sections = loginSession.Sections.Select(x => new ObservableSection(x)).ToList();
+        Sections = sections.Select(x => new ObservableSection(x)).ToList();
         Tables = Sections.SelectMany(section => section.Section.Tables.Select(table => new ObservableTable(table, section.Section,
                 orders.Where(x => x.Tables?.Any(t => t.Id == table.Id) == true).ToList(),
                 bookings.FirstOrDefault(x => x.TableId == table.Id))))

@@ -1,0 +1,7 @@
+namespace Waiter.Mobile.Core.UI.Pages.QuickOrderActions;
+
+public enum QuickOrderActionType
+{
+    ChangeWaiter,
+    DeleteOrder
+}
