@@ -12,6 +12,7 @@ using Waiter.Mobile.Core.Application;
 using Waiter.Mobile.Core.Application.MenuRepositoryManager;
 using Waiter.Mobile.Core.Application.OrderRepositoryManager;
 using Waiter.Mobile.Core.Application.OrganizationConnectionRepository;
+using Waiter.Mobile.Core.Application.Services;
 using Waiter.Mobile.Core.Infrastructure.Logging;
 using Waiter.Mobile.Core.Infrastructure.Network.Plugin;
 using Waiter.Mobile.Core.Infrastructure.Repositories;
@@ -63,6 +64,8 @@ namespace Waiter.Mobile.Core
             ioc.LazyConstructAndRegisterSingleton<OrdersViewModelService, OrdersViewModelService>();
             ioc.LazyConstructAndRegisterSingleton<IRestaurantRepository, RestaurantRepository>();
             ioc.LazyConstructAndRegisterSingleton<IUserRepository, UserRepository>();
+            ioc.LazyConstructAndRegisterSingleton<IDiscountsRepository, DiscountsRepository>();
+            ioc.LazyConstructAndRegisterSingleton<IDiscountsService, DiscountsService>();
             ioc.LazyConstructAndRegisterSingleton<IOrderItemSplitViewModelService, OrderItemSplitViewModelService>();
             // One a page: it keeps whether the order's section cooks by courses.
             ioc.RegisterType<ICourseHandler, CourseHandler>();

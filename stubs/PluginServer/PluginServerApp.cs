@@ -29,6 +29,7 @@ public static class PluginServerApp
         RestaurantRoutes.Map(waiterRoutes);
         OrderRoutes.Map(waiterRoutes);
         OrderItemRoutes.Map(waiterRoutes);
+        PaymentRoutes.Map(waiterRoutes);
         DeviceRoutes.Map(app);
         return app;
     }

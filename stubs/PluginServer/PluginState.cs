@@ -26,6 +26,7 @@ public sealed class PluginState
         Menu = Node(seed, "menu");
         RemainingAmounts = Node(seed, "remainingAmounts");
         Discounts = Node(seed, "discounts");
+        PaymentTypes = Node(seed, "paymentTypes");
         OrderTypes = Node(seed, "orderTypes");
         DeletionReasons = Node(seed, "deletionReasons");
         Bookings = Node(seed, "bookings");
@@ -54,7 +55,12 @@ public sealed class PluginState
     /// </summary>
     public JsonNode RemainingAmounts { get; }
 
+    /// <summary>
+    /// Each with the percent it takes off the subtotal; a flexible-sum discount has none.
+    /// </summary>
     public JsonNode Discounts { get; }
+
+    public JsonNode PaymentTypes { get; }
 
     public JsonNode OrderTypes { get; }
 
@@ -71,6 +77,11 @@ public sealed class PluginState
     /// The printed items written off, each with its order.
     /// </summary>
     public List<(Guid OrderId, RemovePrintedItemsDto Removal)> WriteOffs { get; } = [];
+
+    /// <summary>
+    /// The orders paid, each with its payment; a paid order leaves the open orders.
+    /// </summary>
+    public List<(Guid OrderId, OrderPaymentDto Payment)> Payments { get; } = [];
 
     /// <summary>
     /// The device registry: the push token registered for a user of a restaurant.

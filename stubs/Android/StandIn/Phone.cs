@@ -280,6 +280,11 @@ public static class Phone
 
         if (view is Toolbar toolbar)
         {
+            if (toolbar.Title != null)
+            {
+                text.Append(" \"").Append(toolbar.Title).Append('"');
+            }
+
             text.Append(" menu:").Append(Describe(toolbar.Menu));
         }
 

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Waiter.Shared.Domain;
 using Waiter.Shared.Domain.MenuAggregate;
 using Waiter.Shared.Domain.OrderAggregate;
+using Waiter.Shared.Domain.OrderPaymentAggregate;
 using Waiter.Shared.Enums;
 using Waiter.Shared.Network.DTO;
 using Waiter.Shared.Network.DTO.OrderCreation;
@@ -85,6 +86,16 @@ namespace Waiter.Mobile.Core.Application.OrderRepositoryManager
         Task HandleOrderSplitRequired(Func<Task> split);
 
         Task SplitOrder(Guid orderId);
+
+        Task AddDiscount(Order order, Guid discountId);
+
+        Task AddDiscount(Order order, Guid discountId, decimal sum);
+
+        Task DeleteDiscount(Order order, Guid discountId);
+
+        Task<OrderCheckout> GetOrderCheckout(Guid orderId, Version pluginVersion);
+
+        Task PayOrder(Guid orderId, OrderPaymentDto payment);
 
         Task MixOrderItems(Guid orderId, Guid itemId, Guid nextItemId);
 

@@ -7,6 +7,7 @@ using Waiter.Mobile.Core.UI.AlertDialog;
 using Waiter.Shared.Domain;
 using Waiter.Shared.Domain.MenuAggregate;
 using Waiter.Shared.Domain.OrderAggregate;
+using Waiter.Shared.Domain.OrderPaymentAggregate;
 using Waiter.Shared.Enums;
 using Waiter.Shared.Network.DTO;
 using Waiter.Shared.Network.DTO.OrderCreation;
@@ -169,6 +170,26 @@ namespace Waiter.Mobile.Core.Application.OrderRepositoryManager
         }
 
         public Task SplitOrder(Guid orderId) => _repository.SplitOrder(orderId);
+
+        // The order held by the page takes the discounts as the server has them after the change.
+        public async Task AddDiscount(Order order, Guid discountId) =>
+            SetDiscounts(order, await _repository.AddDiscount(order.Id, new OrderDiscountDto(discountId, null)).ConfigureAwait(false));
+
+        public async Task AddDiscount(Order order, Guid discountId, decimal sum) =>
+            SetDiscounts(order, await _repository.AddDiscount(order.Id, new OrderDiscountDto(discountId, sum)).ConfigureAwait(false));
+
+        public async Task DeleteDiscount(Order order, Guid discountId) =>
+            SetDiscounts(order, await _repository.DeleteDiscount(order.Id, discountId).ConfigureAwait(false));
+
+        private static void SetDiscounts(Order order, IReadOnlyList<OrderDiscount> discounts)
+        {
+            order.Discounts.Clear();
+            order.Discounts.AddRange(discounts);
+        }
+
+        public Task<OrderCheckout> GetOrderCheckout(Guid orderId, Version pluginVersion) => _repository.GetOrderCheckout(orderId, pluginVersion);
+
+        public Task PayOrder(Guid orderId, OrderPaymentDto payment) => _repository.PayOrder(orderId, payment);
 
         public Task MixOrderItems(Guid orderId, Guid itemId, Guid nextItemId) => _repository.MixOrderItems(orderId, itemId, nextItemId);
 

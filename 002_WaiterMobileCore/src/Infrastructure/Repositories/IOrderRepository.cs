@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Waiter.Shared.Domain;
 using Waiter.Shared.Domain.OrderAggregate;
+using Waiter.Shared.Domain.OrderPaymentAggregate;
 using Waiter.Shared.Enums;
 using Waiter.Shared.Network.DTO;
 using Waiter.Shared.Network.DTO.OrderCreation;
@@ -82,6 +83,14 @@ namespace Waiter.Mobile.Core.Infrastructure.Repositories
         Task<OrderSplitRequirement> GetOrderSplitRequirement(Guid orderId);
 
         Task SplitOrder(Guid orderId);
+
+        Task<IReadOnlyList<OrderDiscount>> AddDiscount(Guid orderId, OrderDiscountDto discount);
+
+        Task<IReadOnlyList<OrderDiscount>> DeleteDiscount(Guid orderId, Guid discountId);
+
+        Task<OrderCheckout> GetOrderCheckout(Guid orderId, Version pluginVersion);
+
+        Task PayOrder(Guid orderId, OrderPaymentDto payment);
 
         Task SplitOrderItem(Guid orderId, Guid itemId, IReadOnlyList<GuestSplit> splits);
 

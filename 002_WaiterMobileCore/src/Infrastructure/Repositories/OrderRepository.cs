@@ -6,6 +6,7 @@ using Waiter.Mobile.Core.Infrastructure.Network.Plugin.Endpoints;
 using Waiter.Mobile.Core.Infrastructure.Network.Plugin.Endpoints.OrderEndpoints;
 using Waiter.Shared.Domain;
 using Waiter.Shared.Domain.OrderAggregate;
+using Waiter.Shared.Domain.OrderPaymentAggregate;
 using Waiter.Shared.Enums;
 using Waiter.Shared.Network.DTO;
 using Waiter.Shared.Network.DTO.OrderCreation;
@@ -109,6 +110,17 @@ namespace Waiter.Mobile.Core.Infrastructure.Repositories
             _context.RunEndpoint(new GetOrderSplitRequirementEndpoint(orderId));
 
         public Task SplitOrder(Guid orderId) => _context.RunEndpoint(new SplitOrderApiEndpoint(orderId));
+
+        public Task<IReadOnlyList<OrderDiscount>> AddDiscount(Guid orderId, OrderDiscountDto discount) =>
+            _context.RunEndpoint(new AddOrderDiscountEndpoint(orderId, discount));
+
+        public Task<IReadOnlyList<OrderDiscount>> DeleteDiscount(Guid orderId, Guid discountId) =>
+            _context.RunEndpoint(new DeleteOrderDiscountEndpoint(orderId, discountId));
+
+        public Task<OrderCheckout> GetOrderCheckout(Guid orderId, Version pluginVersion) =>
+            _context.RunEndpoint(new GetOrderCheckoutEndpoint(orderId, pluginVersion));
+
+        public Task PayOrder(Guid orderId, OrderPaymentDto payment) => _context.RunEndpoint(new PayOrderEndpoint(orderId, payment));
 
         public Task SplitOrderItem(Guid orderId, Guid itemId, IReadOnlyList<GuestSplit> splits) =>
             _context.RunEndpoint(new SplitOrderItemByGuestsEndpoint(orderId, itemId, splits));

@@ -7,6 +7,7 @@ public enum InputTypes
     Null = 0,
     ClassText = 1,
     ClassNumber = 2,
+    ClassPhone = 3,
     NumberFlagDecimal = 0x2000,
 }
 

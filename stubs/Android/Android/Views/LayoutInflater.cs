@@ -104,6 +104,11 @@ public class LayoutInflater : Java.Lang.Object
             view.Enabled = bool.Parse(enabled);
         }
 
+        if (attrs.GetAttributeValue(AndroidNamespace, "clickable") is { } clickable)
+        {
+            view.Clickable = bool.Parse(clickable);
+        }
+
         if (view is TextView textView)
         {
             textView.Text = AppResources.Text(attrs.GetAttributeValue(AndroidNamespace, "text")) ?? string.Empty;

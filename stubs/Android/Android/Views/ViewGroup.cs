@@ -93,6 +93,8 @@ public class ViewGroup : View
         => base.FindViewTraversal(id) ?? _children.Select(c => c.FindViewTraversal(id)).FirstOrDefault(v => v != null);
 
     /// <summary>Layout animations are drawn: the phone never calls it.</summary>
+    public Animations.LayoutAnimationController? LayoutAnimation { get; set; }
+
     protected virtual void AttachLayoutAnimationParameters(View? child, LayoutParams? @params, int index, int count)
     {
     }

@@ -2,7 +2,6 @@ using Android.Content;
 using Android.Util;
 using Android.Views.Animations;
 using WaiterAndroid.Extensions;
-using WaiterAndroid.Resources;
 using WaiterAndroid.UI.Extensions;
 using WaiterAndroid.UI.SeedWork.RecyclerView;
 using RecyclerView = AndroidX.RecyclerView.Widget.RecyclerView;

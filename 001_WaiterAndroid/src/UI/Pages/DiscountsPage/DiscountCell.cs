@@ -13,7 +13,7 @@ public class DiscountCell : AsyncCell
 {
     #region Public Constructors
 
-    public DiscountCell(Context context) : base(context, Resource.Attribute.AppCellStyle)
+    public DiscountCell(Context context) : base(context, Resource.Dimension.discount_cell_height)
     {
     }
 
@@ -24,7 +24,7 @@ public class DiscountCell : AsyncCell
     public override void BindViews(View view, AsyncRecyclerViewHolder viewHolder)
     {
         // Disposing the set at the end of the method applies all the bindings declared below.
-        using var bindingSet = viewHolder.CreateBindingSet<ObservableDiscount>();
+        using var bindingSet = CreateBindingSet<ObservableDiscount>(viewHolder);
 
         // The whole cell is disabled when the discount cannot be applied by hand.
         bindingSet.Bind(view)
@@ -34,7 +34,7 @@ public class DiscountCell : AsyncCell
         {
             var checkBox = view.FindViewById<CheckBox>(Resource.Id.checkBox);
 
-            // Two-way by default for Checked, so ticking the box updates IsChecked.
+            // IsChecked is read-only, so the box only shows it; a tap on the row changes it.
             bindingSet.Bind(checkBox)
                       .For(x => x.Checked)
                       .To(x=> x.IsChecked);

@@ -47,11 +47,10 @@ public class DiscountsFragment : AppFragment<DiscountsViewModel>
         FindViewById<Toolbar>(Resource.Id.toolbar)
             .SetBackNavigationButton(() => HandleBackPressed())
             .SetTitle(ViewModel.Title)
-            .AddTopWindowInsetsListener(false);
+            .AddTopWindowInsetsListener();
 
-        // Bottom insets keep the last rows clear of the navigation bar, and a tap closes the
-        // keyboard.
-        RecyclerView.AddBottomWindowInsetsListener(tapToHide: false, hideKeyboardOnTap: true);
+        // Bottom insets keep the last rows clear of the navigation bar.
+        RecyclerView.AddBottomWindowInsetsListener();
     }
 
     public override bool HandleBackPressed()

@@ -1,6 +1,5 @@
 using System;
 using Android.Content;
-using WaiterAndroid.Resources;
 using WaiterAndroid.UI.SeedWork;
 using WaiterAndroid.UI.SeedWork.RecyclerView;
 using MvvmCross.DroidX.RecyclerView.ItemTemplates;
@@ -11,17 +10,17 @@ public class DiscountsRecyclerViewAdapter : AsyncRecyclerViewAdapter
 {
 	public DiscountsRecyclerViewAdapter(Action onDataSetChanged) : base(onDataSetChanged)
 	{
-		// Every item uses the CellDiscount layout, so that layout id is the only view type this
+		// Every item uses the cell_discount layout, so that layout id is the only view type this
 		// adapter ever receives.
-		ItemTemplateSelector = new MvxDefaultTemplateSelector(Resource.Layout.CellDiscount);
+		ItemTemplateSelector = new MvxDefaultTemplateSelector(Resource.Layout.cell_discount);
 	}
 
 	public override AsyncCell GetAsyncCellForViewType(int viewType, Context context)
 	{
 		AsyncCell result;
-		// Any view type besides CellDiscount throws; a new template in the selector needs a
+		// Any view type besides cell_discount throws; a new template in the selector needs a
 		// matching cell here.
-		if (viewType == Resource.Layout.CellDiscount)
+		if (viewType == Resource.Layout.cell_discount)
 			result = new DiscountCell(context);
 		else
 			throw new ArgumentOutOfRangeException(nameof(viewType));

@@ -102,13 +102,7 @@ public class DiscountsViewModel : ViewModel<Order>, ITitleViewModel
     public IList<ObservableDiscount> ObservableDiscounts
     {
         get => _observableDiscounts ??= new List<ObservableDiscount>();
-        // Also raises a change for "DiscountsSum", so bindings to that name refresh whenever the
-        // list is replaced.
-        set
-        {
-            SetProperty(ref _observableDiscounts, value);
-            RaisePropertyChanged("DiscountsSum");
-        }
+        set => SetProperty(ref _observableDiscounts, value);
     }
     
     public MvxAsyncCommand<ObservableDiscount> DiscountClickCommand =>

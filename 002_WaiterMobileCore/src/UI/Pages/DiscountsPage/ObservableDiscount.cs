@@ -91,7 +91,7 @@ public class ObservableDiscount : MvxNotifyPropertyChanged
         return _navigationService.Navigate<DiscountSumViewModel, DiscountSumViewModel.Parameter>(
             new DiscountSumViewModel.Parameter(
                 discount,
-                sum: sum =>
+                Callback: sum =>
                 {
                     var task = discountsService.AddDiscsount(order, discount.Id, sum);
                     _changingDiscountCallback(task);

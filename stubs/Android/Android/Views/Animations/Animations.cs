@@ -1,4 +1,4 @@
-// Stand-in for the Android SDK (no Android here): android.view.animation's layout animation parameters; nothing animates. They share this file.
+// Stand-in for the Android SDK (no Android here): android.view.animation's layout animations and their parameters; nothing animates. They share this file.
 namespace Android.Views.Animations;
 
 public class LayoutAnimationController : Java.Lang.Object
@@ -23,4 +23,9 @@ public class GridLayoutAnimationController : LayoutAnimationController
 
         public int RowsCount { get; set; }
     }
+}
+
+public static class AnimationUtils
+{
+    public static LayoutAnimationController LoadLayoutAnimation(Content.Context context, int id) => new();
 }

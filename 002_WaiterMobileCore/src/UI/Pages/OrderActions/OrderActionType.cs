@@ -1,0 +1,8 @@
+namespace Waiter.Mobile.Core.UI.Pages.OrderActions
+{
+    public enum OrderActionType
+    {
+        Pay,
+        Discounts
+    }
+}
