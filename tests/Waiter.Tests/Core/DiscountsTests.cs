@@ -4,6 +4,7 @@ using Waiter.Mobile.Core.UI.Pages.OrderActions;
 using Waiter.Shared.Domain;
 using Waiter.Shared.Domain.OrderAggregate;
 using static Waiter.Tests.Core.OrderPageTests;
+using static Waiter.Tests.Core.SelectionTests;
 
 namespace Waiter.Tests.Core;
 
@@ -26,13 +27,6 @@ public class DiscountsTests
         Assert.False(actions.ActionClickCommand.CanExecute(actions.Actions[1]));
         await actions.ActionClickCommand.ExecuteAsync(actions.Actions[0]);
         return await app.WaitForScreen<DiscountsViewModel>();
-    }
-
-    static async Task Until(Func<bool> done)
-    {
-        for (var i = 0; i < 200 && !done(); i++)
-            await Task.Delay(25);
-        Assert.True(done());
     }
 
     [Fact]

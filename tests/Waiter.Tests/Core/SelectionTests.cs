@@ -30,7 +30,7 @@ public class SelectionTests
 
     static Order ServerOrder(AppHarness app, InstaceTableOrderViewModel page) => app.Server.State.Orders.Single(x => x.Id == page.OrderId);
 
-    static async Task Until(Func<bool> done)
+    internal static async Task Until(Func<bool> done)
     {
         for (var i = 0; i < 200 && !done(); i++)
             await Task.Delay(25);
