@@ -1,5 +1,8 @@
 // Stand-in for the phone as a program (no Android here): does the phone's part for the app and reads commands.
 using Android.StandIn;
+using AndroidX.Fragment.App;
+using MvvmCross.Platforms.Android.Views.Fragments;
+using Waiter.Mobile.Core.UI.Pages.TextCameraWithoutManual;
 using WaiterAndroid;
 
 namespace AndroidHost;
@@ -7,8 +10,8 @@ namespace AndroidHost;
 /// <summary>
 /// Boots the app as the phone does, then runs commands: "tap &lt;id or text&gt;", "hold &lt;id or text&gt;" (a long
 /// tap), "type &lt;id&gt; &lt;text&gt;", "choose &lt;menu item id or title&gt;" (of the popup menu, the contextual bar or
-/// a toolbar), "back", "show"; "name#2" is the second view of that id or text. Each answers with the screen once the
-/// app has settled.
+/// a toolbar), "back", "show", "scan &lt;code&gt;" (the open camera page reads that code); "name#2" is the second view of
+/// that id or text. Each answers with the screen once the app has settled.
 /// </summary>
 public static class PhoneHost
 {
@@ -51,16 +54,34 @@ public static class PhoneHost
                     return $"no view: {parts[1]}";
                 Phone.Type(field, parts[2]);
                 break;
+            case "scan" when parts.Length == 2:
+                if (!Scan(parts[1]))
+                    return "no camera page open";
+                break;
             case "back":
                 Phone.Back();
                 break;
             case "show":
                 break;
             default:
-                return "commands: tap <id or text> | hold <id or text> | type <id> <text> | choose <menu item> | back | show";
+                return "commands: tap <id or text> | hold <id or text> | type <id> <text> | choose <menu item> | back | show | scan <code>";
         }
 
         return Show();
+    }
+
+    /// <summary>
+    /// What the phone's camera does when it reads a code: the open camera page's view model gets it.
+    /// </summary>
+    private static bool Scan(string code)
+    {
+        CameraWithoutManualViewModel? camera = null;
+        MainThread.Run(() => camera = (Phone.Current as FragmentActivity)?.SupportFragmentManager.Fragments
+            .OfType<MvxFragment>().Select(x => x.ViewModel).OfType<CameraWithoutManualViewModel>().LastOrDefault());
+        if (camera is null)
+            return false;
+        MainThread.Run(() => _ = camera.Scanned(code));
+        return true;
     }
 
     /// <summary>

@@ -3,7 +3,6 @@ using Android.Util;
 using AndroidX.RecyclerView.Widget;
 using WaiterAndroid.Extensions;
 using MvvmCross.DroidX.RecyclerView.ItemTemplates;
-using WaiterAndroid.Resources;
 using WaiterAndroid.UI.SeedWork.RecyclerView;
 using RecyclerView = AndroidX.RecyclerView.Widget.RecyclerView;
 

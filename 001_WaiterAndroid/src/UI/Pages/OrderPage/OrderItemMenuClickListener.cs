@@ -40,12 +40,14 @@ namespace WaiterAndroid.UI.Pages.OrderPage
         {
             var item = _orderItem();
 
-            // With no current item the scan entry keeps its visibility from the menu resource.
+            // With no current item the entries keep their visibility from the menu resource.
             if (item is null)
                 return;
 
             menu.FindItem(Resource.Id.scan_marking_code)
                 .SetVisible(item.ScanMarkingCodeAvailable);
+            menu.FindItem(Resource.Id.repeat)
+                .SetVisible(item.CanBeRepeated);
         }
 
         private void SetTitles(IMenu menu)

@@ -4,6 +4,7 @@ using Android.Widget;
 using MvvmCross.Platforms.Android.Binding;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.Converters;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.OrderItems;
+using Waiter.Shared.Resources;
 using WaiterAndroid.UI.MvxBindings;
 using WaiterAndroid.UI.SeedWork;
 using WaiterAndroid.UI.SeedWork.RecyclerView;
@@ -29,17 +30,31 @@ namespace WaiterAndroid.UI.Pages.OrderPage
             var name = view.FindViewById<TextView>(Resource.Id.item_name);
             set.Bind(name).To(x => x.Name);
             set.Bind(name).For(OrderItemVmIsDeletedBinding.AttributeName).To(x => x.Deleted);
-            set.Bind(view.FindViewById<TextView>(Resource.Id.item_amount)).To(x => x.Amount);
+            var amount = view.FindViewById<TextView>(Resource.Id.item_amount);
+            set.Bind(amount).To(x => x.Amount);
+            set.Bind(amount).For(x => x.BindClick()).To(x => x.AmountClickCommand);
             set.Bind(view.FindViewById<TextView>(Resource.Id.item_modifiers)).To(x => x.Modifiers);
             set.Bind(view.FindViewById<TextView>(Resource.Id.item_price)).To(x => x.TimeOrPrice);
 
             var status = view.FindViewById<TextView>(Resource.Id.item_status);
             set.Bind(status).To(x => x.Status).WithConversion<OrderItemStatusToTextConverter>();
             set.Bind(status).For(x => x.BindVisible()).To(x => x.Status).WithConversion<OrderItemStatusToVisibilityValueConverter>();
+            // A tap on a printed dish's status serves it, or takes a served one back.
+            status.Click += (_, _) => (Item(viewHolder) as ObservableOrderProduct)?.ServeCommand.Execute();
+
+            var comment = view.FindViewById<TextView>(Resource.Id.item_comment)!;
+            comment.Hint = Translate.Comment;
+            set.Bind(comment).To(x => x.Comment);
+            comment.Click += (_, _) => Item(viewHolder).EditComment();
 
             // The listener reads DataContext at click time, so a recycled row acts on the item it shows now.
             view.FindViewById<ImageButton>(Resource.Id.item_menu_btn)!
                 .SetOnClickListener(new OrderItemMenuClickListener(() => (IObservableItem)viewHolder.DataContext!));
         }
+
+        /// <summary>
+        /// The item the row shows now, read at click time as the row may have been recycled.
+        /// </summary>
+        private static IObservableItem Item(AsyncRecyclerViewHolder viewHolder) => (IObservableItem)viewHolder.DataContext!;
     }
 }

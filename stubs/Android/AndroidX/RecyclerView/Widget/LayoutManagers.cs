@@ -16,8 +16,9 @@ public class LinearLayoutManager : RecyclerView.LayoutManager
     }
 
     public LinearLayoutManager(Context? context, int orientation, bool reverseLayout)
-    {
-    }
+        => Orientation = orientation;
+
+    public int Orientation { get; }
 
     public bool RecycleChildrenOnDetach { get; set; }
 }

@@ -44,5 +44,10 @@ public class ObservableOrderCoperto(ITableOrderViewModel viewModel, OrderCoperto
 
     public override Task Repeat() => throw new NotSupportedException();
 
+    /// <summary>
+    /// A cover charge's amount is not typed in from its row.
+    /// </summary>
+    protected override Task EditAmount() => Task.CompletedTask;
+
     public override void SaveAmount(decimal amount) => throw new NotSupportedException();
 }

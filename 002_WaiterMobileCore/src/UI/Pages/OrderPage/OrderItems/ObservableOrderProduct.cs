@@ -36,7 +36,12 @@ public abstract class ObservableOrderProduct(IOrderViewModel viewModel, OrderPro
 
     public override string Comment => OrderProduct.Comment;
 
-    public override string Modifiers => string.Join(", ", OrderProduct.Modifiers.Where(x => !x.Deleted).Select(x => x.Amount > 1 ? $"{x.Product.Name} x{x.Amount}" : x.Product.Name));
+    /// <summary>
+    /// The chosen size, then the modifiers.
+    /// </summary>
+    public override string Modifiers => string.Join(", ", OrderProduct.Modifiers.Where(x => !x.Deleted)
+        .Select(x => x.Amount > 1 ? $"{x.Product.Name} x{x.Amount}" : x.Product.Name)
+        .Prepend(OrderProduct.Size?.Name).OfType<string>());
 
     public override bool IsMix => OrderProduct.IsMix;
 
