@@ -21,6 +21,8 @@ using Waiter.Mobile.Core.UI.Pages.ModifiersPage;
 using Waiter.Mobile.Core.UI.Pages.OrderItemSplitPage;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService;
 using Waiter.Mobile.Core.UI.Pages.OrdersPage;
+using Waiter.Mobile.Core.UI.Pages.OutOfStockListPage;
+using Waiter.Mobile.Core.UI.Pages.VerifyMarkingCode;
 using Waiter.Shared.Domain;
 
 namespace Waiter.Mobile.Core
@@ -64,6 +66,9 @@ namespace Waiter.Mobile.Core
             ioc.LazyConstructAndRegisterSingleton<IRestaurantRepository, RestaurantRepository>();
             ioc.LazyConstructAndRegisterSingleton<IUserRepository, UserRepository>();
             ioc.LazyConstructAndRegisterSingleton<IOrderItemSplitViewModelService, OrderItemSplitViewModelService>();
+            ioc.LazyConstructAndRegisterSingleton<IMarkingCodeService, MarkingCodeService>();
+            // One a page: it keeps which dishes were stopped when the page opened.
+            ioc.RegisterType<IOutOfStockListViewModelService, OutOfStockListViewModelService>();
             // One a page: it keeps whether the order's section cooks by courses.
             ioc.RegisterType<ICourseHandler, CourseHandler>();
             ioc.RegisterType<IModifiersHandler, ModifiersHandler>();

@@ -31,6 +31,11 @@ public class RestaurantConfiguration
 
     public bool OnlineMarkingCodeVerificationEnabled { get; init; }
 
+    /// <summary>
+    /// Fast-food orders are tabs the waiter names.
+    /// </summary>
+    public bool IsTabMode { get; init; }
+
     public bool ServicePrintOnOrderExit { get; init; }
 
     public bool DoNotLeaveOrderAfterPrinting { get; init; }

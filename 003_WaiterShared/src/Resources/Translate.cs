@@ -70,6 +70,7 @@ public static class Translate
     public static string on_kitchen => "On kitchen";
     public static string Order => "Order";
     public static string order_was_not_saved => "The order was not saved";
+    public static string OrderName => "Order name";
     public static string OrderNotFound => "Order not found";
     public static string OrderPartiallyPaidRemainigPayment => "Order {0} is partially paid, {1} left to pay";
     public static string OrderWasPaid => "Order {0} was paid";

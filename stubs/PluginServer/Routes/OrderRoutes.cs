@@ -53,7 +53,8 @@ public static class OrderRoutes
                     return Results.BadRequest();
                 }
 
-                var order = Open(state, http, tables, guests.ToList());
+                // An order on no tables is a fast-food one.
+                var order = Open(state, http, tables, guests.ToList(), tables.Count == 0 ? new FastFoodOrder() : null);
                 order.EstimatedGuestsCount = dto.EstimatedGuestsCount;
                 order.OrderType = OrderTypes(state).FirstOrDefault(x => x.Id == dto.OrderTypeId)!;
                 return PluginJson.Ok(order);
@@ -109,6 +110,17 @@ public static class OrderRoutes
             return Results.NoContent();
         }));
 
+        one.MapPut("/name", (Guid orderId, string value, PluginState state) => Edit(state, orderId, order =>
+        {
+            if (order is not Tab tab)
+            {
+                return Results.Conflict();
+            }
+
+            tab.Name = value;
+            return Results.NoContent();
+        }));
+
         one.MapGet("/combo-categories", (Guid orderId, PluginState state) =>
             Edit(state, orderId, _ => PluginJson.Ok(state.Menu["comboCategories"])));
 
@@ -134,10 +146,10 @@ public static class OrderRoutes
         }));
     }
 
-    private static Order Open(PluginState state, HttpContext http, List<Table> tables, List<Guest> guests)
+    private static Order Open(PluginState state, HttpContext http, List<Table> tables, List<Guest> guests, Order? kind = null)
     {
         var waiter = WaiterHeader.Current(http);
-        var order = new Order
+        var order = (kind ?? new Order()) with
         {
             Id = Guid.NewGuid(),
             Number = state.NextOrderNumber(),

@@ -58,6 +58,8 @@ namespace Waiter.Mobile.Core.Application.OrderRepositoryManager
 
         void SetMarkingCode(Order order, Guid itemId, MarkingCodeInfo info);
 
+        Task RenameTab(Guid orderId, string name);
+
         Task Save();
 
         Task<Order> GetOrder(Guid id);

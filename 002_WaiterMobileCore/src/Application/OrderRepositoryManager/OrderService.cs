@@ -121,6 +121,8 @@ namespace Waiter.Mobile.Core.Application.OrderRepositoryManager
         public void SetMarkingCode(Order order, Guid itemId, MarkingCodeInfo info) =>
             _saver.Enqueue(new SetOrderItemMarkingCodeChange(order, itemId, info));
 
+        public Task RenameTab(Guid orderId, string name) => _repository.RenameTab(orderId, name);
+
         public Task Save() => _saver.FinishSavingChanges();
 
         public Task<Order> GetOrder(Guid id) => _repository.GetOrder(id);

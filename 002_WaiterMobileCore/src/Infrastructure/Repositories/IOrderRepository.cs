@@ -69,6 +69,8 @@ namespace Waiter.Mobile.Core.Infrastructure.Repositories
 
         Task SetMarkingCode(Guid orderId, Guid itemId, MarkingCodeInfo markingCodeInfo);
 
+        Task RenameTab(Guid orderId, string name);
+
         Task PrintNotPrintedItems(Guid orderId, List<Guid> itemIds);
 
         Task ChangeOrderType(Guid orderId, Guid orderTypeId);

@@ -92,6 +92,8 @@ namespace Waiter.Mobile.Core.Infrastructure.Repositories
         public Task SetMarkingCode(Guid orderId, Guid itemId, MarkingCodeInfo markingCodeInfo) =>
             _context.RunEndpoint(new SetMarkingCodeEndpoint(orderId, itemId, markingCodeInfo));
 
+        public Task RenameTab(Guid orderId, string name) => _context.RunEndpoint(new RenameTabEndpoint(orderId, name));
+
         public Task PrintNotPrintedItems(Guid orderId, List<Guid> itemIds) =>
             _context.RunEndpoint(new PrintNotPrintedItemsEndpoint(orderId, itemIds));
 

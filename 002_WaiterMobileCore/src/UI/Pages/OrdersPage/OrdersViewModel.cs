@@ -4,6 +4,7 @@ using Waiter.Mobile.Core.Application.Commands;
 using Waiter.Mobile.Core.Infrastructure.Analytics;
 using Waiter.Mobile.Core.Infrastructure.Network.Plugin;
 using Waiter.Mobile.Core.Infrastructure.Repositories;
+using Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.ViewModels;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.ViewModels;
 using Waiter.Mobile.Core.UI.Pages.Tables;
 using Waiter.Mobile.Core.UI.SeedWork.ViewModels;
@@ -46,7 +47,9 @@ public class OrdersViewModel : ViewModel<object?>, IOrdersViewModel
     private Task OpenOrder(Order order)
     {
         AppAnalytics.TrackEvent(AppAnalytics.Event.OpenOrder);
-        return NavigationService.Navigate<InstaceTableOrderViewModel, Order>(order);
+        return order is FastFoodOrder
+            ? NavigationService.Navigate<InstanceFastFoodOrderViewModel, Order>(order)
+            : NavigationService.Navigate<InstaceTableOrderViewModel, Order>(order);
     }
 
     private async Task Refresh()

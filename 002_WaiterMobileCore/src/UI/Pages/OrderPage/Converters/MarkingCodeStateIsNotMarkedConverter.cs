@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using MvvmCross.Converters;
-using Waiter.Mobile.Core.UI.Pages.OrderPage.OrderItems.Markings;
 
 namespace Waiter.Mobile.Core.UI.Pages.OrderPage.Converters
 {

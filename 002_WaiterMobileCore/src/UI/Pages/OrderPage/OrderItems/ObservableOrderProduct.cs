@@ -1,7 +1,9 @@
 using MvvmCross.Commands;
+using Waiter.Mobile.Core.Application.Services;
 using Waiter.Mobile.Core.Infrastructure.Analytics;
 using Waiter.Mobile.Core.UI.Pages.ModifiersPage;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.ViewModels;
+using Waiter.Mobile.Core.UI.SeedWork.ViewModels;
 using Waiter.Shared.Domain.Food.OutOfStock;
 using Waiter.Shared.Domain.OrderAggregate;
 using Waiter.Shared.Enums;
@@ -132,6 +134,23 @@ public abstract class ObservableOrderProduct(IOrderViewModel viewModel, OrderPro
         }
 
         RaisePropertyChanged(nameof(Status));
+    }
+
+    public override Task ScanMarkingCode() =>
+        ViewModel.NavigationService.Navigate<ScanMarkingCodeCameraViewModel, ViewModelResultParameter<string>>(new(OnMarkingCodeScanned));
+
+    /// <summary>
+    /// The handler shows what goes wrong, so nothing reaches the camera page's callback.
+    /// </summary>
+    private async void OnMarkingCodeScanned(string markingCode) =>
+        await new MarkingCodeValidatorHandler(ViewModel.LoginSession, ViewModel.NavigationService, ViewModel.Order, OrderProduct.Product)
+            .Handle(markingCode, SaveMarkingCode).ConfigureAwait(false);
+
+    private Task SaveMarkingCode(MarkingCodeInfo markingCodeInfo)
+    {
+        OrderProduct.MarkingCode = markingCodeInfo.Code;
+        ViewModel.OrderService.SetMarkingCode(ViewModel.Order, Id, markingCodeInfo);
+        return RaisePropertyChanged(nameof(MarkingCodeState));
     }
 
     public override void SaveComment(string comment)

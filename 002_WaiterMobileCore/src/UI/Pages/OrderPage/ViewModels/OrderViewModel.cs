@@ -22,6 +22,7 @@ using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.TableServiceOrderSections;
 using Waiter.Mobile.Core.UI.Pages.OrderTypes;
 using Waiter.Mobile.Core.UI.Pages.RemoveItems;
+using Waiter.Mobile.Core.UI.Pages.ScanMarkingCodePage;
 using Waiter.Mobile.Core.UI.SeedWork.ViewModels;
 using Waiter.Shared;
 using Waiter.Shared.Domain;
@@ -100,8 +101,7 @@ public abstract class OrderViewModel<T> : ViewModel<T>, IOrderViewModel
         set
         {
             _order = value;
-            // The setter reads TableSection, so assigning an order whose tables belong to no
-            // session section throws here, before any change notifications are raised.
+            // The courses follow the hall of the order's tables (TableSection).
             CourseHandler.KitchenCoursesEnabled = TableSection.KitchenCoursesEnabled;
             RaisePropertyChanged(nameof(CourseHandler)).ConfigureAwait(false);
             RaisePropertyChanged(nameof(IsOrderInitialized)).ConfigureAwait(false);
@@ -134,10 +134,11 @@ public abstract class OrderViewModel<T> : ViewModel<T>, IOrderViewModel
     public abstract IReadOnlyList<Course> Courses { get; }
     public ICourseHandler CourseHandler { get; }
     /// <summary>
-    /// Throws when no section in the login session contains one of the order's tables. It also
-    /// reads Order, so it must not be used before an order is set.
+    /// The hall of the order's tables; an order on no hall's tables (a fast-food order) gets an
+    /// empty hall of its own. It reads Order, so it must not be used before an order is set.
     /// </summary>
-    public Section TableSection => LoginSession.Sections.First(s => s.Tables.Any(t => Order.Tables.Any(orderTable => orderTable.Id == t.Id)));
+    public Section TableSection => LoginSession.Sections.FirstOrDefault(s => s.Tables.Any(t => Order.Tables?.Any(orderTable => orderTable.Id == t.Id) == true))
+        ?? new Section(Guid.Empty, string.Empty, []);
     public IOrderService OrderService { get; }
     public ILoginSession LoginSession { get; }
     public string PaymentButtonTitle => Translate.payment;
@@ -803,7 +804,14 @@ public abstract class OrderViewModel<T> : ViewModel<T>, IOrderViewModel
 
     public abstract IObservableSection? SectionWithDish(IObservableItem item);
 
-    private async Task StartPayment()
+    /// <summary>
+    /// Marked items without a code are offered for scanning first; that page goes on to the payment.
+    /// </summary>
+    private Task StartPayment() => Order.HasUnscannedMarkingItems()
+        ? NavigationService.Navigate<ScanMarkingCodeViewModel, ScanMarkingCodeViewModel.Parameter>(new(Order, PayOrSplit))
+        : PayOrSplit();
+
+    private async Task PayOrSplit()
     {
         try
         {

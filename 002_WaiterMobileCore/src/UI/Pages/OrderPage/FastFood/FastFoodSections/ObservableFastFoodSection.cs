@@ -14,9 +14,14 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.FastFoodSections
     /// Implementation of the main section for Fast food order. No possibility to diverge it into smaller subsections.
     /// </summary>
     public class ObservableFastFoodSection
-        : ObservableSection
+        : ObservableSection, IVisibleObservableSection
     {
         private readonly IFastFoodOrderViewModel _viewModel;
+
+        public ObservableFastFoodSection(IFastFoodOrderViewModel viewModel) : base(viewModel)
+        {
+            _viewModel = viewModel;
+        }
 
         #region ObservableSection
 

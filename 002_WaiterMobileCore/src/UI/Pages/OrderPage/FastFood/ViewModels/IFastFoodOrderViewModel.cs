@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using MvvmCross.Commands;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.FastFoodPageElements.ActionMode;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.ViewModels;
@@ -10,6 +11,11 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.ViewModels
     public interface IFastFoodOrderViewModel : IOrderViewModel
     {
         MvxAsyncCommand RenameTabCommand { get; }
-        FastFoodOrderActionMode ActionMode { get; }
+        new FastFoodOrderActionMode ActionMode { get; }
+
+        /// <summary>
+        /// Gives the tab its new name, here and on the server.
+        /// </summary>
+        Task RenameTab(string name);
     }
 }

@@ -1,0 +1,3 @@
+namespace Waiter.Mobile.Core.UI.Pages.OutOfStockListPage;
+
+public record OutOfStockListSection(string Title) : IOutOfStockListItem;

@@ -1,0 +1,3 @@
+namespace Waiter.Shared.Marking.Exceptions;
+
+public class MarkingCodeIsNotUniqueException() : MarkingCodeValidationException("This marking code has already been used");
