@@ -1,22 +1,10 @@
 using Android.Views;
-using WaiterAndroid.Extensions;
 using WaiterAndroid.UI.Extensions;
-using WaiterAndroid.UI.Extensions.FragmentManager;
-using WaiterAndroid.UI.Pages.OrderPage.Child;
-using WaiterAndroid.UI.Pages.OrderPage.ExpandableInfoButton;
-using AndroidX.AppCompat.App;
 using AndroidX.AppCompat.Widget;
-using AndroidX.Core.Content;
-using AndroidX.RecyclerView.Widget;
-using Google.Android.Material.Button;
-using Google.Android.Material.FloatingActionButton;
-using Google.Android.Material.Tabs;
-using MvvmCross.Platforms.Android.Binding.BindingContext;
-using MvvmCross.Platforms.Android.WeakSubscription;
+using MvvmCross.Platforms.Android.Presenters.Attributes;
 using Waiter.Mobile.Core.Infrastructure.Logging;
-using Waiter.Mobile.Core.Models.Modifications;
+using Waiter.Mobile.Core.UI.Pages.Main;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.ViewModels;
-using Waiter.Mobile.Core.UI.Pages.OrderPage.ViewModels;
 
 namespace WaiterAndroid.UI.Pages.OrderPage.FastFood
 {
@@ -25,7 +13,12 @@ namespace WaiterAndroid.UI.Pages.OrderPage.FastFood
     /// </summary>
     public class FastFoodOrderToolbarMenu : OrderToolbarMenu
     {
-        private IFastFoodOrderViewModel _viewModel;
+        private readonly IFastFoodOrderViewModel _viewModel;
+
+        public FastFoodOrderToolbarMenu(IFastFoodOrderViewModel viewModel) : base(viewModel)
+        {
+            _viewModel = viewModel;
+        }
 
         public override int MenuResourceId =>
             Resource.Menu.menu_fastfood_bottom_navigation;
@@ -55,6 +48,7 @@ namespace WaiterAndroid.UI.Pages.OrderPage.FastFood
     /// <summary>
     /// Each fragment passes a logger created for its own type.
     /// </summary>
+    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.fragmentContainer, AddFragment = true, AddToBackStack = true)]
     public class InstanceFastFoodOrderFragment : FastFoodOrderFragment<InstanceFastFoodOrderViewModel>
     {
         public InstanceFastFoodOrderFragment() : base(LogHost.GetLogger<InstanceFastFoodOrderFragment>())
@@ -62,6 +56,7 @@ namespace WaiterAndroid.UI.Pages.OrderPage.FastFood
         }
     }
 
+    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.fragmentContainer, AddFragment = true, AddToBackStack = true)]
     public class NewFastFoodOrderFragment : FastFoodOrderFragment<NewFastFoodOrderViewModel>
     {
         public NewFastFoodOrderFragment() : base(LogHost.GetLogger<NewFastFoodOrderFragment>())

@@ -1,12 +1,8 @@
 using Android.OS;
 using Android.Views;
-using AndroidX.AppCompat.Widget;
-using AndroidX.Recyclerview.Widget;
-using MvvmCross.Platforms.Android.Binding;
+using Android.Widget;
 using Microsoft.Extensions.Logging;
-using Google.Android.Material.Button;
-using MvvmCross.DroidX.RecyclerView;
-using Waiter.Mobile.Core.Infrastructure.Logging;
+using WaiterAndroid.UI.Extensions;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.ViewModels;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.ViewModels;
 
@@ -30,7 +26,7 @@ namespace WaiterAndroid.UI.Pages.OrderPage.FastFood
             base.OnViewCreated(inflatedView, savedInstanceState);
             // Fast-food orders have no guests, so the shared toolbar's section title is hidden
             // once the base view is set up.
-            TopToolbar.FindViewById<Google.Android.Material.TextView.MaterialTextView>(Resource.Id.sectionTitle).Visibility = ViewStates.Gone; // (скрыто "Гости") после рефакторинга перенесено в FastFoodOrderFragment
+            TopToolbar.FindViewById<TextView>(Resource.Id.sectionTitle).Visibility = ViewStates.Gone;
         }
 
         protected override OrderToolbarMenu GetToolbarMenu(TOrderViewModel viewModel)

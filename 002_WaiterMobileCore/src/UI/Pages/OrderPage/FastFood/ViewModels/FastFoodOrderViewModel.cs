@@ -45,6 +45,11 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.ViewModels
 
         public override IReadOnlyList<Course> Courses => CourseHandler.Courses;
 
+        /// <summary>
+        /// No guests to count: the order page's toolbar binds it and the fast-food page hides it.
+        /// </summary>
+        public string Subtitle => string.Empty;
+
         public MvxAsyncCommand RenameTabCommand =>
             _renameTabCommand ??= new MvxAsyncCommand(() => NavigationService.Navigate<OrderNameViewModel, IFastFoodOrderViewModel>(this));
 
