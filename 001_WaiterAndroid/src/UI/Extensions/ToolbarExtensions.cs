@@ -12,5 +12,20 @@ namespace WaiterAndroid.UI.Extensions
 
         public static void SetItemIcon(this Toolbar toolbar, int itemId, int iconResourceId) =>
             toolbar.Menu.FindItem(itemId)?.SetIcon(iconResourceId);
+
+        /// <summary>
+        /// The navigation button runs the screen's back handling.
+        /// </summary>
+        public static Toolbar SetBackNavigationButton(this Toolbar toolbar, Func<bool> onBack)
+        {
+            toolbar.NavigationClick += (_, _) => onBack();
+            return toolbar;
+        }
+
+        public static Toolbar SetTitle(this Toolbar toolbar, string title)
+        {
+            toolbar.Title = title;
+            return toolbar;
+        }
     }
 }

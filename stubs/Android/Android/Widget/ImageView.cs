@@ -23,6 +23,11 @@ public class ImageView : View
     {
     }
 
+    /// <summary>The drawable's id, the image shown.</summary>
+    public int ImageResource { get; private set; }
+
+    public void SetImageResource(int resId) => ImageResource = resId;
+
     /// <summary>A colour filter only changes how the image is drawn: nothing happens.</summary>
     public void SetColorFilter(Color color)
     {

@@ -11,7 +11,7 @@ namespace MvvmCross.Platforms.Android.Binding.Target;
 
 public static class MvxAndroidTargetBindings
 {
-    /// <summary>Text (two-way on an EditText), Hint, Click, Visible, Visibility, Enabled, Checked (two-way), ItemsSource, ItemClick; default targets Text, Click (Button), Checked, ItemsSource.</summary>
+    /// <summary>Text (two-way on an EditText), Hint, Click, DrawableId, Visible, Visibility, Enabled, Checked (two-way), ItemsSource, ItemClick; default targets Text, Click (Button), Checked, ItemsSource.</summary>
     public static void Register(IMvxTargetBindingFactoryRegistry registry)
     {
         registry.RegisterCustomBindingFactory<TextView>("Text", view => new TextBinding(view));
@@ -21,6 +21,7 @@ public static class MvxAndroidTargetBindings
         registry.RegisterCustomBindingFactory<View>("Visibility", view => new PropertyBinding<View, ViewStates>(view, (v, visibility) => v.Visibility = visibility));
         registry.RegisterCustomBindingFactory<View>("Enabled", view => new PropertyBinding<View, bool>(view, (v, enabled) => v.Enabled = enabled));
         registry.RegisterCustomBindingFactory<CompoundButton>("Checked", view => new CheckedBinding(view));
+        registry.RegisterCustomBindingFactory<ImageView>("DrawableId", view => new PropertyBinding<ImageView, int>(view, (v, id) => v.SetImageResource(id)));
         registry.RegisterCustomBindingFactory<MvxRecyclerView>("ItemsSource", view => new PropertyBinding<MvxRecyclerView, IEnumerable?>(view, (v, items) => v.ItemsSource = items));
         registry.RegisterCustomBindingFactory<MvxRecyclerView>("ItemClick", view => new PropertyBinding<MvxRecyclerView, ICommand?>(view, (v, command) => v.ItemClick = command));
         registry.RegisterDefaultTargetName<TextView>("Text");

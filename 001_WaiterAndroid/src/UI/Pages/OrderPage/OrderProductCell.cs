@@ -32,6 +32,10 @@ namespace WaiterAndroid.UI.Pages.OrderPage
             set.Bind(view.FindViewById<TextView>(Resource.Id.item_amount)).To(x => x.Amount);
             set.Bind(view.FindViewById<TextView>(Resource.Id.item_modifiers)).To(x => x.Modifiers);
             set.Bind(view.FindViewById<TextView>(Resource.Id.item_price)).To(x => x.TimeOrPrice);
+            // The marking sign of a marked dish; a tap scans its code.
+            var markingSign = view.FindViewById<ImageView>(Resource.Id.item_marking_sign);
+            set.Bind(markingSign).For(x => x.BindVisible()).To(x => x.MarkingCodeState).WithConversion<MarkingCodeStateIsMarkedConverter>();
+            set.Bind(markingSign).For(x => x.BindClick()).To(x => x.MarkingSignClickCommand);
 
             var status = view.FindViewById<TextView>(Resource.Id.item_status);
             set.Bind(status).To(x => x.Status).WithConversion<OrderItemStatusToTextConverter>();

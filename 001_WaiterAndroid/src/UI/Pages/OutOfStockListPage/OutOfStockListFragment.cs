@@ -20,7 +20,7 @@ namespace WaiterAndroid.UI.Pages.OutOfStockListPage;
 
 [MvxFragmentPresentation(
     typeof(MainViewModel),
-    Resource.Id.ContentFrameLayout,
+    Resource.Id.fragmentContainer,
     AddToBackStack = true,
     AddFragment = true)]
 public class OutOfStockListFragment : AppFragment<OutOfStockListViewModel>
@@ -154,12 +154,12 @@ public class OutOfStockListTemplateSelector : MvvmCross.DroidX.RecyclerView.Item
     {
         if (forItemObject is OutOfStockListSection)
         {
-            return 0;
+            return Resource.Layout.OutOfStockListTemplate;
         }
 
         if (forItemObject is OutOfStockListPosition)
         {
-            return 1;
+            return Resource.Layout.OutOfStockListPositionTemplate;
         }
 
         // Unknown items fall through with -1, which GetItemLayoutId passes on unchanged.
@@ -167,13 +167,8 @@ public class OutOfStockListTemplateSelector : MvvmCross.DroidX.RecyclerView.Item
     }
 
     /// <summary>
-    /// Layout ids are returned here, which is why the decoration compares view types against layout
-    /// resources.
+    /// The view types are the layout ids, which is why the decoration compares view types against
+    /// layout resources.
     /// </summary>
-    public int GetItemLayoutId(int fromViewType) => fromViewType switch
-    {
-        0 => Resource.Layout.OutOfStockListTemplate,
-        1 => Resource.Layout.OutOfStockListPositionTemplate,
-        _ => fromViewType
-    };
+    public int GetItemLayoutId(int fromViewType) => fromViewType;
 }

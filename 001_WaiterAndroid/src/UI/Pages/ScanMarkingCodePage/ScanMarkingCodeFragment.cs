@@ -17,7 +17,7 @@ namespace WaiterAndroid.UI.Pages.ScanMarkingCodePage;
 /// </summary>
 [MvxFragmentPresentation(
     typeof(MainViewModel),
-    Resource.Id.container,
+    Resource.Id.fragmentContainer,
     AddToBackStack = true,
     AddFragment = true)]
 public class ScanMarkingCodeFragment : AppFragment<ScanMarkingCodeViewModel>

@@ -1,4 +1,4 @@
-// Stand-in for AndroidX (no Android here): androidx.appcompat.widget.Toolbar, a screen's top bar with its menu items.
+// Stand-in for AndroidX (no Android here): androidx.appcompat.widget.Toolbar, a screen's top bar with its title, navigation button and menu items.
 using Android.Content;
 using Android.Util;
 using Android.Views;
@@ -20,6 +20,10 @@ public class Toolbar : ViewGroup
         => _menu = new MenuBuilder(context);
 
     public IMenu Menu => _menu;
+
+    public string? Title { get; set; }
+
+    public event EventHandler? NavigationClick;
 
     internal IOnMenuItemClickListener? Listener { get; private set; }
 
