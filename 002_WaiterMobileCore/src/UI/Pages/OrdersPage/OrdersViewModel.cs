@@ -5,6 +5,7 @@ using Waiter.Mobile.Core.Infrastructure.Analytics;
 using Waiter.Mobile.Core.Infrastructure.Extensions;
 using Waiter.Mobile.Core.Infrastructure.Network.Plugin;
 using Waiter.Mobile.Core.Infrastructure.Repositories;
+using Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.ViewModels;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.ViewModels;
 using Waiter.Mobile.Core.UI.Pages.OrdersPage.Sorters;
 using Waiter.Mobile.Core.UI.Pages.OrdersSort;
@@ -93,7 +94,9 @@ public class OrdersViewModel : ViewModel<object?>, IOrdersViewModel
     private Task OpenOrder(Order order)
     {
         AppAnalytics.TrackEvent(AppAnalytics.Event.OpenOrder);
-        return NavigationService.Navigate<InstaceTableOrderViewModel, Order>(order);
+        return order is FastFoodOrder
+            ? NavigationService.Navigate<InstanceFastFoodOrderViewModel, Order>(order)
+            : NavigationService.Navigate<InstaceTableOrderViewModel, Order>(order);
     }
 
     private async Task Refresh()
