@@ -1,18 +1,23 @@
+using Arbus.Network;
 using Firebase.Analytics;
+using Firebase.RemoteConfig;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Binding.Bindings.Target.Construction;
 using MvvmCross.IoC;
 using MvvmCross.Platforms.Android.Core;
 using Serilog.Extensions.Logging;
 using Waiter.Mobile.Core;
+using Waiter.Mobile.Core.Application;
 using Waiter.Mobile.Core.Infrastructure.Analytics;
 using Waiter.Mobile.Core.Infrastructure.Essentials;
 using Waiter.Mobile.Core.Infrastructure.Logging;
+using Waiter.Mobile.Core.Infrastructure.Notifications;
 using Waiter.Mobile.Core.Infrastructure.Notifications.PushNotifications.External;
 using Waiter.Mobile.Core.UI.AlertDialog;
 using WaiterAndroid.Infrastructure;
 using WaiterAndroid.Infrastructure.Analytics;
 using WaiterAndroid.Infrastructure.Notifications;
+using WaiterAndroid.Infrastructure.RemoteConfig;
 using WaiterAndroid.UI.AlertDialog;
 using WaiterAndroid.UI.MvxBindings;
 
@@ -32,6 +37,11 @@ public class Setup : MvxAndroidSetup<App>
         ioc.LazyConstructAndRegisterSingleton<DeviceInfo, AppDeviceInfo>();
         ioc.LazyConstructAndRegisterSingleton<IExternalPushNotifications, AppExternalPushNotifications>();
         ioc.LazyConstructAndRegisterSingleton<IAlertDisplay, AlertDisplay>();
+        ioc.LazyConstructAndRegisterSingleton<INotificationsGenerator, NotificationsGenerator>();
+        // Made now: it follows the phone's networks from the start.
+        ioc.RegisterSingleton<INetworkMonitor>(new NetworkMonitor());
+        FirebaseRemoteConfig.Instance.AddOnConfigUpdateListener(new RemoteConfigUpdateListener(() =>
+            FeatureFlags.SearchResultsRelevantSortEnabled = FirebaseRemoteConfig.Instance.GetBoolean("search_results_relevant_sort_enabled")));
         AppAnalytics.InitializeAnalyticsInstance(new AnalyticsInstance(FirebaseAnalytics.GetInstance(Android.App.Application.Context)));
     }
 

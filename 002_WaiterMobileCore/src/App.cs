@@ -14,6 +14,7 @@ using Waiter.Mobile.Core.Application.OrderRepositoryManager;
 using Waiter.Mobile.Core.Application.OrganizationConnectionRepository;
 using Waiter.Mobile.Core.Infrastructure.Logging;
 using Waiter.Mobile.Core.Infrastructure.Network.Plugin;
+using Waiter.Mobile.Core.Infrastructure.Notifications.PushNotifications.Local;
 using Waiter.Mobile.Core.Infrastructure.Repositories;
 using Waiter.Mobile.Core.UI.Pages.Begin;
 using Waiter.Mobile.Core.UI.Pages.Login;
@@ -60,6 +61,7 @@ namespace Waiter.Mobile.Core
             ioc.LazyConstructAndRegisterSingleton<IMenuService, MenuService>();
             ioc.LazyConstructAndRegisterSingleton<IBeginViewModelService, BeginViewModelService>();
             ioc.LazyConstructAndRegisterSingleton<ILoginViewModelService, LoginViewModelService>();
+            ioc.LazyConstructAndRegisterSingleton<ILocalPushNotifications, LocalPushNotifications>();
             ioc.LazyConstructAndRegisterSingleton<OrdersViewModelService, OrdersViewModelService>();
             ioc.LazyConstructAndRegisterSingleton<IRestaurantRepository, RestaurantRepository>();
             ioc.LazyConstructAndRegisterSingleton<IUserRepository, UserRepository>();

@@ -7,8 +7,8 @@ namespace AndroidHost;
 /// <summary>
 /// Boots the app as the phone does, then runs commands: "tap &lt;id or text&gt;", "hold &lt;id or text&gt;" (a long
 /// tap), "type &lt;id&gt; &lt;text&gt;", "choose &lt;menu item id or title&gt;" (of the popup menu, the contextual bar or
-/// a toolbar), "back", "show"; "name#2" is the second view of that id or text. Each answers with the screen once the
-/// app has settled.
+/// a toolbar), "back", "show", "push &lt;notificationType&gt; &lt;payload JSON&gt;" (a push message as Firebase delivers
+/// it); "name#2" is the second view of that id or text. Each answers with the screen once the app has settled.
 /// </summary>
 public static class PhoneHost
 {
@@ -56,8 +56,11 @@ public static class PhoneHost
                 break;
             case "show":
                 break;
+            case "push" when parts.Length == 3:
+                Phone.ReceiveMessage(new Dictionary<string, string> { ["notificationType"] = parts[1], ["notificationPayload"] = parts[2] });
+                break;
             default:
-                return "commands: tap <id or text> | hold <id or text> | type <id> <text> | choose <menu item> | back | show";
+                return "commands: tap <id or text> | hold <id or text> | type <id> <text> | choose <menu item> | back | show | push <notificationType> <payload JSON>";
         }
 
         return Show();
@@ -87,7 +90,8 @@ public static class PhoneHost
 
     private static string Describe()
     {
-        var notifications = Phone.Notifications.Select(x => $"notification: {x.Notification.Title}: {x.Notification.Text}");
+        var notifications = Phone.Notifications.Where(x => !x.Notification.IsGroupSummary).Select(x =>
+            $"notification: {x.Notification.Title}: {string.Join(" / ", x.Notification.Lines.Prepend(x.Notification.Text).Where(l => !string.IsNullOrEmpty(l)))}");
         return string.Join(Environment.NewLine, [$"== {Phone.Current?.GetType().Name}", Phone.Describe(), .. notifications]);
     }
 }

@@ -22,6 +22,7 @@ public static class PluginServerApp
         builder.Logging.SetMinimumLevel(LogLevel.Warning);
         builder.Services.ConfigureHttpJsonOptions(options => PluginJson.Apply(options.SerializerOptions));
         builder.Services.AddSingleton(PluginState.Load(seedPath ?? DefaultSeedPath));
+        builder.Services.AddSingleton<NotificationsHub>();
 
         var app = builder.Build();
         LoginRoutes.Map(app);
@@ -30,6 +31,8 @@ public static class PluginServerApp
         OrderRoutes.Map(waiterRoutes);
         OrderItemRoutes.Map(waiterRoutes);
         DeviceRoutes.Map(app);
+        NotificationsHub.Map(app);
+        StaffRoutes.Map(app);
         return app;
     }
 

@@ -73,6 +73,11 @@ public sealed class PluginState
     public List<(Guid OrderId, RemovePrintedItemsDto Removal)> WriteOffs { get; } = [];
 
     /// <summary>
+    /// What has been paid of each order at the terminal.
+    /// </summary>
+    public Dictionary<Guid, decimal> Payments { get; } = [];
+
+    /// <summary>
     /// The device registry: the push token registered for a user of a restaurant.
     /// </summary>
     public ConcurrentDictionary<(Guid RestaurantId, Guid UserId), DeviceRegistration> Devices { get; } = new();

@@ -1,6 +1,6 @@
 // Stand-in for the Android SDK (no Android here): the stand-in's own plumbing, no Android API: the phone as a host
 // program (or a test) drives it. Boot the app, launch its launcher activity, open a link, press back, tap, long tap,
-// type, choose a menu item, read the current screen's views, menus, open dialogs and posted notifications. Everything runs as UI work
+// type, choose a menu item, read the current screen's views, menus, open dialogs and posted notifications, deliver a push message. Everything runs as UI work
 // (see MainThread), so a call returns once the phone has settled.
 using System.Globalization;
 using System.Reflection;
@@ -190,6 +190,17 @@ public static class Phone
             ActivityStack.Start(pending.Intent);
         }
     });
+
+    /// <summary>
+    /// What Firebase Cloud Messaging does with a data message: the app's service for MESSAGING_EVENT gets it, off the
+    /// UI thread.
+    /// </summary>
+    public static void ReceiveMessage(IDictionary<string, string> data)
+    {
+        var service = AppResources.AppAssembly?.GetTypes().First(t => t.GetCustomAttributes<IntentFilterAttribute>()
+            .Any(f => f.Actions.Contains("com.google.firebase.MESSAGING_EVENT")));
+        ((Firebase.Messaging.FirebaseMessagingService)Activator.CreateInstance(service!)!).OnMessageReceived(new Firebase.Messaging.RemoteMessage(data));
+    }
 
     /// <summary>The visible views of the current activity, then of each open dialog, with their depth in the tree.</summary>
     public static IReadOnlyList<(View View, int Depth)> Screen() => OnUi(() =>

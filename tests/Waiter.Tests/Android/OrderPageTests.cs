@@ -5,8 +5,10 @@ using Waiter.Shared.Domain.OrderAggregate;
 
 namespace Waiter.Tests.Android;
 
-public class OrderPageTests
+public class OrderPageTests : IDisposable
 {
+    public void Dispose() => PhoneSession.Close();
+
     [Fact]
     public async Task A_product_tapped_in_the_menu_goes_to_the_selected_guest_of_the_servers_order()
     {

@@ -1,6 +1,8 @@
 using Android.StandIn;
 using AndroidHost;
+using MvvmCross;
 using PluginServer;
+using Waiter.Mobile.Core.Infrastructure.Notifications.PushNotifications.Local;
 using WaiterAndroid.UI.Pages.MainPage;
 
 namespace Waiter.Tests.Android;
@@ -10,14 +12,22 @@ namespace Waiter.Tests.Android;
 /// </summary>
 internal static class PhoneSession
 {
+    private static ILocalPushNotifications? _localPush;
+
     /// <summary>False when the orders screen did not show in time.</summary>
     public static bool Open(PluginServerHost server, string pin)
     {
         Environment.SetEnvironmentVariable("WAITER_DATA_DIR", Directory.CreateTempSubdirectory("waiter-").FullName);
         Environment.SetEnvironmentVariable("WAITER_DEVICE_REGISTRY", server.Address.ToString().TrimEnd('/'));
         PhoneHost.Start(Link(server, pin));
+        _localPush = Mvx.IoCProvider!.Resolve<ILocalPushNotifications>();
         return Phone.WaitUntil(() => Phone.Current is MainActivity, TimeSpan.FromSeconds(20));
     }
+
+    /// <summary>
+    /// Ends the waiter's session, so the app stops calling the test's server once it is gone.
+    /// </summary>
+    public static void Close() => _localPush?.RemoveDevice();
 
     public static string Link(PluginServerHost server, string pin)
         => $"waiter://fast-connect?host={server.Address.Host}&port={server.Address.Port}&pin={pin}";

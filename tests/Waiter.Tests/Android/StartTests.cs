@@ -4,8 +4,10 @@ using PluginServer;
 
 namespace Waiter.Tests.Android;
 
-public class StartTests
+public class StartTests : IDisposable
 {
+    public void Dispose() => PhoneSession.Close();
+
     [Fact]
     public async Task Fast_connect_link_opens_the_waiters_orders_on_the_phone()
     {

@@ -7,9 +7,12 @@ using MvvmCross.Presenters;
 using MvvmCross.ViewModels;
 using PluginServer;
 using Waiter.Mobile.Core;
+using Waiter.Mobile.Core.Infrastructure.Notifications;
 using Waiter.Mobile.Core.Infrastructure.Notifications.PushNotifications.External;
+using Waiter.Mobile.Core.Infrastructure.Notifications.PushNotifications.Local;
 using Waiter.Mobile.Core.UI.AlertDialog;
 using Waiter.Shared.Domain;
+using Waiter.Shared.Network.DTO.MobileNotifications;
 
 namespace Waiter.Tests.Core;
 
@@ -17,7 +20,7 @@ namespace Waiter.Tests.Core;
 /// The app as the platform's setup starts it, against the plugin server started in-process: the
 /// test plays the platform's part (screens, alerts, the push token).
 /// </summary>
-public sealed class AppHarness : IMvxViewPresenter, IAlertDisplay, IAsyncDisposable
+public sealed class AppHarness : IMvxViewPresenter, IAlertDisplay, INotificationsGenerator, IAsyncDisposable
 {
     private readonly string _dataFolder = Directory.CreateTempSubdirectory("waiter-").FullName;
 
@@ -34,6 +37,7 @@ public sealed class AppHarness : IMvxViewPresenter, IAlertDisplay, IAsyncDisposa
         ioc.LazyConstructAndRegisterSingleton<IMvxNavigationService, MvxNavigationService>();
         ioc.RegisterSingleton<IMvxViewPresenter>(this);
         ioc.RegisterSingleton<IAlertDisplay>(this);
+        ioc.RegisterSingleton<INotificationsGenerator>(this);
         ioc.RegisterSingleton<IExternalPushNotifications>(() => new PhonePushNotifications(ioc.Resolve<IHttpClientContext>()));
         new App().Initialize();
     }
@@ -81,8 +85,19 @@ public sealed class AppHarness : IMvxViewPresenter, IAlertDisplay, IAsyncDisposa
         return Task.FromResult(AlertAnswer);
     }
 
+    // The harness' phone shows no notifications.
+    void INotificationsGenerator.GenerateDishesOutOfStockNotification(IReadOnlyList<string> dishes) { }
+
+    void INotificationsGenerator.GenerateDishesRunningOutNotification(IReadOnlyList<string> dishes) { }
+
+    void INotificationsGenerator.GenerateDishesBackInStockNotification(IReadOnlyList<string> dishes) { }
+
+    void INotificationsGenerator.GenerateDishesReadyNotification(int tableNumber, Guid tableId, IReadOnlyList<DishesReadyNotificationDto.ReadyDish> dishes) { }
+
     public async ValueTask DisposeAsync()
     {
+        // The waiter's session ends before the server stops, so the app does not keep calling it.
+        Resolve<ILocalPushNotifications>().RemoveDevice();
         await Server.DisposeAsync();
         Directory.Delete(_dataFolder, true);
     }

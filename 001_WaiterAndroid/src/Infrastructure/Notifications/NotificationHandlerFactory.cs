@@ -19,21 +19,21 @@ namespace WaiterAndroid.Infrastructure.Notifications
 
             LogHost.GetLogger<NotificationHandlerFactory>().LogInformation("Handling notification {Type}", notificationType);
             // Tracked before dispatch, so unknown types are counted too.
-            AppAnalytics.TrackEvent(eventId: "notification_handle", "type", notificationType);
+            AppAnalytics.TrackEvent(eventName: "notification_handle", "type", notificationType);
 
             // Several call types share WaiterCallNotificationDto and differ only by handler. A
             // type missing here returns null and shows nothing.
             return notificationType switch
             {
-                WaiterCall => new WaiterCallNotificationHandler(payload: DeserializePayload<WaiterCallNotificationDto>(message)),
-                WaiterCallCash => new WaiterCallCashPaymentNotificationHandler(payload: DeserializePayload<WaiterCallNotificationDto>(message)),
-                WaiterCallCard => new WaiterCallCardPaymentNotificationHandler(payload: DeserializePayload<WaiterCallNotificationDto>(message)),
-                OrderPaid => new OrderPaidNotificationHandler(payload: DeserializePayload<OrderPaidNotificationDto>(message)),
-                DishesReady => new DishesReadyNotificationHandler(payload: DeserializePayload<DishesReadyNotificationDto>(message)),
-                DishesOutOfStock => new DishesOutOfStockNotificationHandler(payload: DeserializePayload<DishesOutOfStockNotificationDto>(message)),
-                DishesWillBeOutOfStock => new DishesWillBeOutOfStockNotificationHandler(payload: DeserializePayload<DishesWillBeOutOfStockNotificationDto>(message)),
-                DishesBackInStock => new DishesBackInStockNotificationHandler(payload: DeserializePayload<DishesBackInStockNotificationDto>(message)),
-                NewOrder => new NewOrderNotificationHandler(payload: DeserializePayload<NewOrderNotificationDto>(message)),
+                WaiterCall => new WaiterCallNotificationHandler(message: DeserializePayload<WaiterCallNotificationDto>(message)),
+                WaiterCallCash => new WaiterCallCashPaymentNotificationHandler(message: DeserializePayload<WaiterCallNotificationDto>(message)),
+                WaiterCallCard => new WaiterCallCardPaymentNotificationHandler(message: DeserializePayload<WaiterCallNotificationDto>(message)),
+                OrderPaid => new OrderPaidNotificationHandler(notificationDto: DeserializePayload<OrderPaidNotificationDto>(message)),
+                DishesReady => new DishesReadyNotificationHandler(notificationDto: DeserializePayload<DishesReadyNotificationDto>(message)),
+                DishesOutOfStock => new DishesOutOfStockNotificationHandler(notificationDto: DeserializePayload<DishesOutOfStockNotificationDto>(message)),
+                DishesWillBeOutOfStock => new DishesWillBeOutOfStockNotificationHandler(notificationDto: DeserializePayload<DishesWillBeOutOfStockNotificationDto>(message)),
+                DishesBackInStock => new DishesBackInStockNotificationHandler(notificationDto: DeserializePayload<DishesBackInStockNotificationDto>(message)),
+                NewOrder => new NewOrderNotificationHandler(notificationDto: DeserializePayload<NewOrderNotificationDto>(message)),
                 _ => null
             };
         }

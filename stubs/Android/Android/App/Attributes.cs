@@ -44,3 +44,9 @@ public sealed class ApplicationAttribute : Attribute
 {
     public string? Label { get; set; }
 }
+
+[AttributeUsage(AttributeTargets.Class, Inherited = false)]
+public sealed class ServiceAttribute : Attribute
+{
+    public bool Exported { get; set; }
+}

@@ -7,6 +7,7 @@ using Waiter.Mobile.Core.UI.Pages.OrderPage.OrderItems;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.ViewModels;
 using Waiter.Shared.Network.DTO.MobileNotifications;
 using Waiter.Shared.Resources;
+using WaiterAndroid.UI.Pages.MainPage;
 using WaiterAndroid.UI.Pages.OrdersPage;
 using WaiterAndroid.UI.SeedWork;
 using Fragment = AndroidX.Fragment.App.Fragment;
@@ -61,14 +62,14 @@ public class DishesReadyNotificationHandler : PushNotificationHandler
     {
         // Only changes screens while the logged-in host activity is in the foreground with window
         // focus; otherwise it does nothing.
-        if (Platform.CurrentActivity is not AfterLoginFragmentHostActivity { HasWindowFocus: true } afterLoginFragmentHostActivity)
+        if (Platform.CurrentActivity is not MainActivity { HasWindowFocus: true } afterLoginFragmentHostActivity)
         {
             return;
         }
             
         // Only the fragment currently in the nav host is checked, so an order page further back in
         // the stack is not updated.
-        var currentFragment = afterLoginFragmentHostActivity.SupportFragmentManager.FindFragmentById(Resource.Id.nav_host);
+        var currentFragment = afterLoginFragmentHostActivity.SupportFragmentManager.FindFragmentById(Resource.Id.fragmentContainer);
         // Both calls accept any fragment and ignore the ones they do not handle, so at most one of
         // them has an effect.
         SetItemsStatusesForCurrentOrder(currentFragment);

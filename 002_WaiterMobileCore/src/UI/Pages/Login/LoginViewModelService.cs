@@ -3,6 +3,7 @@ using Waiter.Mobile.Core.Application.MenuRepositoryManager;
 using Waiter.Mobile.Core.Infrastructure.Network.Plugin;
 using Waiter.Mobile.Core.Infrastructure.Network.Plugin.Endpoints;
 using Waiter.Mobile.Core.Infrastructure.Notifications.PushNotifications.External;
+using Waiter.Mobile.Core.Infrastructure.Notifications.PushNotifications.Local;
 
 namespace Waiter.Mobile.Core.UI.Pages.Login;
 
@@ -10,7 +11,8 @@ public class LoginViewModelService(
     IPluginHttpContext pluginHttpContext,
     LoginSession loginSession,
     IMenuService menuService,
-    IExternalPushNotifications externalPushNotifications) : ILoginViewModelService
+    IExternalPushNotifications externalPushNotifications,
+    ILocalPushNotifications localPushNotifications) : ILoginViewModelService
 {
     public async Task Login(string pin)
     {
@@ -25,5 +27,6 @@ public class LoginViewModelService(
         loginSession.DeletionReasons = null;
 
         externalPushNotifications.RegisterDevice(user, loginSession.Configuration.DepartmentId);
+        localPushNotifications.RegisterDeviceIfSupports(user, loginSession.Configuration.PluginVersion);
     }
 }

@@ -6,4 +6,11 @@ public class Task : Java.Lang.Object
     internal Task(Java.Lang.Object? result) => Completion = System.Threading.Tasks.Task.FromResult(result);
 
     internal System.Threading.Tasks.Task<Java.Lang.Object?> Completion { get; }
+
+    /// <summary>The listener hears of the result at once: the stand-in's tasks have succeeded.</summary>
+    public Task AddOnSuccessListener(IOnSuccessListener listener)
+    {
+        listener.OnSuccess(Completion.Result!);
+        return this;
+    }
 }

@@ -6,6 +6,7 @@ using Waiter.Mobile.Core.Infrastructure.Extensions;
 using Waiter.Mobile.Core.Infrastructure.Logging;
 using Waiter.Shared.Network.DTO.MobileNotifications;
 using static Waiter.Shared.Network.DTO.MobileNotifications.DishesReadyNotificationDto;
+using AppUser = Waiter.Shared.Domain.Users.User;
 
 namespace Waiter.Mobile.Core.Infrastructure.Notifications.PushNotifications.Local
 {

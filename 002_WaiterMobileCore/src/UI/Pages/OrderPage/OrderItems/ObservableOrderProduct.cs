@@ -29,7 +29,11 @@ public abstract class ObservableOrderProduct(IOrderViewModel viewModel, OrderPro
     public override OrderItemStatusInternal Status
     {
         get => OrderProduct.Status;
-        set => OrderProduct.Status = value;
+        set
+        {
+            OrderProduct.Status = value;
+            RaisePropertyChanged(nameof(Status));
+        }
     }
 
     public override DateTime? PrintTime => OrderProduct.PrintTime;

@@ -1,0 +1,7 @@
+// Stand-in for Google Play services (no Android here): com.google.android.gms.tasks.OnSuccessListener.
+namespace Android.Gms.Tasks;
+
+public interface IOnSuccessListener
+{
+    void OnSuccess(Java.Lang.Object result);
+}
