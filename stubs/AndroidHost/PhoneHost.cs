@@ -7,8 +7,9 @@ namespace AndroidHost;
 /// <summary>
 /// Boots the app as the phone does, then runs commands: "tap &lt;id or text&gt;", "hold &lt;id or text&gt;" (a long
 /// tap), "type &lt;id&gt; &lt;text&gt;", "choose &lt;menu item id or title&gt;" (of the popup menu, the contextual bar or
-/// a toolbar), "back", "show", "push &lt;notificationType&gt; &lt;payload JSON&gt;" (a push message as Firebase delivers
-/// it); "name#2" is the second view of that id or text. Each answers with the screen once the app has settled.
+/// a toolbar), "back", "show", "push &lt;notificationType&gt; &lt;payload JSON&gt;" (a push message as the messaging
+/// service delivers it); "name#2" is the second view of that id or text. Each answers with the screen once the app
+/// has settled.
 /// </summary>
 public static class PhoneHost
 {

@@ -22,15 +22,10 @@ internal static class ActivityStack
 
     public static void Settle() => MainThread.Post(SettleNow);
 
-    public static void Clear()
-    {
-        foreach (var activity in Stack)
-        {
-            activity.IsFinishing = true;
-        }
-
-        SettleNow();
-    }
+    /// <summary>
+    /// A new process: the old one's activities are gone without running their lifecycle, as when the phone kills it.
+    /// </summary>
+    public static void Clear() => Stack.Clear();
 
     private static void StartNow(Intent intent)
     {
