@@ -23,7 +23,7 @@ internal static class ActivityStack
     public static void Settle() => MainThread.Post(SettleNow);
 
     /// <summary>
-    /// A new process: the old one's activities are gone with it, their lifecycle does not run on.
+    /// A new process: the old one's activities are gone without running their lifecycle, as when the phone kills it.
     /// </summary>
     public static void Clear() => Stack.Clear();
 
