@@ -150,9 +150,8 @@ public static class Phone
         bool Matches((int Id, string? Title) item) => IdName(item.Id) == idNameOrTitle || item.Title == idNameOrTitle;
         if (Popup is { } popup)
         {
-            var item = ((MenuBuilder)popup.Menu).VisibleItems.FirstOrDefault(Matches);
             Popup = null;
-            return item.Id != 0 && popup.Listener?.OnMenuItemClick(popup.Menu.FindItem(item.Id)) == true;
+            return ((MenuBuilder)popup.Menu).Choose(Matches, item => popup.Listener?.OnMenuItemClick(item) == true);
         }
 
         if (ActivityStack.Current?.CurrentActionMode is { } mode)

@@ -25,7 +25,18 @@ public class SpannableStringBuilder : Java.Lang.Object, IEditable
 
     public SpannableStringBuilder(string? text) => _text = text ?? string.Empty;
 
+    /// <summary>Styling is drawing: nothing happens.</summary>
+    public void SetSpan(Java.Lang.Object? what, int start, int end, SpanTypes flags)
+    {
+    }
+
     public override string ToString() => _text;
+}
+
+[Flags]
+public enum SpanTypes
+{
+    ExclusiveExclusive = 33,
 }
 
 public class TextChangedEventArgs : EventArgs

@@ -31,6 +31,9 @@ public interface IMenu
 {
     IMenuItem? FindItem(int id);
 
+    /// <summary>An item with no id (0).</summary>
+    IMenuItem Add(string? title);
+
     void Clear();
 }
 
@@ -38,12 +41,26 @@ public interface IMenuItem
 {
     int ItemId { get; }
 
+    Java.Lang.ICharSequence? TitleFormatted { get; }
+
     IMenuItem? SetTitle(string? title);
+
+    IMenuItem? SetTitle(Java.Lang.ICharSequence? title);
 
     IMenuItem? SetVisible(bool visible);
 
     /// <summary>Icons are drawn: nothing happens.</summary>
     IMenuItem? SetIcon(int iconRes);
+
+    IMenuItem? SetIcon(Android.Graphics.Drawables.Drawable? icon);
+
+    /// <summary>Told first when the item is chosen.</summary>
+    IMenuItem? SetOnMenuItemClickListener(IMenuItemOnMenuItemClickListener? listener);
+}
+
+public interface IMenuItemOnMenuItemClickListener
+{
+    bool OnMenuItemClick(IMenuItem item);
 }
 
 public enum FeedbackConstants

@@ -1,6 +1,5 @@
 using Android.OS;
 using Android.Views;
-using WaiterAndroid.Resources;
 using WaiterAndroid.UI.SeedWork;
 using Waiter.Mobile.Core.UI.Pages.RemoveItems;
 

@@ -1,7 +1,6 @@
 using Android.Content;
 using Android.Util;
 using AndroidX.RecyclerView.Widget;
-using WaiterAndroid.Resources;
 using WaiterAndroid.UI.SeedWork.RecyclerView;
 using RecyclerView = AndroidX.RecyclerView.Widget.RecyclerView;
 

@@ -4,7 +4,6 @@ using Waiter.Mobile.Core.UI.Pages.InOrderCopertoPage;
 using WaiterAndroid.UI.SeedWork.RecyclerView;
 using MvvmCross.DroidX.RecyclerView.ItemTemplates;
 using Android.Util;
-using Waiter.Mobile.Core.UI.Pages.GuestInfoPage;
 using RecyclerView = AndroidX.RecyclerView.Widget.RecyclerView;
 using Waiter.Mobile.Core.UI.Pages;
 

@@ -5,6 +5,7 @@ using MvvmCross.Platforms.Android.Binding;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.Converters;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.OrderItems;
 using WaiterAndroid.UI.MvxBindings;
+using WaiterAndroid.UI.Pages.OrderPage.TableService;
 using WaiterAndroid.UI.SeedWork;
 using WaiterAndroid.UI.SeedWork.RecyclerView;
 
@@ -36,6 +37,11 @@ namespace WaiterAndroid.UI.Pages.OrderPage
             var status = view.FindViewById<TextView>(Resource.Id.item_status);
             set.Bind(status).To(x => x.Status).WithConversion<OrderItemStatusToTextConverter>();
             set.Bind(status).For(x => x.BindVisible()).To(x => x.Status).WithConversion<OrderItemStatusToVisibilityValueConverter>();
+
+            var course = view.FindViewById<TextView>(Resource.Id.item_course)!;
+            set.Bind(course).To(x => x.Course.Name);
+            set.Bind(course).For(x => x.BindVisible()).To(x => x.IsCourseVisible);
+            course.SetOnClickListener(new OrderItemCoursesPopupMenu(() => (IObservableItem)viewHolder.DataContext!));
 
             // The listener reads DataContext at click time, so a recycled row acts on the item it shows now.
             view.FindViewById<ImageButton>(Resource.Id.item_menu_btn)!

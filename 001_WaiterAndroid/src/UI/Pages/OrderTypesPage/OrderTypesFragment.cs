@@ -7,7 +7,6 @@ using AndroidX.RecyclerView.Widget;
 using Google.Android.Material.BottomSheet;
 using WaiterAndroid.UI.SeedWork;
 using WaiterAndroid.UI.SeedWork.RecyclerView;
-using Waiter.Mobile.Core.Infrastructure.Common;
 using Waiter.Mobile.Core.UI.Pages.OrderTypes;
 using Android.Widget;
 

@@ -12,6 +12,10 @@ public abstract class Drawable : Java.Lang.Object
 
     public virtual int IntrinsicHeight => -1;
 
+    public virtual int IntrinsicWidth => -1;
+
+    public void SetBounds(int left, int top, int right, int bottom) => Bounds = new Rect(left, top, right, bottom);
+
     public virtual void Draw(Canvas canvas)
     {
     }

@@ -12,7 +12,7 @@ using Waiter.Shared.Resources;
 namespace WaiterAndroid.UI.Pages.OrderPage.TableService
 {
     /// <summary>
-    /// Contextual action bar for selected dishes in a table-service order: delete, mix and split.
+    /// Contextual action bar for selected dishes in a table-service order: delete, mix, split and move to a new order.
     /// </summary>
     public class TableOrderActionModeCallback : Java.Lang.Object, ActionMode.ICallback
     {
@@ -28,7 +28,7 @@ namespace WaiterAndroid.UI.Pages.OrderPage.TableService
 
         public bool OnActionItemClicked(ActionMode? mode, IMenuItem? item)
         {
-            // Any menu item other than the three below throws, so an item added to the menu
+            // Any menu item other than the four below throws, so an item added to the menu
             // resource needs a case here.
             switch (item.ItemId)
             {
@@ -51,6 +51,11 @@ namespace WaiterAndroid.UI.Pages.OrderPage.TableService
                     actionMode.SplitCommand.Execute();
                     break;
                 }
+                case Resource.Id.move_btn:
+                {
+                    _viewModel.ActionMode.MoveToNewOrderCommand.Execute();
+                    break;
+                }
                 
                 default:
                     throw new ArgumentOutOfRangeException(nameof(item.ItemId));
@@ -67,7 +72,8 @@ namespace WaiterAndroid.UI.Pages.OrderPage.TableService
             menu
                 .SetItemTitle(Resource.Id.delete_btn, Translate.Delete)
                 .SetItemTitle(Resource.Id.mix_btn, "MIX")
-                .SetItemTitle(Resource.Id.split_btn, Translate.Split);
+                .SetItemTitle(Resource.Id.split_btn, Translate.Split)
+                .SetItemTitle(Resource.Id.move_btn, Translate.MoveToNewOrder);
             return true;
         }
 

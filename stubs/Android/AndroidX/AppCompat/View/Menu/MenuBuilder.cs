@@ -16,8 +16,22 @@ public class MenuBuilder : Java.Lang.Object, IMenu
 
     public void Clear() => _items.Clear();
 
+    public IMenuItem Add(string? title)
+    {
+        var item = new Item(0, title);
+        _items.Add(item);
+        return item;
+    }
+
     /// <summary>The items shown, as (id, title).</summary>
     internal IEnumerable<(int Id, string? Title)> VisibleItems => _items.Where(i => i.IsVisible).Select(i => (i.ItemId, i.Title));
+
+    /// <summary>Chooses the first shown item that matches: its own listener, else the menu's listener, is told.</summary>
+    internal bool Choose(Func<(int Id, string? Title), bool> matches, Func<IMenuItem, bool>? menuListener)
+    {
+        var item = _items.FirstOrDefault(i => i.IsVisible && matches((i.ItemId, i.Title)));
+        return item != null && (item.Listener?.OnMenuItemClick(item) == true || menuListener?.Invoke(item) == true);
+    }
 
     /// <summary>Icons only change how items are drawn: nothing happens.</summary>
     public void SetOptionalIconsVisible(bool visible)
@@ -42,6 +56,10 @@ public class MenuBuilder : Java.Lang.Object, IMenu
 
         public string? Title { get; private set; } = title;
 
+        public Java.Lang.ICharSequence? TitleFormatted => Title == null ? null : new Java.Lang.String(Title);
+
+        public IMenuItemOnMenuItemClickListener? Listener { get; private set; }
+
         public bool IsVisible { get; private set; } = true;
 
         public IMenuItem? SetTitle(string? title)
@@ -50,6 +68,9 @@ public class MenuBuilder : Java.Lang.Object, IMenu
             return this;
         }
 
+        /// <summary>Styled text keeps its characters; a leading space under an image is the image's place.</summary>
+        public IMenuItem? SetTitle(Java.Lang.ICharSequence? title) => SetTitle(title?.ToString()?.TrimStart());
+
         public IMenuItem? SetVisible(bool visible)
         {
             IsVisible = visible;
@@ -57,5 +78,13 @@ public class MenuBuilder : Java.Lang.Object, IMenu
         }
 
         public IMenuItem? SetIcon(int iconRes) => this;
+
+        public IMenuItem? SetIcon(Android.Graphics.Drawables.Drawable? icon) => this;
+
+        public IMenuItem? SetOnMenuItemClickListener(IMenuItemOnMenuItemClickListener? listener)
+        {
+            Listener = listener;
+            return this;
+        }
     }
 }
