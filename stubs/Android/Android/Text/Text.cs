@@ -36,7 +36,6 @@ public class SpannableStringBuilder : Java.Lang.Object, IEditable
 [Flags]
 public enum SpanTypes
 {
-    ExclusiveExclusive = 33,
 }
 
 public class TextChangedEventArgs : EventArgs

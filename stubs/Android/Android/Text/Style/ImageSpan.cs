@@ -3,7 +3,9 @@ using Android.Graphics.Drawables;
 
 namespace Android.Text.Style;
 
-public class ImageSpan(Drawable drawable) : Java.Lang.Object
+public class ImageSpan : Java.Lang.Object
 {
-    public Drawable Drawable { get; } = drawable;
+    public ImageSpan(Drawable drawable)
+    {
+    }
 }

@@ -68,7 +68,7 @@ public class MenuBuilder : Java.Lang.Object, IMenu
             return this;
         }
 
-        /// <summary>Styled text keeps its characters; a leading space under an image is the image's place.</summary>
+        /// <summary>Styled text is kept as its characters, less a leading space that an image covers.</summary>
         public IMenuItem? SetTitle(Java.Lang.ICharSequence? title) => SetTitle(title?.ToString()?.TrimStart());
 
         public IMenuItem? SetVisible(bool visible)
