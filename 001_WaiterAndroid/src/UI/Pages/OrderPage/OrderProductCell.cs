@@ -34,14 +34,14 @@ namespace WaiterAndroid.UI.Pages.OrderPage
             set.Bind(view.FindViewById<TextView>(Resource.Id.item_modifiers)).To(x => x.Modifiers);
             set.Bind(view.FindViewById<TextView>(Resource.Id.item_price)).To(x => x.TimeOrPrice);
 
-            var status = view.FindViewById<TextView>(Resource.Id.item_status);
-            set.Bind(status).To(x => x.Status).WithConversion<OrderItemStatusToTextConverter>();
-            set.Bind(status).For(x => x.BindVisible()).To(x => x.Status).WithConversion<OrderItemStatusToVisibilityValueConverter>();
-
             var course = view.FindViewById<TextView>(Resource.Id.item_course)!;
             set.Bind(course).To(x => x.Course.Name);
             set.Bind(course).For(x => x.BindVisible()).To(x => x.IsCourseVisible);
             course.SetOnClickListener(new OrderItemCoursesPopupMenu(() => (IObservableItem)viewHolder.DataContext!));
+
+            var status = view.FindViewById<TextView>(Resource.Id.item_status);
+            set.Bind(status).To(x => x.Status).WithConversion<OrderItemStatusToTextConverter>();
+            set.Bind(status).For(x => x.BindVisible()).To(x => x.Status).WithConversion<OrderItemStatusToVisibilityValueConverter>();
 
             // The listener reads DataContext at click time, so a recycled row acts on the item it shows now.
             view.FindViewById<ImageButton>(Resource.Id.item_menu_btn)!
