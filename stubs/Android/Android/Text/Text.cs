@@ -26,7 +26,17 @@ public class SpannableStringBuilder : Java.Lang.Object, IEditable
 
     public SpannableStringBuilder(string? text) => _text = text ?? string.Empty;
 
+    /// <summary>Styling is drawing: nothing happens.</summary>
+    public void SetSpan(Java.Lang.Object? what, int start, int end, SpanTypes flags)
+    {
+    }
+
     public override string ToString() => _text;
+}
+
+[Flags]
+public enum SpanTypes
+{
 }
 
 public class TextChangedEventArgs : EventArgs

@@ -6,6 +6,7 @@ using Waiter.Mobile.Core.UI.Pages.OrderPage.Converters;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.OrderItems;
 using Waiter.Shared.Resources;
 using WaiterAndroid.UI.MvxBindings;
+using WaiterAndroid.UI.Pages.OrderPage.TableService;
 using WaiterAndroid.UI.SeedWork;
 using WaiterAndroid.UI.SeedWork.RecyclerView;
 
@@ -39,6 +40,11 @@ namespace WaiterAndroid.UI.Pages.OrderPage
             var markingSign = view.FindViewById<ImageView>(Resource.Id.item_marking_sign);
             set.Bind(markingSign).For(x => x.BindVisible()).To(x => x.MarkingCodeState).WithConversion<MarkingCodeStateIsMarkedConverter>();
             set.Bind(markingSign).For(x => x.BindClick()).To(x => x.MarkingSignClickCommand);
+
+            var course = view.FindViewById<TextView>(Resource.Id.item_course)!;
+            set.Bind(course).To(x => x.Course.Name);
+            set.Bind(course).For(x => x.BindVisible()).To(x => x.IsCourseVisible);
+            course.SetOnClickListener(new OrderItemCoursesPopupMenu(() => (IObservableItem)viewHolder.DataContext!));
 
             var status = view.FindViewById<TextView>(Resource.Id.item_status);
             set.Bind(status).To(x => x.Status).WithConversion<OrderItemStatusToTextConverter>();
