@@ -10,13 +10,19 @@ namespace Waiter.Tests.Android;
 /// </summary>
 internal static class PhoneSession
 {
-    /// <summary>False when the orders screen did not show in time.</summary>
+    /// <summary>False when the orders screen and its tables (its last first request) did not show in time.</summary>
     public static bool Open(PluginServerHost server, string pin)
     {
         Environment.SetEnvironmentVariable("WAITER_DATA_DIR", Directory.CreateTempSubdirectory("waiter-").FullName);
         Environment.SetEnvironmentVariable("WAITER_DEVICE_REGISTRY", server.Address.ToString().TrimEnd('/'));
         PhoneHost.Start(Link(server, pin));
-        return Phone.WaitUntil(() => Phone.Current is MainActivity, TimeSpan.FromSeconds(20));
+        if (!Phone.WaitUntil(() => Phone.Current is MainActivity && Phone.Find("table_name") != null, TimeSpan.FromSeconds(20)))
+            return false;
+
+        // A former session's request to its stopped server alerts on this phone: it is no alert of this session.
+        foreach (var _ in Phone.Dialogs)
+            Phone.Back();
+        return true;
     }
 
     public static string Link(PluginServerHost server, string pin)

@@ -41,10 +41,6 @@ public class TablesRecyclerView : AppRecyclerView
             : _columnsForPhone;
     }
 
-    /// <summary>
-    /// Shown as soon as its tables come: the delayed reveal's continuation ran off the UI thread under the order
-    /// page added on top and raced it.
-    /// </summary>
     protected override AppRecyclerViewAdapter CreateAdapter()
-        => new TablesRecyclerAdapter(() => this.SetVisible());
+        => new TablesRecyclerAdapter(ShowRecyclerView);
 }
