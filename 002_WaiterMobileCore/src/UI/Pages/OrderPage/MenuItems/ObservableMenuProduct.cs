@@ -6,13 +6,11 @@ using Waiter.Shared.Domain.MenuAggregate;
 namespace Waiter.Mobile.Core.UI.Pages.OrderPage.MenuItems;
 
 /// <summary>
-/// A product of the menu, shown with the group it belongs to.
+/// A product of the menu; its group is the one it was found in.
 /// </summary>
 public class ObservableMenuProduct(Product product, ObservableMenuProductGroup group) : ObservableMenuItem
 {
     public Product Product { get; } = product;
-
-    public ObservableMenuProductGroup Group { get; } = group;
 
     public override string Name => Product.Name;
 
