@@ -4,7 +4,6 @@ using Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.ViewModels;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.OrderItems;
 using Waiter.Mobile.Core.UI.Pages.OrdersPage;
 using Waiter.Shared.Domain.OrderAggregate;
-using Waiter.Shared.Network.DTO.OrderCreation;
 
 namespace Waiter.Tests.Core;
 
@@ -36,8 +35,8 @@ public class FastFoodOrderTests
     {
         await using var app = await AppHarness.Start();
         await OrderPageTests.Login(app);
-        await app.Resolve<IMvxNavigationService>().Navigate<NewFastFoodOrderViewModel, OrderDto>(
-            new OrderDto([], [new GuestDto(FastFoodOrder.GuestName, [])], Guid.Parse("41000000-0000-4000-8000-000000000002"), 1));
+        await app.Resolve<IMvxNavigationService>().Navigate<OrdersViewModel>();
+        await (await app.WaitForScreen<OrdersViewModel>()).NewFastFoodOrderCommand.ExecuteAsync();
         var page = Assert.IsType<NewFastFoodOrderViewModel>(app.CurrentScreen);
         page.Menu.HapticFeedback = () => { };
         Assert.IsType<FastFoodOrder>(app.Server.State.Orders.Single(x => x.Id == page.Order.Id));

@@ -1,5 +1,6 @@
 using System.Text.Json.Nodes;
 using MvvmCross.Navigation;
+using Waiter.Mobile.Core.UI.Pages.OrdersPage;
 using Waiter.Mobile.Core.UI.Pages.OutOfStockListPage;
 
 namespace Waiter.Tests.Core;
@@ -26,7 +27,8 @@ public class OutOfStockListTests
         await OrderPageTests.Login(app);
         Stock(app, ("Soup", 0), ("Cake", 3), ("Tea", 1));
 
-        await app.Resolve<IMvxNavigationService>().Navigate<OutOfStockListViewModel>();
+        await app.Resolve<IMvxNavigationService>().Navigate<OrdersViewModel>();
+        await (await app.WaitForScreen<OrdersViewModel>()).OutOfStockListCommand.ExecuteAsync();
         var page = await app.WaitForScreen<OutOfStockListViewModel>();
         Assert.Equal(["Out of stock", "Soup 0", "Running out of stock", "Tea 1", "Cake 3"], Rows(page));
 

@@ -9,12 +9,14 @@ using Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.ViewModels;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.ViewModels;
 using Waiter.Mobile.Core.UI.Pages.OrdersPage.Sorters;
 using Waiter.Mobile.Core.UI.Pages.OrdersSort;
+using Waiter.Mobile.Core.UI.Pages.OutOfStockListPage;
 using Waiter.Mobile.Core.UI.Pages.QuickOrderActions;
 using Waiter.Mobile.Core.UI.Pages.SectionsFilter;
 using Waiter.Mobile.Core.UI.Pages.Tables;
 using Waiter.Mobile.Core.UI.SeedWork.ViewModels;
 using Waiter.Shared.Domain;
 using Waiter.Shared.Domain.OrderAggregate;
+using Waiter.Shared.Network.DTO.OrderCreation;
 
 namespace Waiter.Mobile.Core.UI.Pages.OrdersPage;
 
@@ -63,6 +65,21 @@ public class OrdersViewModel : ViewModel<object?>, IOrdersViewModel
         _sections = x;
         RefreshCommand.Execute();
     }, Sections)));
+
+    /// <summary>
+    /// A new order on no tables, which the server makes a fast-food one.
+    /// </summary>
+    public MvxAsyncCommand NewFastFoodOrderCommand => new(() =>
+    {
+        AppAnalytics.TrackEvent(AppAnalytics.Event.CreateOrder);
+        return NavigationService.Navigate<NewFastFoodOrderViewModel, OrderDto>(new([], [new GuestDto(FastFoodOrder.GuestName, [])], null, 1));
+    });
+
+    public MvxAsyncCommand OutOfStockListCommand => new(() =>
+    {
+        AppAnalytics.TrackEvent(AppAnalytics.Event.OpenOutOfStockList);
+        return NavigationService.Navigate<OutOfStockListViewModel>();
+    });
 
     public MvxAsyncCommand<Order> QuickOrderActionsCommand => new(x =>
         NavigationService.Navigate<QuickOrderActionsViewModel, QuickOrderActionsViewModel.Parameter>(new(x, this)));
