@@ -27,8 +27,8 @@ namespace Waiter.Mobile.Core.UI.Pages
 		}
 
 		/// <summary>
-		/// A blank name keeps the old one; the sheet closes either way, and stays open when the
-		/// server does not take the name.
+		/// A blank name keeps the old one; the sheet closes, unless the server does not take the
+		/// name.
 		/// </summary>
 		public override async Task OnOkClick()
 		{
@@ -39,7 +39,7 @@ namespace Waiter.Mobile.Core.UI.Pages
 				if (value != null)
 				{
 					await DoWithProgress(NavigationParameter.RenameTab(value)).ConfigureAwait(false);
-					AppAnalytics.TrackEvent("order_renamed");
+					AppAnalytics.TrackEvent(AppAnalytics.Event.OrderRenamed);
 				}
 
 				await NavigationService.Close(this).ConfigureAwait(false);

@@ -167,8 +167,13 @@ public class OutOfStockListTemplateSelector : MvvmCross.DroidX.RecyclerView.Item
     }
 
     /// <summary>
-    /// The view types are the layout ids, which is why the decoration compares view types against
-    /// layout resources.
+    /// Layout ids are returned here, which is why the decoration compares view types against layout
+    /// resources.
     /// </summary>
-    public int GetItemLayoutId(int fromViewType) => fromViewType;
+    public int GetItemLayoutId(int fromViewType) => fromViewType switch
+    {
+        0 => Resource.Layout.OutOfStockListTemplate,
+        1 => Resource.Layout.OutOfStockListPositionTemplate,
+        _ => fromViewType
+    };
 }

@@ -76,7 +76,7 @@ public class OrderPaymentViewModel : ViewModel<Order>, ICheckoutViewModel, ITitl
             var payment = new OrderPaymentDto(paymentType.Id, checkout.Total - checkout.Prepayment, GetEReceipt());
             _logger.LogInformation("Pay {Sum} by {PaymentType}.", payment.Sum, paymentType);
             await DoWithProgress(_orderService.PayOrder(checkout.OrderId, payment)).ConfigureAwait(false);
-            AppAnalytics.TrackEvent("order_paid");
+            AppAnalytics.TrackEvent(AppAnalytics.Event.OrderPaid);
             await NavigationService.ChangePresentation(new MvxPopToRootPresentationHint()).ConfigureAwait(false);
         }
         catch (Exception ex)

@@ -102,7 +102,13 @@ public class DiscountsViewModel : ViewModel<Order>, ITitleViewModel
     public IList<ObservableDiscount> ObservableDiscounts
     {
         get => _observableDiscounts ??= new List<ObservableDiscount>();
-        set => SetProperty(ref _observableDiscounts, value);
+        // Also raises a change for "DiscountsSum", so bindings to that name refresh whenever the
+        // list is replaced.
+        set
+        {
+            SetProperty(ref _observableDiscounts, value);
+            RaisePropertyChanged("DiscountsSum");
+        }
     }
     
     public MvxAsyncCommand<ObservableDiscount> DiscountClickCommand =>

@@ -75,11 +75,7 @@ public class OrdersViewModel : ViewModel<object?>, IOrdersViewModel
         return NavigationService.Navigate<NewFastFoodOrderViewModel, OrderDto>(new([], [new GuestDto(FastFoodOrder.GuestName, [])], null, 1));
     });
 
-    public MvxAsyncCommand OutOfStockListCommand => new(() =>
-    {
-        AppAnalytics.TrackEvent(AppAnalytics.Event.OpenOutOfStockList);
-        return NavigationService.Navigate<OutOfStockListViewModel>();
-    });
+    public MvxAsyncCommand OutOfStockListCommand => new(() => NavigationService.Navigate<OutOfStockListViewModel>());
 
     public MvxAsyncCommand<Order> QuickOrderActionsCommand => new(x =>
         NavigationService.Navigate<QuickOrderActionsViewModel, QuickOrderActionsViewModel.Parameter>(new(x, this)));

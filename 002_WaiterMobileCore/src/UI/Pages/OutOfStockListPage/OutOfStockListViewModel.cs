@@ -28,7 +28,7 @@ public class OutOfStockListViewModel(IOutOfStockListViewModelService viewModelSe
 
 	public override Task Initialize()
 	{
-		AppAnalytics.TrackEvent("open_out_of_stock_list");
+		AppAnalytics.TrackEvent(AppAnalytics.Event.OpenOutOfStockList);
 		if (viewModelService.HasCachedOutOfStockList)
 			Items = viewModelService.GetCachedOutOfStockList();
 		return RefreshCommand.ExecuteAsync();

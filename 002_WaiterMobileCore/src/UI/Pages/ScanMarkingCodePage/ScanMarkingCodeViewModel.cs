@@ -34,7 +34,7 @@ public class ScanMarkingCodeViewModel(IOrderRepository orderRepository, ILoginSe
 
     public TryCatchMvxAsyncCommand SkipCommand => new(() =>
     {
-        AppAnalytics.TrackEvent("skip_marked_items");
+        AppAnalytics.TrackEvent(AppAnalytics.Event.SkipMarkedItems);
         return GoOn();
     });
 
@@ -45,7 +45,7 @@ public class ScanMarkingCodeViewModel(IOrderRepository orderRepository, ILoginSe
             .Where(x => x.Product.IsMarked && !x.Deleted)
             .Select(x => new ObservableMarkingOrderItem(this, x))
             .ToList();
-        AppAnalytics.TrackEvent("open_uscanned_mark_items_list");
+        AppAnalytics.TrackEvent(AppAnalytics.Event.OpenUnscannedMarkItemsList);
     }
 
     public void OnMarkingCodeChanged()

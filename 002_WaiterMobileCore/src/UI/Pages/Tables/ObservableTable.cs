@@ -1,7 +1,7 @@
 using MvvmCross.ViewModels;
+using Waiter.Mobile.Core.UI.Pages.OrdersPage;
 using Waiter.Shared.Domain;
 using Waiter.Shared.Domain.OrderAggregate;
-using Waiter.Shared.Enums;
 
 namespace Waiter.Mobile.Core.UI.Pages.Tables;
 
@@ -25,15 +25,15 @@ public class ObservableTable(Table table, Section section, IReadOnlyList<Order> 
     /// </summary>
     public TableState State => Orders.Count == 0 ? TableState.Empty : Orders.Min(GetState);
 
-    private static TableState GetState(Order order)
+    /// <summary>
+    /// The order's state as the orders list has it; an order with nothing in it is unprinted.
+    /// </summary>
+    private static TableState GetState(Order order) => order.GetState() switch
     {
-        if (order.Status == OrderStatusInternal.GuestBillPrinted)
-            return TableState.GuestBill;
-        var products = order.Guests.SelectMany(x => x.Items).OfType<OrderProduct>().Where(x => !x.Deleted).ToList();
-        if (products.Count == 0 || products.Any(x => x.Status < OrderItemStatusInternal.WaitingCooking))
-            return TableState.Unprinted;
-        if (products.Any(x => x.Status == OrderItemStatusInternal.Ready))
-            return TableState.ItemsReady;
-        return products.All(x => x.Status >= OrderItemStatusInternal.Served) ? TableState.ItemsServed : TableState.ItemsPrinted;
-    }
+        OrderState.GuestBill => TableState.GuestBill,
+        OrderState.ItemsReady => TableState.ItemsReady,
+        OrderState.ItemsPrinted => TableState.ItemsPrinted,
+        OrderState.ItemsServed => TableState.ItemsServed,
+        _ => TableState.Unprinted
+    };
 }

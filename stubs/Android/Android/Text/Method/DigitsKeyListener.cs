@@ -1,11 +1,7 @@
-// Stand-in for the Android SDK (no Android here): android.text.method.DigitsKeyListener, the keys of a field that takes only the given characters; the stand-in types text in whole, so it holds them and filters nothing.
+// Stand-in for the Android SDK (no Android here): android.text.method.DigitsKeyListener, the keys of a field that takes only the given characters; the stand-in types text in whole, so it filters nothing.
 namespace Android.Text.Method;
 
 public class DigitsKeyListener : Java.Lang.Object, IKeyListener
 {
-    private DigitsKeyListener(string accepted) => Accepted = accepted;
-
-    public string Accepted { get; }
-
-    public static DigitsKeyListener GetInstance(string accepted) => new(accepted);
+    public static DigitsKeyListener GetInstance(string accepted) => new();
 }
