@@ -122,12 +122,16 @@ public static class OrderRoutes
 
         one.MapPut("/name", (Guid orderId, string value, PluginState state) => Edit(state, orderId, order =>
         {
-            if (order is not Tab tab)
+            if (order is not FastFoodOrder)
             {
                 return Results.Conflict();
             }
 
-            tab.Name = value;
+            // A plain fast-food order becomes a tab of that name.
+            var tab = JsonSerializer.SerializeToNode(order, PluginJson.Options)!.AsObject();
+            tab["$type"] = "tab";
+            tab["name"] = value;
+            state.Orders[state.Orders.FindIndex(x => x.Id == orderId)] = tab.Deserialize<Order>(PluginJson.Options)!;
             return Results.NoContent();
         }));
 

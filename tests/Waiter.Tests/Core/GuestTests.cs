@@ -111,4 +111,20 @@ public class GuestTests
         Assert.Empty(page.ItemsForSection(page.GuestSections[1]));
         Assert.Same(page, app.CurrentScreen);
     }
+
+    [Fact]
+    public async Task After_a_reload_the_guest_headers_show_the_servers_guests()
+    {
+        await using var app = await AppHarness.Start();
+        var page = await OpenSeedOrder(app);
+        var before = page.GuestSections[1].Subtotal;
+
+        // Another device takes the second guest's burger off.
+        lock (app.Server.State.Gate)
+            ServerOrder(app, page.OrderId).Guests[1].Items.RemoveAll(x => x is OrderProduct);
+        await page.TryReloadOrder();
+
+        Assert.NotEqual(before, page.GuestSections[1].Subtotal);
+        Assert.Equal(ServerOrder(app, page.OrderId).Guests[1].GetSubtotal(page.MenuService.Menu), page.GuestSections[1].Subtotal);
+    }
 }

@@ -78,18 +78,20 @@ public class OrderItemsTests
     }
 
     [Fact]
-    public async Task A_combo_from_the_main_tab_is_added_to_the_selected_guest_and_saved()
+    public async Task A_combo_from_the_main_tab_is_added_to_the_selected_guest_and_its_repeat_is_a_line_of_its_own()
     {
         await using var app = await AppHarness.Start();
         var page = await OpenSeedOrder(app);
 
         await TapInMenu(page, Translate.Combos, "Lunch combo");
         await (await app.WaitForScreen<ComboViewModel>()).AddCommand.ExecuteAsync();
-        await page.ExitFromOrderCommand.ExecuteAsync();
+        await page.Items.OfType<ObservableOrderCombo>().Single().Repeat();
+        await page.OrderService.Save();
 
-        var combo = Assert.Single(page.ItemsForSection(page.GuestSections[0]).OfType<ObservableOrderCombo>());
-        Assert.Equal(3, combo.OrderCombo.Skeleton.Count);
-        Assert.Contains(app.Server.State.Orders.Single(x => x.Id == page.Order.Id).Guests[0].Items, x => x.Id == combo.Id);
+        var combos = page.ItemsForSection(page.GuestSections[0]).OfType<ObservableOrderCombo>().ToList();
+        Assert.Equal(3, combos[1].OrderCombo.Skeleton.Count);
+        Assert.Equal(combos.Select(x => x.Id).Order(), app.Server.State.Orders.Single(x => x.Id == page.Order.Id)
+            .Guests[0].Items.OfType<OrderCombo>().Select(x => x.Id).Order());
     }
 
     [Fact]

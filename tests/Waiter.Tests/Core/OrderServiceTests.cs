@@ -43,4 +43,21 @@ public class OrderServiceTests
         Assert.Equal("Anna", saved.Guests[1].Name);
         Assert.Equal(soup.Id, Assert.Single(saved.Guests[0].Items).Id);
     }
+
+    [Fact]
+    public async Task A_queued_guest_is_sent_as_it_was_when_queued_and_its_later_coperto_on_its_own()
+    {
+        await using var app = await AppHarness.Start();
+        var (service, order, soup) = await NewOrder(app);
+        var guest = new Guest(Guid.NewGuid(), "2", []);
+        var coperto = new OrderCoperto(Guid.NewGuid(), soup.Product);
+
+        // The soup keeps the queue busy, so the guest is still queued when its coperto comes.
+        service.AddProduct(order.Id, order.Guests[0], soup);
+        service.AddGuest(order, guest);
+        service.AddOrderCoperto(order.Id, guest, coperto);
+        await service.Save();
+
+        Assert.Equal(coperto.Id, Assert.Single((await service.GetOrder(order.Id)).Guests[1].Items).Id);
+    }
 }

@@ -54,7 +54,8 @@ namespace Waiter.Mobile.Core.Application.OrderRepositoryManager
         public void AddGuest(Order order, Guest guest)
         {
             order.Guests.Add(guest);
-            _saver.Enqueue(new AddOrderGuestChange(order, guest));
+            // The guest as it is now: items added to it later are changes of their own.
+            _saver.Enqueue(new AddOrderGuestChange(order, new Guest(guest.Id, guest.Name, guest.Items.ToList())));
         }
 
         public void DeleteGuest(Order order, Guest guest)

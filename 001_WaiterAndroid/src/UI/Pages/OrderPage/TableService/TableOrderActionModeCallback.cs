@@ -4,6 +4,7 @@ using Android.Widget;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Platforms.Android.Binding;
 using WaiterAndroid.UI.Extensions;
+using WaiterAndroid.UI.Pages.OrderPage.FastFood;
 using Waiter.Mobile.Core.Infrastructure.Logging;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.TableServicePageElements.ActionMode;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.ViewModels;
@@ -12,23 +13,28 @@ using Waiter.Shared.Resources;
 namespace WaiterAndroid.UI.Pages.OrderPage.TableService
 {
     /// <summary>
-    /// Contextual action bar for selected dishes in a table-service order: delete, mix, split and move to a new order.
+    /// Contextual action bar for selected dishes in a table-service order: delete, mix and split.
     /// </summary>
     public class TableOrderActionModeCallback : Java.Lang.Object, ActionMode.ICallback
     {
         private readonly ITableOrderViewModel _viewModel;
-        private readonly ILogger<TableOrderActionModeCallback> _logger;
+        
+        /// <summary>
+        /// Logs under the fast-food callback's category, so entries from both callbacks share one
+        /// logger name.
+        /// </summary>
+        private readonly ILogger<FastFoodOrderActionModeCallback> _logger;
         public TableOrderActionModeCallback(ITableOrderViewModel viewModel)
         {
             _viewModel = viewModel;
-            _logger = LogHost.GetLogger<TableOrderActionModeCallback>();
+            _logger = LogHost.GetLogger<FastFoodOrderActionModeCallback>();
         }
 
         #region Implementation of ActionMode.ICallback
 
         public bool OnActionItemClicked(ActionMode? mode, IMenuItem? item)
         {
-            // Any menu item other than the four below throws, so an item added to the menu
+            // Any menu item other than the three below throws, so an item added to the menu
             // resource needs a case here.
             switch (item.ItemId)
             {
@@ -51,11 +57,6 @@ namespace WaiterAndroid.UI.Pages.OrderPage.TableService
                     actionMode.SplitCommand.Execute();
                     break;
                 }
-                case Resource.Id.move_btn:
-                {
-                    _viewModel.ActionMode.MoveToNewOrderCommand.Execute();
-                    break;
-                }
                 
                 default:
                     throw new ArgumentOutOfRangeException(nameof(item.ItemId));
@@ -72,8 +73,7 @@ namespace WaiterAndroid.UI.Pages.OrderPage.TableService
             menu
                 .SetItemTitle(Resource.Id.delete_btn, Translate.Delete)
                 .SetItemTitle(Resource.Id.mix_btn, "MIX")
-                .SetItemTitle(Resource.Id.split_btn, Translate.Split)
-                .SetItemTitle(Resource.Id.move_btn, Translate.MoveToNewOrder);
+                .SetItemTitle(Resource.Id.split_btn, Translate.Split);
             return true;
         }
 

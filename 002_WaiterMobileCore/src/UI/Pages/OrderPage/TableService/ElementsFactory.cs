@@ -136,7 +136,13 @@ public static class ElementsFactory
 
 	private static ObservableGuestSection GetObservableCourseSection(Guest guest, ITableOrderViewModel viewModel)
 	{
-		return viewModel.GuestSections.FirstOrDefault(x => x.DomainGuest.Id == guest.Id) ?? new(guest, viewModel);
+		var guestSection = viewModel.GuestSections.FirstOrDefault(x => x.DomainGuest.Id == guest.Id);
+		if (guestSection == null)
+		{
+			return new(guest, viewModel);
+		}
+		guestSection.Update(guest);
+		return guestSection;
 	}
 
 	private static IEnumerable<ObservableTableOrderCombo> GetObservableCombos(Guest guest, ITableOrderViewModel viewModel)

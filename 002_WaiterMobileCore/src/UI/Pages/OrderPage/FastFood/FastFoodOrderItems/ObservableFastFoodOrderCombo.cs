@@ -17,7 +17,7 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.FastFoodOrderItems
 
         /// <summary>
         /// Rebuilds every skeleton product under a new Id with status New and cleared cooking,
-        /// print and serve times. Skeleton keys and the combo's own Id stay the same as in the
+        /// print and serve times, in a combo of its own Id. Skeleton keys stay the same as in the
         /// source.
         /// </summary>
         protected override ObservableFastFoodOrderCombo Copy()
@@ -49,7 +49,7 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.FastFoodOrderItems
             }
 
             // Amount, Price, Name and SourceActionId are taken from the source combo unchanged.
-            var newOrderComboCopy = new OrderCombo(OrderCombo.Id)
+            var newOrderComboCopy = new OrderCombo(Guid.NewGuid())
             {
                 Amount = OrderCombo.Amount,
                 Price = OrderCombo.Price,

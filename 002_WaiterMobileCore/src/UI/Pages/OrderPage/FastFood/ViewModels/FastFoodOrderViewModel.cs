@@ -54,15 +54,13 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.ViewModels
             _renameTabCommand ??= new MvxAsyncCommand(() => NavigationService.Navigate<OrderNameViewModel, IFastFoodOrderViewModel>(this));
 
         /// <summary>
-        /// Only a tab has a name of its own; another order keeps its number.
+        /// The server names the tab, making a plain fast-food order a tab of that name; the page then
+        /// shows the order the server holds.
         /// </summary>
         public async Task RenameTab(string name)
         {
-            if (Order is not Tab tab)
-                return;
             await OrderService.RenameTab(Order.Id, name).ConfigureAwait(false);
-            tab.Name = name;
-            await RaisePropertyChanged(nameof(Title)).ConfigureAwait(false);
+            await UpdateOrder().ConfigureAwait(false);
         }
 
         public override IReadOnlyCollection<ICollectionElement> GenerateElements() =>

@@ -38,7 +38,7 @@ public class ObservableTableOrderCombo : ObservableOrderCombo
 		public override Task ScanMarkingCode() => throw new NotSupportedException();
 
 		/// <summary>
-		/// The copy keeps the combo Id and the skeleton keys. Products and modifiers get new Ids,
+		/// The copy is a combo of its own and keeps the skeleton keys. Products and modifiers get new Ids,
 		/// status resets, and kitchen and print times are cleared.
 		/// </summary>
 		protected override ObservableTableOrderCombo Copy()
@@ -68,7 +68,7 @@ public class ObservableTableOrderCombo : ObservableOrderCombo
 								});
 		}
 
-		var copiedOrderCombo = new OrderCombo(OrderCombo.Id)
+		var copiedOrderCombo = new OrderCombo(Guid.NewGuid())
 		{
 				Amount = OrderCombo.Amount,
 				Price = OrderCombo.Price,
