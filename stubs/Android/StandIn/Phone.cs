@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Text;
 using Android.App;
 using Android.Content;
+using Android.Text;
 using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.View.Menu;
@@ -170,6 +171,16 @@ public static class Phone
         if (view is not EditText editText || !view.IsShown || !view.Enabled)
         {
             throw new InvalidOperationException($"{Describe(view)} is no text field on screen.");
+        }
+
+        // A number field's keyboard has digits only (and the point where it takes decimals): letters type nothing.
+        if ((editText.InputType & (InputTypes)0xF) == InputTypes.ClassNumber)
+        {
+            text = string.Concat(text.Where(c => char.IsAsciiDigit(c) || (c == '.' && editText.InputType.HasFlag(InputTypes.NumberFlagDecimal))));
+            if (text.Length == 0)
+            {
+                return;
+            }
         }
 
         editText.RequestFocus();

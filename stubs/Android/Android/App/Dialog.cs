@@ -36,7 +36,7 @@ public class Dialog : Java.Lang.Object, IDialogInterface
 
     public void SetOnDismissListener(IDialogInterfaceOnDismissListener? listener) => _dismissListener = listener;
 
-    public void SetContentView(View view)
+    public virtual void SetContentView(View view)
     {
         _content.RemoveAllViews();
         _content.AddView(view);

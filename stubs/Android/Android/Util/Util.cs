@@ -24,9 +24,11 @@ public enum ComplexUnitType
     Sp = 2,
 }
 
-/// <summary>The stand-in phone's screen is of density 1: a dp is a pixel.</summary>
+/// <summary>The stand-in phone's screen is of density 1: a dp is a pixel; it is 2400 pixels high.</summary>
 public sealed class DisplayMetrics : Java.Lang.Object
 {
+    public int HeightPixels { get; set; } = 2400;
+
     public float Density { get; set; } = 1f;
 
     public float ScaledDensity { get; set; } = 1f;

@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Xml.Linq;
 using Android.Content;
 using Android.StandIn;
+using Android.Text;
 using Android.Widget;
 
 namespace Android.Views;
@@ -113,6 +114,10 @@ public class LayoutInflater : Java.Lang.Object
         {
             textView.Text = AppResources.Text(attrs.GetAttributeValue(AndroidNamespace, "text")) ?? string.Empty;
             textView.Hint = AppResources.Text(attrs.GetAttributeValue(AndroidNamespace, "hint"));
+            if (attrs.GetAttributeValue(AndroidNamespace, "inputType") == "number")
+            {
+                textView.InputType = InputTypes.ClassNumber;
+            }
         }
 
         if (view is CompoundButton button && attrs.GetAttributeValue(AndroidNamespace, "checked") is { } isChecked)

@@ -13,8 +13,8 @@ using Waiter.Shared.Resources;
 namespace Waiter.Mobile.Core.UI.Pages.RemoveItems;
 
 /// <summary>
-/// Asks why printed items are removed; a tap on a reason removes them on the server, closes the
-/// page and runs the caller's Confirmed.
+/// Asks why printed items are removed; a tap on a reason removes them on the server, runs the
+/// caller's Confirmed and closes the page.
 /// </summary>
 public class RemovalReasonsViewModel(ILoginSession loginSession, IRestaurantRepository restaurantRepository, IOrderService orderService)
     : ViewModel<RemovalReasonsViewModel.Parameter>
@@ -67,8 +67,8 @@ public class RemovalReasonsViewModel(ILoginSession loginSession, IRestaurantRepo
             var removal = new RemovePrintedItemsDto(amounts, reason.Id, NavigationParameter.WriteoffType, NavigationParameter.EmployeeId);
             await DoWithProgress(orderService.RemovePrintedItems(NavigationParameter.OrderId, removal)).ConfigureAwait(false);
             AppAnalytics.TrackEvent("items_deleted", "printed", true);
-            await NavigationService.Close(this).ConfigureAwait(false);
             await NavigationParameter.Confirmed().ConfigureAwait(false);
+            await NavigationService.Close(this).ConfigureAwait(false);
         }
         catch (Exception e)
         {
