@@ -23,7 +23,7 @@ public class OrdersScreenTests
         await OrderPageTests.Login(app);
         await app.Resolve<IMvxNavigationService>().Navigate<OrdersViewModel>();
         var orders = await app.WaitForScreen<OrdersViewModel>();
-        for (var i = 0; i < 200 && orders.Orders.Count == 0; i++)
+        for (var i = 0; i < 200 && (orders.Orders.Count == 0 || !orders.RefreshCommand.CanExecute(null)); i++)
             await Task.Delay(25);
         return orders;
     }
