@@ -39,6 +39,8 @@ public class NotificationTests : IDisposable
         Assert.Contains(posted, x => x.Title == "Out-of-stock list" && x.Lines.SequenceEqual(["Soup", "Pie", "Cake", "+ 2"]));
         Assert.Contains(posted, x => (x.Title, x.Text) == ("Table 3", "Order 15 is partially paid, $200.00 left to pay"));
         Assert.Contains(posted, x => x.Text == "Order 16 was paid");
+        // This phone posts no group summaries, so each notification alerts itself.
+        Assert.All(posted, x => Assert.False(x.Silent));
     }
 
     [Fact]
@@ -59,7 +61,8 @@ public class NotificationTests : IDisposable
             await Task.Delay(100);
         }
 
-        Assert.Contains(Shown(), x => (x.Title, x.Text) == ("Table 1", "Tomato soup"));
+        var drawables = typeof(WaiterAndroid.Resource.Drawable).GetFields().Select(x => (int)x.GetValue(null)!);
+        Assert.Contains(Shown(), x => (x.Title, x.Text) == ("Table 1", "Tomato soup") && drawables.Contains(x.SmallIcon));
         Assert.True(Phone.WaitUntil(() => Phone.Find("ready") is { } status && Phone.IdName(status.Id) == "item_status"));
     }
 }

@@ -6,8 +6,8 @@ using WaiterAndroid.UI.SeedWork;
 namespace WaiterAndroid.UI.Pages;
 
 /// <summary>
-/// SingleTask reuses a running instance for a new link, and OnCreate does not run again then, so
-/// that link never reaches Prepare here.
+/// SingleTask reuses a running instance for a new link: OnCreate does not run again then, so
+/// OnNewIntent hands that link to Prepare.
 /// </summary>
 [Activity(
     Exported = true,
@@ -36,5 +36,11 @@ public class FastConnectActivity: AppActivity<FastConnectViewModel>
         // The whole link, scheme and host included, is handed to the view model as a string.
         var fastConnectLink =  Intent.Data.ToString();
 		ViewModel?.Prepare(fastConnectLink);
+    }
+
+    protected override void OnNewIntent(Android.Content.Intent? intent)
+    {
+        base.OnNewIntent(intent);
+        ViewModel?.Prepare(intent!.Data!.ToString());
     }
 }

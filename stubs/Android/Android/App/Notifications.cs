@@ -74,6 +74,11 @@ public class Notification : Java.Lang.Object
     public bool AutoCancel { get; internal init; }
 
     public PendingIntent? ContentIntent { get; internal init; }
+
+    public int SmallIcon { get; internal init; }
+
+    /// <summary>Posted without sound or vibration.</summary>
+    public bool Silent { get; internal init; }
 }
 
 public class NotificationChannel : Java.Lang.Object

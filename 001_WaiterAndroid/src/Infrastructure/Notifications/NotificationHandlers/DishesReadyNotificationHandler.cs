@@ -36,7 +36,7 @@ public class DishesReadyNotificationHandler : PushNotificationHandler
     
     protected override int NotificationId => _notificationDto.TableId.GetHashCode();
     
-    protected override int SmallIcon => 2131231091;
+    protected override int SmallIcon => Resource.Drawable.ic_waiter_call;
 
     public override void Handle(NotificationManager notificationManager)
     {

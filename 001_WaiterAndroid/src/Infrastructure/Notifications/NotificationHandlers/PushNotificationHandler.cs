@@ -43,7 +43,7 @@ public abstract class PushNotificationHandler : IPushNotificationHandler
     
     /// <summary>
     /// Notification grouping with a summary needs API 24 or later; older devices only get the
-    /// individual notifications.
+    /// individual notifications, and each of them alerts.
     /// </summary>
     private static bool NotificationsGroupingAvailable => OperatingSystem.IsAndroidVersionAtLeast(24);
 
@@ -111,7 +111,7 @@ public abstract class PushNotificationHandler : IPushNotificationHandler
             .SetSmallIcon(SmallIcon)
             .SetContentTitle(contentTitle)
             .SetContentText(contentText)
-            .SetGroupAlertBehavior(NotificationCompat.GroupAlertSummary)
+            .SetGroupAlertBehavior(NotificationsGroupingAvailable ? NotificationCompat.GroupAlertSummary : NotificationCompat.GroupAlertAll)
             .SetPriority(NotificationCompat.PriorityMax)
             .SetVisibility((int)NotificationVisibility.Public)
             .SetGroup(NotificationTypeTag)

@@ -23,7 +23,7 @@ public class WaiterCallNotificationHandler : PushNotificationHandler
     /// </summary>
     protected override int NotificationId => _message.Table;
     
-    protected override int SmallIcon => Resource.Drawable.ic_dollar_icon;
+    protected override int SmallIcon => Resource.Drawable.ic_waiter_call;
     
     protected override string ContentTitle => string.Format(Translate.TableIsCallingYou, _message.Table);
 }

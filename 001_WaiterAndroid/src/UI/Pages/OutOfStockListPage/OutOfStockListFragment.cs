@@ -98,6 +98,8 @@ public class OutOfStockListItemDecoration : DividerItemDecoration
             var child = parent.GetChildAt(i);
             if (child == null) continue;
             var adapterPosition = parent.GetChildAdapterPosition(child);
+            // A child being removed has no adapter position (negative) and gets no divider.
+            if (adapterPosition < 0) continue;
             var itemType = parent.GetAdapter().GetItemViewType(adapterPosition);
 
             // The last attached child has no following item to compare with, so no divider is

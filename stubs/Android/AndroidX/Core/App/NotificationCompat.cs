@@ -6,6 +6,7 @@ namespace AndroidX.Core.App;
 
 public class NotificationCompat : Java.Lang.Object
 {
+    public const int GroupAlertAll = 0;
     public const int GroupAlertSummary = 1;
     public const int PriorityMax = 2;
 
@@ -18,6 +19,8 @@ public class NotificationCompat : Java.Lang.Object
         private bool _groupSummary;
         private bool _autoCancel;
         private PendingIntent? _contentIntent;
+        private int _smallIcon;
+        private int _groupAlertBehavior;
         private Style? _style;
 
         public Builder(Context context, string channelId) => _channelId = channelId;
@@ -36,12 +39,12 @@ public class NotificationCompat : Java.Lang.Object
 
         public Builder SetStyle(Style? style) => Set(() => _style = style);
 
-        /// <summary>Icons, visibility, alerting, priority and defaults are how the phone shows it: kept by no one.</summary>
-        public Builder SetSmallIcon(int icon) => this;
+        public Builder SetSmallIcon(int icon) => Set(() => _smallIcon = icon);
 
+        public Builder SetGroupAlertBehavior(int groupAlertBehavior) => Set(() => _groupAlertBehavior = groupAlertBehavior);
+
+        /// <summary>Visibility, priority and defaults are how the phone shows it: kept by no one.</summary>
         public Builder SetVisibility(int visibility) => this;
-
-        public Builder SetGroupAlertBehavior(int groupAlertBehavior) => this;
 
         public Builder SetPriority(int priority) => this;
 
@@ -57,6 +60,9 @@ public class NotificationCompat : Java.Lang.Object
             IsGroupSummary = _groupSummary,
             AutoCancel = _autoCancel,
             ContentIntent = _contentIntent,
+            SmallIcon = _smallIcon,
+            // A group's child that leaves alerting to the summary loses its sound and vibration.
+            Silent = _group != null && !_groupSummary && _groupAlertBehavior == GroupAlertSummary,
         };
 
         private Builder Set(Action set)
