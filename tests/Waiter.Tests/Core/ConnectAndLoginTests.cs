@@ -35,6 +35,13 @@ public class ConnectAndLoginTests
     {
         await using var app = await AppHarness.Start();
 
+        // A link without a port shows the error and stays on the page.
+        await app.Resolve<IMvxNavigationService>().Navigate<FastConnectViewModel, string>($"waiter://fast-connect?host={app.Server.Address.Host}&pin=1234");
+        for (var i = 0; i < 200 && app.Alerts.Count == 0; i++)
+            await Task.Delay(25);
+        Assert.Single(app.Alerts);
+        Assert.IsType<FastConnectViewModel>(app.CurrentScreen);
+
         await app.Resolve<IMvxNavigationService>().Navigate<FastConnectViewModel, string>(
             $"waiter://fast-connect?host={app.Server.Address.Host}&port={app.Server.Address.Port}&pin=1234");
         var orders = await WaitForOrders(app);

@@ -103,6 +103,17 @@ public class OrderPageTests
 
         page.Search.Query = string.Empty;
         Assert.Same(menu, page.Menu.Level);
+
+        // A query emptied, or a search stopped, before its results come shows none afterwards.
+        page.Search.Query = "SOUP";
+        page.Search.Query = string.Empty;
+        await Task.Delay(500);
+        Assert.Same(menu, page.Menu.Level);
+        page.Search.SetHideKeyboardAction(() => { });
+        page.Search.Query = "SOUP";
+        page.Search.Stop();
+        await Task.Delay(500);
+        Assert.False(page.Search.IsActive);
     }
 
     [Fact]

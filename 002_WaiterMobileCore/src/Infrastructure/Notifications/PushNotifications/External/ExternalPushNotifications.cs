@@ -35,6 +35,9 @@ namespace Waiter.Mobile.Core.Infrastructure.Notifications.PushNotifications.Exte
         {
             try
             {
+                // A new source is made for each registration, before the token is awaited, so
+                // RemoveDevice can cancel a registration still in flight.
+                _cts = new CancellationTokenSource();
                 var fcmToken = await GetFcmToken().ConfigureAwait(false);
                 if (string.IsNullOrWhiteSpace(fcmToken))
                 {
@@ -42,9 +45,6 @@ namespace Waiter.Mobile.Core.Infrastructure.Notifications.PushNotifications.Exte
                     return;
                 }
 
-                // A new source is made for each registration so RemoveDevice can cancel a
-                // registration still in flight.
-                _cts = new CancellationTokenSource();
                 _logger.LogInformation("FCM token '{Token}'", fcmToken);
                 var endpoint = new PutDeviceEndpoint(user, departmentId, fcmToken, FcmPlatform) { CancellationToken = _cts.Token };
                 await _httpContext.RunEndpoint(endpoint).ConfigureAwait(false);

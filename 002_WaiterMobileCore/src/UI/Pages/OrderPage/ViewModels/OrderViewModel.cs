@@ -479,8 +479,9 @@ public abstract class OrderViewModel<T> : ViewModel<T>, IOrderViewModel
         }
         catch (Exception e)
         {
-            // Failures are only logged. The user stays on the page without an alert.
+            // The user stays on the page and is shown the failure.
             Logger.LogError(e, nameof(StartPrintedItemsRemoval));
+            await HideProgressShowAlert(e).ConfigureAwait(false);
         }
     }
 

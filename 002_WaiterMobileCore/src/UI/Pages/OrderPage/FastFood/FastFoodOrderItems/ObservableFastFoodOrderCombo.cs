@@ -26,10 +26,6 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.FastFoodOrderItems
 
             foreach (var orderProductKeyValuePair in OrderCombo.Skeleton)
             {
-                // Runs on the source entry before the copy is built, so the copied Course is
-                // whatever this call left on it.
-                ViewModel.SetCourseForNewProduct(orderProductKeyValuePair.Value);
-
                 newOrderCombo.Add(orderProductKeyValuePair.Key,
                     new OrderProduct(Guid.NewGuid(), orderProductKeyValuePair.Value.Product)
                     {
@@ -46,6 +42,9 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.FastFoodOrderItems
                         PrintTime = default,
                         ServeTime = default
                     });
+
+                // Runs on the copy, so the source combo's products keep their Course.
+                ViewModel.SetCourseForNewProduct(newOrderCombo[orderProductKeyValuePair.Key]);
             }
 
             // Amount, Price, Name and SourceActionId are taken from the source combo unchanged.

@@ -38,10 +38,10 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.FastFoodSections
             _viewModel.OrderService.AddProduct(Order.Id, Order.Guests[0], item.OrderProduct);
 
             // ContinueWith has no options, so properties are raised once the open-price step ends,
-            // whether it succeeds or faults.
+            // whether it succeeds or faults; the returned task ends after both and keeps a fault.
             return item
                 .AdjustOpenPrice()
-                .ContinueWith(_ => RaiseAllPropertiesChanged());
+                .ContinueWith(x => Task.WhenAll(x, RaiseAllPropertiesChanged())).Unwrap();
         }
 
         #region public override Task AddItem(ObservableOrderCoperto item)

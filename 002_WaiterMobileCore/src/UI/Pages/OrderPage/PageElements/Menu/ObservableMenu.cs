@@ -247,10 +247,10 @@ public class ObservableMenu : MvxNotifyPropertyChanged, IObservableMenu
         try
         {
             _logger.LogInformation("Searching the item by barcode '{Barcode}'.", barcode);
-            // ConfigureAwait(false) means the rest may run off the UI thread, including the alert
-            // and the order changes that follow.
-            var product = await _viewModel.DoWithProgress(_menuService.GetItemByBarcode(barcode, _viewModel.TableSection)).ConfigureAwait(false);
-            await AddProductToOrderIfFound(barcode, product).ConfigureAwait(false);
+            // The rest runs back on the UI thread, including the alert and the order changes that
+            // follow.
+            var product = await _viewModel.DoWithProgress(_menuService.GetItemByBarcode(barcode, _viewModel.TableSection));
+            await AddProductToOrderIfFound(barcode, product);
         }
         catch (Exception e)
         {

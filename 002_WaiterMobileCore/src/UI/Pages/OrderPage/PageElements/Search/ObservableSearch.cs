@@ -89,7 +89,8 @@ public class ObservableSearch : MvxNotifyPropertyChanged, ISearchController
 		public void ClearQuery()
 		{
 				// Writes the field directly, so QueryChanged does not run and the menu level is
-				// left to the caller.
+				// left to the caller. A search still waiting for its timer is dropped.
+				_timer?.Dispose();
 				_query = string.Empty;
 				RaisePropertyChanged(nameof(Query));
 		}
@@ -126,11 +127,11 @@ public class ObservableSearch : MvxNotifyPropertyChanged, ISearchController
 
 		public void HandleEmptyInput(string query)
 		{
-				// Only an exactly empty query leaves the results; a whitespace-only query keeps
-				// the current level.
+				// A search still waiting for its timer is dropped. Only an exactly empty query
+				// leaves the results; a whitespace-only query keeps the current level.
+				_timer?.Dispose();
 				if (query == string.Empty && IsActive)
 				{
-						_timer?.Dispose();
 						viewModel.Menu.GoToPreviousLevel();
 				}
 		}

@@ -66,8 +66,8 @@ public class ObservableCourseSection : ObservableSection, IVisibleObservableSect
         item.SetCourse(Course);
 
         // The section is refreshed only after the open price has been adjusted, whether that task
-        // succeeds or fails.
-        return item.AdjustOpenPrice().ContinueWith(_ => RaiseAllPropertiesChanged());
+        // succeeds or fails; a failure is passed on.
+        return item.AdjustOpenPrice().ContinueWith(x => Task.WhenAll(x, RaiseAllPropertiesChanged())).Unwrap();
     }
 
     public override Task AddItem(ObservableOrderCoperto item)

@@ -206,8 +206,8 @@ public class ObservableGuestSection : ObservableSection, IVisibleObservableSecti
 				viewModel.AddItemToSection(this, item);
 				viewModel.OrderService.AddProduct(Order.Id, DomainGuest, item.OrderProduct);
 
-				// ContinueWith raises the properties even if AdjustOpenPrice fails.
-				return item.AdjustOpenPrice().ContinueWith(_ => RaiseAllPropertiesChanged());
+				// ContinueWith raises the properties even if AdjustOpenPrice fails, and passes the failure on.
+				return item.AdjustOpenPrice().ContinueWith(x => Task.WhenAll(x, RaiseAllPropertiesChanged())).Unwrap();
 		}
 
 		public override Task AddItem(ObservableOrderCoperto item)

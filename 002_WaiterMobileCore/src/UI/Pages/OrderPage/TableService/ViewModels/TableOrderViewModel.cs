@@ -242,9 +242,9 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.ViewModels
             }
             Logger.LogInformation("Switch grouping to {Grouping}", Grouping);
             // Elements are rebuilt on a worker thread, and the Grouping change is raised once that
-            // finishes, whether or not the rebuild succeeded.
+            // finishes, whether or not the rebuild succeeded; a failure is passed on.
             return Task.Run(InitializeElements)
-                .ContinueWith(x => RaisePropertyChanged("Grouping"));
+                .ContinueWith(x => Task.WhenAll(x, RaisePropertyChanged("Grouping"))).Unwrap();
         }
 
         private bool CanAddGuest() => !GuestBillPrinted && IsOrderInitialized;        
