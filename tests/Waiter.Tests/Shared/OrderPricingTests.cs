@@ -42,6 +42,10 @@ public class OrderPricingTests
 
         // (100 + 20 + 10 - 10) * 2 + 10
         Assert.Equal(250, line.GetSubtotal(menu));
+
+        // Modifiers no longer in the menu are charged at their own prices, in the same way.
+        line.Modifiers = [Modifier(Cheese, 1), new OrderModifier(Guid.NewGuid(), Box, 1, true)];
+        Assert.Equal(250, line.GetSubtotal(new Menu()));
     }
 
     [Fact]
@@ -68,6 +72,15 @@ public class OrderPricingTests
         line.Modifiers = [Modifier(herbs, 2, group), Modifier(sauce, 1, group)];
 
         Assert.Equal(130, line.GetSubtotal(menu));
+
+        // An absolute-amount sauce the free units cover costs nothing; the herbs are charged per unit.
+        var absoluteMenu = new Menu
+        {
+            GroupModifiers = { [Dish.Id] = [new ModifierGroupChild(group, [new ModifierChild(herbs), new ModifierChild(sauce) { IsAbsoluteAmount = true }]) { FreeAmount = 2 }] }
+        };
+        var two = Line(Dish, 2);
+        two.Modifiers = [Modifier(herbs, 2, group), Modifier(sauce, 1, group)];
+        Assert.Equal(260, two.GetSubtotal(absoluteMenu));
     }
 
     [Fact]

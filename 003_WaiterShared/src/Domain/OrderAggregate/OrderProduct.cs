@@ -137,25 +137,26 @@ namespace Waiter.Shared.Domain.OrderAggregate
         private decimal GetCalculatedModifiersCost(Menu menu, decimal resultSum)
         {
             // GetExtendedOrderModifiers throws when a modifier is no longer in the menu. The
-            // fallback then adds the stored modifier costs once, without multiplying by Amount.
+            // fallback then charges the stored modifiers at their price, with no free amounts.
             try
             {
                 var extendedModifiers = GetExtendedOrderModifiers(menu);
                 resultSum += GetCalculatedSimpleModifiersCost(extendedModifiers);
                 resultSum += GetCalculatedGroupModifiersCost(menu, extendedModifiers);
-                // Absolute-amount modifiers are charged once per line, not per unit. Example: base
-                // 100, modifiers add 30 of which 10 is absolute, Amount 2 gives (130 - 10) * 2 +
-                // 10 = 250.
+                // Absolute-amount modifiers are charged once per line, not per unit, at what the
+                // sums above charged for them. Example: base 100, modifiers add 30 of which 10 is
+                // absolute, Amount 2 gives (130 - 10) * 2 + 10 = 250.
                 var modifiersWithAbsolutePrice = extendedModifiers
-                    .Where(x => x.ModifierChild.IsAbsoluteAmount)
-                    .Sum(x => x.Cost);
+                    .Where(x => x.IsSingle && x.ModifierChild.IsAbsoluteAmount)
+                    .Sum(x => x.Cost) + GetCalculatedGroupModifiersCost(menu, extendedModifiers, absoluteOnly: true);
                 var productWithPrice = (resultSum - modifiersWithAbsolutePrice) * Amount;
 
                 return productWithPrice + modifiersWithAbsolutePrice;
             }
             catch
             {
-                return resultSum + Modifiers.Sum(x => x.Cost);
+                var modifiersWithAbsolutePrice = Modifiers.Where(x => x.IsAbsoluteAmount).Sum(x => x.Amount * x.Price);
+                return (resultSum + Modifiers.Sum(x => x.Amount * x.Price) - modifiersWithAbsolutePrice) * Amount + modifiersWithAbsolutePrice;
             }
         }
 
@@ -176,7 +177,8 @@ namespace Waiter.Shared.Domain.OrderAggregate
         /// </summary>
         /// <param name="menu">Меню</param>
         /// <param name="extendedModifiers">Заказанные модификаторы</param>
-        private decimal GetCalculatedGroupModifiersCost(Menu menu, IReadOnlyList<OrderModifierExtended> extendedModifiers)
+        /// <param name="absoluteOnly">Free units are spent as always, but only absolute-amount modifiers are summed</param>
+        private decimal GetCalculatedGroupModifiersCost(Menu menu, IReadOnlyList<OrderModifierExtended> extendedModifiers, bool absoluteOnly = false)
         {
             var resultSum = 0m;
             // The free amount belongs to the whole group, so modifiers are grouped by group id
@@ -198,7 +200,7 @@ namespace Waiter.Shared.Domain.OrderAggregate
                 {
                     var modifierAmount = modifier.Amount - freeAmount;
 
-                    if (modifierAmount > 0)
+                    if (modifierAmount > 0 && (!absoluteOnly || modifier.ModifierChild.IsAbsoluteAmount))
                     {
                         // A size of the modifier's product with the same id as this line's size
                         // overrides the modifier price, but only when that size price is positive.
