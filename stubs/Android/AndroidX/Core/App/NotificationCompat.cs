@@ -41,10 +41,10 @@ public class NotificationCompat : Java.Lang.Object
 
         public Builder SetSmallIcon(int icon) => Set(() => _smallIcon = icon);
 
-        public Builder SetGroupAlertBehavior(int groupAlertBehavior) => Set(() => _groupAlertBehavior = groupAlertBehavior);
-
         /// <summary>Visibility, priority and defaults are how the phone shows it: kept by no one.</summary>
         public Builder SetVisibility(int visibility) => this;
+
+        public Builder SetGroupAlertBehavior(int groupAlertBehavior) => Set(() => _groupAlertBehavior = groupAlertBehavior);
 
         public Builder SetPriority(int priority) => this;
 
