@@ -28,10 +28,10 @@ namespace Waiter.Mobile.Core.Application.Services
         /// <summary>
         /// Uses the discount's own value. The overload below passes an explicit sum instead.
         /// </summary>
-        public Task AddDiscsount(Order order, Guid discountId) =>
+        public Task AddDiscount(Order order, Guid discountId) =>
              _orderService.AddDiscount(order, discountId);
         
-        public Task AddDiscsount(Order order, Guid discountId, decimal sum) =>
+        public Task AddDiscount(Order order, Guid discountId, decimal sum) =>
           _orderService.AddDiscount(order, discountId, sum);
 
         /// <summary>

@@ -10,9 +10,9 @@ namespace Waiter.Mobile.Core.Application.Services
     {
         Task<IReadOnlyList<Discount>> GetDiscounts();
 
-        Task AddDiscsount(Order order, Guid discountId);
+        Task AddDiscount(Order order, Guid discountId);
 
-        Task AddDiscsount(Order order, Guid discountId, decimal sum);
+        Task AddDiscount(Order order, Guid discountId, decimal sum);
 
         Task RemoveDiscount(Order order, Guid discountId);
     }

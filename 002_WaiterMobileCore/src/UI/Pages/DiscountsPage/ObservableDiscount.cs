@@ -93,14 +93,14 @@ public class ObservableDiscount : MvxNotifyPropertyChanged
                 discount,
                 Callback: sum =>
                 {
-                    var task = discountsService.AddDiscsount(order, discount.Id, sum);
+                    var task = discountsService.AddDiscount(order, discount.Id, sum);
                     _changingDiscountCallback(task);
                 })); 
     }
 
     private async Task AddDiscount(Order order, Discount discount, IDiscountsService discountsService)
     {
-        await discountsService.AddDiscsount(order, discount.Id)
+        await discountsService.AddDiscount(order, discount.Id)
             .ConfigureAwait(false);
         // The add has already finished, so a completed task is passed just to trigger the refresh;
         // a failed add throws before the refresh and goes to the caller's handler.
