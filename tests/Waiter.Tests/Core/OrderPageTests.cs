@@ -54,19 +54,19 @@ public class OrderPageTests
 
         await orders.OpenOrderCommand.ExecuteAsync(orders.Orders.Single(x => x.Number == 101));
 
-        var page = Assert.IsType<InstaceTableOrderViewModel>(app.CurrentScreen);
+        var page = Assert.IsType<InstanceTableOrderViewModel>(app.CurrentScreen);
         Assert.Equal(["1", "2"], page.GuestSections.Select(x => x.Name));
         Assert.Equal(["Tomato soup", "Coperto"], page.ItemsForSection(page.GuestSections[0]).Select(x => x.Name));
         Assert.Same(page.GuestSections[0], page.SelectedSection);
     }
 
-    internal static async Task<InstaceTableOrderViewModel> OpenSeedOrder(AppHarness app)
+    internal static async Task<InstanceTableOrderViewModel> OpenSeedOrder(AppHarness app)
     {
         await Login(app);
         // The phone's copy of the order, as the orders list gets it from the server.
         var order = await app.Resolve<IOrderService>().GetOrder(app.Server.State.Orders.Single(x => x.Number == 101).Id);
-        await app.Resolve<IMvxNavigationService>().Navigate<InstaceTableOrderViewModel, Order>(order);
-        var page = Assert.IsType<InstaceTableOrderViewModel>(app.CurrentScreen);
+        await app.Resolve<IMvxNavigationService>().Navigate<InstanceTableOrderViewModel, Order>(order);
+        var page = Assert.IsType<InstanceTableOrderViewModel>(app.CurrentScreen);
         page.Menu.HapticFeedback = () => { };
         return page;
     }

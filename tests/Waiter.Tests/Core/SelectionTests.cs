@@ -18,7 +18,7 @@ public class SelectionTests
 {
     static readonly Guid Bob = Guid.Parse("10000000-0000-4000-8000-000000000002");
 
-    static async Task<InstaceTableOrderViewModel> OpenWithActionBar(AppHarness app)
+    static async Task<InstanceTableOrderViewModel> OpenWithActionBar(AppHarness app)
     {
         var page = await OpenSeedOrder(app);
         page.ActionMode.TurnOn = () => page.ActionMode.IsOn = true;
@@ -26,9 +26,9 @@ public class SelectionTests
         return page;
     }
 
-    static IObservableItem Item(InstaceTableOrderViewModel page, string name) => page.Items.Single(x => x.Name == name);
+    static IObservableItem Item(InstanceTableOrderViewModel page, string name) => page.Items.Single(x => x.Name == name);
 
-    static Order ServerOrder(AppHarness app, InstaceTableOrderViewModel page) => app.Server.State.Orders.Single(x => x.Id == page.OrderId);
+    static Order ServerOrder(AppHarness app, InstanceTableOrderViewModel page) => app.Server.State.Orders.Single(x => x.Id == page.OrderId);
 
     internal static async Task Until(Func<bool> done)
     {
@@ -94,7 +94,7 @@ public class SelectionTests
         Assert.DoesNotContain(ServerOrder(app, page).Guests[1].Items, x => x.Id == burger.Id);
     }
 
-    static async Task<RemoveItemsAmountViewModel> WriteOffSoup(AppHarness app, InstaceTableOrderViewModel page)
+    static async Task<RemoveItemsAmountViewModel> WriteOffSoup(AppHarness app, InstanceTableOrderViewModel page)
     {
         await page.ElementLongClickCommand.ExecuteAsync(Item(page, "Tomato soup"));
         await page.ActionMode.RemoveCommand.ExecuteAsync();

@@ -77,7 +77,7 @@ public class TablesTests
 
         app.AlertAnswer = Alert.Choice.Negative;
         await tables.TableClickCommand.ExecuteAsync(tables.Tables.Single(x => x.Name == "2"));
-        var order = await WaitForOrder(await app.WaitForScreen<InstaceTableOrderViewModel>());
+        var order = await WaitForOrder(await app.WaitForScreen<InstanceTableOrderViewModel>());
 
         Assert.Equal("2", Assert.Single(order.Tables!).Alias);
         Assert.Equal("Dine in", order.OrderType.Name);

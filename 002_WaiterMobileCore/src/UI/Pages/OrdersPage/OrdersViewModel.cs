@@ -109,7 +109,7 @@ public class OrdersViewModel : ViewModel<object?>, IOrdersViewModel
         AppAnalytics.TrackEvent(AppAnalytics.Event.OpenOrder);
         return order is FastFoodOrder
             ? NavigationService.Navigate<InstanceFastFoodOrderViewModel, Order>(order)
-            : NavigationService.Navigate<InstaceTableOrderViewModel, Order>(order);
+            : NavigationService.Navigate<InstanceTableOrderViewModel, Order>(order);
     }
 
     private async Task Refresh()

@@ -58,6 +58,6 @@ public class BookedTableOrderCreator(
         var orderType = orderTypes.First(x => x.IsActive && x.IsDefaultForServiceType);
         var order = await pluginHttpContext.RunEndpoint(new ActivateReserveV2ApiEndpoint(booking.Id, orderType)).ConfigureAwait(false);
         AppAnalytics.TrackEvent(AppAnalytics.Event.StartReserve);
-        await navigationService.Navigate<InstaceTableOrderViewModel, Order>(order).ConfigureAwait(false);
+        await navigationService.Navigate<InstanceTableOrderViewModel, Order>(order).ConfigureAwait(false);
     }
 }

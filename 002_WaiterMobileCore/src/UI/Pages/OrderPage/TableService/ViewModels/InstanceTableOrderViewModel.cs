@@ -13,9 +13,9 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.ViewModels
     /// Table order screen for an order that already exists as a domain Order, so no creation step
     /// is needed.
     /// </summary>
-    public class InstaceTableOrderViewModel : TableOrderViewModel<Order>
+    public class InstanceTableOrderViewModel : TableOrderViewModel<Order>
     {
-        public InstaceTableOrderViewModel(
+        public InstanceTableOrderViewModel(
             ICourseHandler courseHandler, 
             ILoginSession loginSession,
             IMenuService menuService,
@@ -29,6 +29,6 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.TableService.ViewModels
             Task.FromResult(order);
 
         protected override ILogger GetLogger() =>
-            LogHost.GetLogger<InstaceTableOrderViewModel>();
+            LogHost.GetLogger<InstanceTableOrderViewModel>();
     }
 }
