@@ -54,10 +54,10 @@ public class InOrderCopertoViewModel :
 
     // At most one element is marked selected, the first whose id matches; with no or unknown id
     // nothing is marked.
-    ObservableAvailableCoperto inOrderCopertoGuid = Elements.FirstOrDefault(x => x.Coperto.Id == NavigationParameter.SelectedCopertoItemGuid);
-    if (inOrderCopertoGuid != null)
+    ObservableAvailableCoperto inOrderCoperto = Elements.FirstOrDefault(x => x.Coperto.Id == NavigationParameter.SelectedCopertoItemGuid);
+    if (inOrderCoperto != null)
     {
-      inOrderCopertoGuid.IsSelected = true;
+      inOrderCoperto.IsSelected = true;
     }
     return Task.CompletedTask;
   }

@@ -20,9 +20,9 @@ namespace Waiter.Mobile.Core.UI.Pages.ModifiersPage
         /// </summary>
         void PopulateWithSizes(List<MvxNotifyPropertyChanged> target, Action selectedSizeChanged);
 
-        void PopulateGroupModifiers(List<MvxNotifyPropertyChanged> target, Action selectedSizeChanged);
+        void PopulateGroupModifiers(List<MvxNotifyPropertyChanged> target, Action modifierChanged);
 
-        void PopulateSingleModifiers(List<MvxNotifyPropertyChanged> target, Action selectedSizeChanged);
+        void PopulateSingleModifiers(List<MvxNotifyPropertyChanged> target, Action modifierChanged);
 
         void SaveAddedModifiers(ModifiersViewModel viewModel);
 

@@ -73,10 +73,10 @@ public class NewCopertoOrderViewModel : InputBottomSheetViewModel<NewCopertoOrde
         var defaultCoperto = _loginSession.Coperto.DefaultCoperto.FirstOrDefault(x => x.SectionId == NavigationParameter.TableSectionId);
         if (defaultCoperto != null)
         {
-            var proroduct = FindCoperto(defaultCoperto.ProductId);
-            if (proroduct != null)
+            var product = FindCoperto(defaultCoperto.ProductId);
+            if (product != null)
             {
-                var observableCoperto = new ObservableCopertoItem(proroduct, GetAllAnotherCopertoAmount) { Default = true };
+                var observableCoperto = new ObservableCopertoItem(product, GetAllAnotherCopertoAmount) { Default = true };
                 this.AvailableCopertoItems.Add(observableCoperto);
             }
             else

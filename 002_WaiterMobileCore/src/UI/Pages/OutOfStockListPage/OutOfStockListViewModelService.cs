@@ -52,9 +52,9 @@ public class OutOfStockListViewModelService : IOutOfStockListViewModelService
 			_productsInStop.Insert(0, newProductInStop);
 		}
 
-		foreach (var obsolteteProductsInStop in obsoleteProductsInStop)
+		foreach (var obsoleteProductInStop in obsoleteProductsInStop)
 		{
-			_productsInStop.Remove(obsolteteProductsInStop);
+			_productsInStop.Remove(obsoleteProductInStop);
 		}
 		return true;
 	}
@@ -96,9 +96,9 @@ public class OutOfStockListViewModelService : IOutOfStockListViewModelService
 
 		yield return new OutOfStockListSection(sectionTitle);
 
-		foreach (var countValueOutDish in GenerateOutOfStockListDishes(outOfStockListProducts))
+		foreach (var dish in GenerateOutOfStockListDishes(outOfStockListProducts))
 		{
-			yield return countValueOutDish;
+			yield return dish;
 		}
 	}
 

@@ -19,11 +19,11 @@ namespace Waiter.Mobile.Core.UI.Pages.QuickOrderActions
     /// </summary>
     public class ObservableChangeWaiterAction : ObservableQuickOrderAction
     {
-        public ObservableChangeWaiterAction(IOrderService orderService, Order Order, IOrdersViewModel ordersViewModel)
+        public ObservableChangeWaiterAction(IOrderService orderService, Order order, IOrdersViewModel ordersViewModel)
             : base(QuickOrderActionType.ChangeWaiter)
         {
             _orderService = orderService;
-            _order = Order;
+            _order = order;
             _ordersViewModel = ordersViewModel;
             // Navigation reuses the orders view model's service, so the chooser opens from the
             // orders page's stack.

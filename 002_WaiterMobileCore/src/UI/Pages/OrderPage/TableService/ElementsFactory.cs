@@ -123,7 +123,7 @@ public static class ElementsFactory
 
 		foreach (var guest in viewModel.Order.Guests)
 		{
-			observableItems.Add(GetObservableCourseSection(guest, viewModel));
+			observableItems.Add(GetObservableGuestSection(guest, viewModel));
 			observableItems.AddRange(GetObservableCombos(guest, viewModel));
 			observableItems.AddRange(GetObservableProducts(guest, viewModel));
 			// In guest grouping each guest's cover charges follow that guest's items rather than
@@ -134,7 +134,7 @@ public static class ElementsFactory
 		return observableItems;
 	}
 
-	private static ObservableGuestSection GetObservableCourseSection(Guest guest, ITableOrderViewModel viewModel)
+	private static ObservableGuestSection GetObservableGuestSection(Guest guest, ITableOrderViewModel viewModel)
 	{
 		var guestSection = viewModel.GuestSections.FirstOrDefault(x => x.DomainGuest.Id == guest.Id);
 		if (guestSection == null)

@@ -339,11 +339,11 @@ public abstract class OrderViewModel<T> : ViewModel<T>, IOrderViewModel
     {
         Logger.LogInformation("Reloading order {Id}", orderId);
         var gettingOrder = GetOrder(orderId);
-        var gettingLoyalty = LoadOrderExtensions(orderId);
+        var gettingOrderExtensions = LoadOrderExtensions(orderId);
         // The order and its extensions are fetched at the same time. If either call fails, nothing
         // is applied.
-        await Task.WhenAll(gettingOrder, gettingLoyalty).ConfigureAwait(false);
-        InitializeOrderProperties(gettingOrder.Result, gettingLoyalty.Result);
+        await Task.WhenAll(gettingOrder, gettingOrderExtensions).ConfigureAwait(false);
+        InitializeOrderProperties(gettingOrder.Result, gettingOrderExtensions.Result);
         Logger.LogInformation("Order {Id} reloaded.", orderId);
     }
 
@@ -719,11 +719,11 @@ public abstract class OrderViewModel<T> : ViewModel<T>, IOrderViewModel
         return OrderService.CreateOrder(order);
     }
 
-    public async Task<IReadOnlyList<ComboCategory>> LoadOrderExtensions(Guid order)
+    public async Task<IReadOnlyList<ComboCategory>> LoadOrderExtensions(Guid orderId)
     {
-        var gettingMenu = UpdateOutOfStockList();
-        var gettingComboCategories = GetComboCategories(order);
-        await Task.WhenAll(gettingMenu, gettingComboCategories).ConfigureAwait(false);
+        var updatingOutOfStockList = UpdateOutOfStockList();
+        var gettingComboCategories = GetComboCategories(orderId);
+        await Task.WhenAll(updatingOutOfStockList, gettingComboCategories).ConfigureAwait(false);
         return gettingComboCategories.Result;
     }
 

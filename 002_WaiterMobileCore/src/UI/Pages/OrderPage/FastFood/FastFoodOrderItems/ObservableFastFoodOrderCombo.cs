@@ -22,11 +22,11 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.FastFoodOrderItems
         /// </summary>
         protected override ObservableFastFoodOrderCombo Copy()
         {
-            var newOrderCombo = new Dictionary<Guid, OrderProduct>();
+            var newSkeleton = new Dictionary<Guid, OrderProduct>();
 
             foreach (var orderProductKeyValuePair in OrderCombo.Skeleton)
             {
-                newOrderCombo.Add(orderProductKeyValuePair.Key,
+                newSkeleton.Add(orderProductKeyValuePair.Key,
                     new OrderProduct(Guid.NewGuid(), orderProductKeyValuePair.Value.Product)
                     {
                         Amount = orderProductKeyValuePair.Value.Amount,
@@ -44,7 +44,7 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.FastFoodOrderItems
                     });
 
                 // Runs on the copy, so the source combo's products keep their Course.
-                ViewModel.SetCourseForNewProduct(newOrderCombo[orderProductKeyValuePair.Key]);
+                ViewModel.SetCourseForNewProduct(newSkeleton[orderProductKeyValuePair.Key]);
             }
 
             // Amount, Price, Name and SourceActionId are taken from the source combo unchanged.
@@ -54,7 +54,7 @@ namespace Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.FastFoodOrderItems
                 Price = OrderCombo.Price,
                 Name = OrderCombo.Name,
                 SourceActionId = OrderCombo.SourceActionId,
-                Skeleton = newOrderCombo
+                Skeleton = newSkeleton
             };
 
             return new ObservableFastFoodOrderCombo(_viewModel, newOrderComboCopy);

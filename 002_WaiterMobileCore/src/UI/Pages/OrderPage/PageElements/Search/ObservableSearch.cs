@@ -45,7 +45,7 @@ public class ObservableSearch : MvxNotifyPropertyChanged, ISearchController
 
 		public MvxCommand ClearQueryAndReturnToMenuCommand => _clearQueryAndReturnToMenuCommand ??= new MvxCommand(ClearQueryAndReturnToMenu);
 
-		public MvxAsyncCommand ScanBarcodeCommand => _addItemByBarcodeCommand ??= new MvxAsyncCommand(ScanBarcode);
+		public MvxAsyncCommand ScanBarcodeCommand => _scanBarcodeCommand ??= new MvxAsyncCommand(ScanBarcode);
 
 		private string _query;
 
@@ -98,7 +98,7 @@ public class ObservableSearch : MvxNotifyPropertyChanged, ISearchController
 		private Timer? _timer;
 		private Action _showKeyboard;
 		private Action _hideKeyboard;
-		private MvxAsyncCommand _addItemByBarcodeCommand;
+		private MvxAsyncCommand _scanBarcodeCommand;
 
 		public ObservableSearch SetShowKeyboardAction(Action showKeyboard)
 		{

@@ -53,9 +53,9 @@ public class TableOrderActionMode : ObservableActionMode, ITableOrderActionMode
 
             // Counts the item rows right after the guest header, so the item goes to the end of
             // that guest's block.
-            var maxCoursesNumberForGuest =
+            var guestItemsCount =
                 _viewModel.Elements.Skip(guestIndex += 1).TakeWhile(x => x is IObservableItem).Count();
-            var newElementIndex = guestIndex + maxCoursesNumberForGuest;
+            var newElementIndex = guestIndex + guestItemsCount;
             // When moving down, removing the item first shifts the target back one slot. Example:
             // header at 2 with 3 items gives 6; an item at 1 ends at 5.
             _viewModel.Elements.Move(elementIndex, newElementIndex > elementIndex ? newElementIndex - 1 : newElementIndex);
