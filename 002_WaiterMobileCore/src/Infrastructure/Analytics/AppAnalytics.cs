@@ -96,11 +96,7 @@ public static class AppAnalytics
         public const string ItemAddedByTop3Search = "item_added_by_top_3_search";
         public const string ItemAddedByBetweenTop4And6Search = "item_added_by_between_top_4_and_6_search";
         public const string ItemAddedByBetweenTop7And9Search = "item_added_by_between_top_7_and_9_search";
-        /// <summary>
-        /// The member name repeats "By", but the value it sends is
-        /// item_added_by_top_10_and_lower_search.
-        /// </summary>
-        public const string ItemAddedByByTop10AndLowerSearch = "item_added_by_top_10_and_lower_search";
+        public const string ItemAddedByTop10AndLowerSearch = "item_added_by_top_10_and_lower_search";
         public const string ItemCourseSet = "item_course_set";
         public const string ItemCommented = "item_commented";
         public const string ItemPrinted = "item_printed";
@@ -139,16 +135,13 @@ public static class AppAnalytics
         public const string ShowServedItems = "show_served_items";
         public const string HideServedItems = "hide_served_items";
         public const string ItemSplitted = "item_splitted";
-        public const string ItemMixxed = "item_mixxed";
+        public const string ItemMixed = "item_mixxed";
         public const string ItemAmountIncreased = "item_amount_increased";
         public const string ItemAmountDecreased = "item_amount_decreased";
         public const string ItemModifiersAdded = "item_modifiers_added";
         public const string OpenModifiers = "open_modifiers";
         public const string ItemsDeleted = "items_deleted";
-        /// <summary>
-        /// The member name differs from the value it sends, items_moved_to_guest.
-        /// </summary>
-        public const string ItemsMoveToGuest = "items_moved_to_guest";
+        public const string ItemsMovedToGuest = "items_moved_to_guest";
         public const string ItemsMovedToNewOrder = "items_moved_to_a_new_order";
         public const string MyOrdersShowed = "my_orders_showed";
         public const string AllOrdersShowed = "all_orders_showed";
