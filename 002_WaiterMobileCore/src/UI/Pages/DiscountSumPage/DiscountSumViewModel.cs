@@ -19,7 +19,7 @@ public class DiscountSumViewModel : InputBottomSheetViewModel<DiscountSumViewMod
 
     public override Task OnOkClick()
     {
-        if (int.TryParse(Input, out var value) && value > 0) return NavigationService.CloseWithResult(this, (decimal) value);
+        if (int.TryParse(Input, out var value) && value > 0) return NavigationService.CloseWithResult(this, value);
 
         IsInputErrorVisible = true;
         return Task.CompletedTask;

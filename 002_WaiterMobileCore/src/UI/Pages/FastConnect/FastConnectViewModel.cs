@@ -70,8 +70,7 @@ public class FastConnectViewModel : ViewModel<string>
 
     private async Task EnsureFcmTokenIsAvailable()
     {
-        var notifications = (ExternalPushNotifications) _externalPushNotifications;
         // Waits up to 10 s; without a token the login goes on and the device is not registered.
-        for (var i = 0; i < 100 && string.IsNullOrWhiteSpace(await notifications.GetFcmToken().ConfigureAwait(false)); i++) await Task.Delay(100).ConfigureAwait(false);
+        for (var i = 0; i < 100 && string.IsNullOrWhiteSpace(await _externalPushNotifications.GetFcmToken().ConfigureAwait(false)); i++) await Task.Delay(100).ConfigureAwait(false);
     }
 }

@@ -184,7 +184,7 @@ public class ModifiersHandler : IModifiersHandler
     public bool SizeChanged(ModifiersViewModel viewModel)
     {
         // Two nulls compare equal, so "no size before, none now" is not a change.
-        return (OrderItem.Size?.Id ?? default(Guid?)) != viewModel.SizesGroup?.SelectedSize?.Id;
+        return OrderItem.Size?.Id != viewModel.SizesGroup?.SelectedSize?.Id;
     }
 
     public bool PrimaryModifiersChanged(ModifiersViewModel viewModel)

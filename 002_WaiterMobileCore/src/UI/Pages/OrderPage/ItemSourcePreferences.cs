@@ -11,7 +11,7 @@ public class ItemSourcePreferences
 	public NewItemSource GetDefaultNewItemSource()
 	{
 		// Falls back to 0 when nothing has been saved yet.
-		return (NewItemSource)(byte)Preferences.Default.Get(_key, 0);
+		return (NewItemSource)Preferences.Default.Get(_key, 0);
 	}
 
 	public void SaveFutureNewItemSource(NewItemSource source)
@@ -21,7 +21,7 @@ public class ItemSourcePreferences
 		if (!_futureItemSource.HasValue)
 		{
 			_futureItemSource = source;
-			Preferences.Default.Set(_key, (int)(byte)source);
+			Preferences.Default.Set(_key, (int)source);
 		}
 	}
 }

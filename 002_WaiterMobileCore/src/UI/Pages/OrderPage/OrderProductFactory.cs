@@ -7,10 +7,9 @@ public static class OrderProductFactory
 {
 	public static OrderProduct CreateWithDefaultModifiers(Guid id, Product primaryProduct, Menu menu)
 	{
-		var item = new OrderProduct(id, primaryProduct) {
+		return new OrderProduct(id, primaryProduct) {
 			Modifiers = GetModifiers(primaryProduct, menu)
 		};
-		return item;
 	}
 
 	private static List<OrderModifier> GetModifiers(Product product, Menu menu)

@@ -64,7 +64,7 @@ public class TableOrderActionMode : ObservableActionMode, ITableOrderActionMode
         AppAnalytics.TrackEvent("items_moved_to_guest", "items_selected", itemsToMove.Count);
         // The local sections and Elements are updated first, and the order service is told only
         // afterwards.
-        _viewModel.OrderService.MoveItemsToGuest(_viewModel.Order, guestToMoveItemsTo.Id, new List<Guid>(itemsToMove.Select(x => x.Id).ToList()));
+        _viewModel.OrderService.MoveItemsToGuest(_viewModel.Order, guestToMoveItemsTo.Id, itemsToMove.Select(x => x.Id).ToList());
         TurnOff();
     }
 
