@@ -12,12 +12,12 @@ namespace Waiter.Mobile.Core.UI
         public static readonly TimeSpan BeforeProgressDelay = TimeSpan.FromMilliseconds(350);
         public static readonly TimeSpan ShowProgressAtLeastFor = TimeSpan.FromMilliseconds(400);
 
-#pragma warning restore MA0051
+#pragma warning disable MA0051
         public static Task<T> DoWithProgress<T>(Func<Task<T>> task, Action showProgress, Action hideProgress)
 #pragma warning restore MA0051
             => DoWithProgress(task.Invoke(), showProgress, hideProgress);
 
-#pragma warning restore MA0051
+#pragma warning disable MA0051
         public static async Task<T> DoWithProgress<T>(Task<T> task, Action showProgress, Action hideProgress)
 #pragma warning restore MA0051
         {
