@@ -153,7 +153,7 @@ public record OrderCombo(Guid Id) : OrderItem(Id)
 
     public decimal Price { get; set; }
 
-    public override decimal GetSubtotal(Domain.MenuAggregate.Menu c)
+    public override decimal GetSubtotal(Domain.MenuAggregate.Menu menu)
     {
         // One deleted product in the skeleton makes the whole bundle count zero. Otherwise the
         // combo's own Price is used, not the menu: 250 × 2 gives 500.
