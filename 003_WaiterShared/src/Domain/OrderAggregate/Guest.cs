@@ -14,7 +14,7 @@ namespace Waiter.Shared.Domain.OrderAggregate
             Name = name;
             // The caller's list is stored as is, so later changes to it show up in Items. Null
             // here makes every accessor throw.
-            _Items = items;
+            _items = items;
         }
 
         [Obsolete("Use Items")]
@@ -46,8 +46,8 @@ namespace Waiter.Shared.Domain.OrderAggregate
             }
         }
 
-        List<OrderItem> _Items;
-        public List<OrderItem> Items => _Items;
+        List<OrderItem> _items;
+        public List<OrderItem> Items => _items;
 
         /// <summary>
         /// Sums each item's own subtotal for the menu. A guest with no items gives 0.
