@@ -1,6 +1,6 @@
 // Part of the Android stand-in's build step (stand-in for Xamarin's resource designer build): makes the app's
 // `Resource` class of const ints (Resource.Id.x, Resource.Layout.y, ...) from the Resources/ files that the app
-// passes as AdditionalFiles, numbered like aapt does (0x7fTTNNNN), keeping the ids fixed in values/public.xml.
+// passes as AdditionalFiles, numbered like aapt does (0x7fTTNNNN), keeping any ids that a values/public.xml fixes.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

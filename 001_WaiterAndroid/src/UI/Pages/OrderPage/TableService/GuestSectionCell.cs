@@ -16,7 +16,7 @@ namespace WaiterAndroid.UI.Pages.OrderPage.TableService
     /// </summary>
     public class GuestSectionCell : AsyncCell
     {
-        public GuestSectionCell(Context context) : base(context, 2131165992)
+        public GuestSectionCell(Context context) : base(context, Resource.Dimension.guest_section_padding)
         {
         }
         
