@@ -2,7 +2,10 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Microsoft.Extensions.Logging;
+using MvvmCross.Platforms.Android.Presenters.Attributes;
 using WaiterAndroid.UI.Extensions;
+using Waiter.Mobile.Core.Infrastructure.Logging;
+using Waiter.Mobile.Core.UI.Pages.Main;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.ViewModels;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.ViewModels;
 
@@ -55,6 +58,25 @@ namespace WaiterAndroid.UI.Pages.OrderPage.FastFood
             
             _logger.LogInformation("Selected items {Count}", selectedOrderItemsCount);
             _actionMode.SetTitle(selectedOrderItemsCount.ToString());
+        }
+    }
+
+    /// <summary>
+    /// Each fragment passes a logger created for its own type.
+    /// </summary>
+    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.fragmentContainer, AddFragment = true, AddToBackStack = true)]
+    public class InstanceFastFoodOrderFragment : FastFoodOrderFragment<InstanceFastFoodOrderViewModel>
+    {
+        public InstanceFastFoodOrderFragment() : base(LogHost.GetLogger<InstanceFastFoodOrderFragment>())
+        {
+        }
+    }
+
+    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.fragmentContainer, AddFragment = true, AddToBackStack = true)]
+    public class NewFastFoodOrderFragment : FastFoodOrderFragment<NewFastFoodOrderViewModel>
+    {
+        public NewFastFoodOrderFragment() : base(LogHost.GetLogger<NewFastFoodOrderFragment>())
+        {
         }
     }
 }

@@ -1,9 +1,6 @@
 using Android.Views;
 using WaiterAndroid.UI.Extensions;
 using AndroidX.AppCompat.Widget;
-using MvvmCross.Platforms.Android.Presenters.Attributes;
-using Waiter.Mobile.Core.Infrastructure.Logging;
-using Waiter.Mobile.Core.UI.Pages.Main;
 using Waiter.Mobile.Core.UI.Pages.OrderPage.FastFood.ViewModels;
 
 namespace WaiterAndroid.UI.Pages.OrderPage.FastFood
@@ -42,25 +39,6 @@ namespace WaiterAndroid.UI.Pages.OrderPage.FastFood
         {
             // Rename is shown only when the session configuration has tab mode on.
             toolbar.SetItemVisibility(Resource.Id.action_rename_tab, _viewModel.LoginSession.Configuration.IsTabMode);
-        }
-    }
-
-    /// <summary>
-    /// Each fragment passes a logger created for its own type.
-    /// </summary>
-    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.fragmentContainer, AddFragment = true, AddToBackStack = true)]
-    public class InstanceFastFoodOrderFragment : FastFoodOrderFragment<InstanceFastFoodOrderViewModel>
-    {
-        public InstanceFastFoodOrderFragment() : base(LogHost.GetLogger<InstanceFastFoodOrderFragment>())
-        {
-        }
-    }
-
-    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.fragmentContainer, AddFragment = true, AddToBackStack = true)]
-    public class NewFastFoodOrderFragment : FastFoodOrderFragment<NewFastFoodOrderViewModel>
-    {
-        public NewFastFoodOrderFragment() : base(LogHost.GetLogger<NewFastFoodOrderFragment>())
-        {
         }
     }
 }
