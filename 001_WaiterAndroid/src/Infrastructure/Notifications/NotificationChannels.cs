@@ -31,7 +31,7 @@ namespace WaiterAndroid.Infrastructure.Notifications
             }
 
             // create common notifications chanell
-            var inAppChannel = new NotificationChannel(
+            var externalChannel = new NotificationChannel(
                 WaiterNotificationChannels.External,
                 Translate.notification_channel_external,
                 NotificationImportance.High)
@@ -39,9 +39,9 @@ namespace WaiterAndroid.Infrastructure.Notifications
                 LockscreenVisibility = NotificationVisibility.Public,
             };
 
-            inAppChannel.EnableVibration(true);
+            externalChannel.EnableVibration(true);
 
-            notificationManager?.CreateNotificationChannel(inAppChannel);
+            notificationManager?.CreateNotificationChannel(externalChannel);
         }
 
         private static void CreateInAppChannel(NotificationManager? notificationManager)

@@ -13,7 +13,7 @@ namespace WaiterAndroid.UI.MvxBindings
 
         protected override void SetValueImpl(LottieAnimationView lottieAnimationView, int rawAnimation)
         {
-            if (IsValidResouceId(rawAnimation))
+            if (IsValidResourceId(rawAnimation))
             {
                 lottieAnimationView.SetAnimation(rawAnimation);
                 // Playback restarts each time a valid id is bound.
@@ -21,7 +21,7 @@ namespace WaiterAndroid.UI.MvxBindings
             }
         }
         
-        private static bool IsValidResouceId(int resourceId)
+        private static bool IsValidResourceId(int resourceId)
         {
             return resourceId > 0;
         }
