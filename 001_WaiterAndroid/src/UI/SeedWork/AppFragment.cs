@@ -1,4 +1,3 @@
-using Activity = Android.App.Activity;
 using System.ComponentModel;
 using Android.OS;
 using Android.Views;
@@ -50,7 +49,7 @@ public abstract class AppFragment<T> : MvxFragment<T>, IFragmentNavigation where
     /// Throws instead of returning null when the view is not created yet or the id is missing.
     /// </summary>
     public TView FindViewById<TView>(int id) where TView : View => View?.FindViewById<TView>(id) ?? throw new Exception($"No view of type '{typeof(TView).FullName}' exists for id '{id}'.");
-    public void HideSoftInputWithLosingFocus() => ((Activity)Activity)?.CurrentFocus?.HideSoftInputAndClearFocus();
+    public void HideSoftInputWithLosingFocus() => Activity?.CurrentFocus?.HideSoftInputAndClearFocus();
     protected void HideSoftInput() => View?.HideSoftInput();
 
     public override void OnStop()
@@ -75,7 +74,7 @@ public abstract class AppFragment<T> : MvxFragment<T>, IFragmentNavigation where
     {
         if (OperatingSystem.IsAndroidVersionAtLeast(28))
         {
-            ((Activity)Activity)?.CurrentFocus?.ShowSoftInput();
+            Activity?.CurrentFocus?.ShowSoftInput();
         }
     }
 }

@@ -17,8 +17,7 @@ namespace WaiterAndroid.UI.Pages.NewCopertoOrderPage
         /// </summary>
         public CopertoRecyclerView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
-            var llm = new LinearLayoutManager(Context);
-            SetLayoutManager(llm);
+            SetLayoutManager(new LinearLayoutManager(Context));
             // The spacing comes from a dimension resource in pixels, which the decoration halves
             // for each side of a row.
             AddItemDecoration(new CopertoItemMarginDecoration

@@ -37,7 +37,7 @@ namespace WaiterAndroid.UI.Pages.NewCopertoOrderPage
         {
             if (e.Child != null)
             {
-                ((TextView)e.Child.FindViewById<EditText>(Resource.Id.coperto_item_editText)).TransformationMethod = new HideReturnsTransformationMethod();
+                e.Child.FindViewById<EditText>(Resource.Id.coperto_item_editText).TransformationMethod = new HideReturnsTransformationMethod();
             }
         }
     }

@@ -34,8 +34,7 @@ public abstract class OutOfStockListNotificationHandler : PushNotificationHandle
             return notification;
         }
         
-        var notificationSingle = base.CreateNotification(contentTitle, dishes[0]);
-        return notificationSingle;
+        return base.CreateNotification(contentTitle, dishes[0]);
     }
 
     private static NotificationCompat.Style GetNotificationStyle(IReadOnlyList<string> dishes)
