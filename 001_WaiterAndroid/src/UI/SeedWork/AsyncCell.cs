@@ -19,10 +19,10 @@ public abstract class AsyncCell : FrameLayout
     public abstract void BindViews(View view, AsyncRecyclerViewHolder viewHolder);
 
     /// <summary>
-    /// -1 and -2 are the Android values for MATCH_PARENT and WRAP_CONTENT, so the cell fills the
-    /// width and wraps its content height, kept at least the given minimum height while empty.
+    /// The cell fills the width and wraps its content height, kept at least the given minimum height
+    /// while empty.
     /// </summary>
-    public AsyncCell(Context context, int minHeightResourceId) : this(context, -1, -2) =>
+    public AsyncCell(Context context, int minHeightResourceId) : this(context, ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent) =>
         SetMinimumHeight(context.GetDimensionPixelSize(minHeightResourceId));
 
     public AsyncCell(Context context, int width, int height) : base(context)

@@ -131,7 +131,7 @@ public class OutOfStockListRecyclerView : AppRecyclerView
         : base(context, attrs)
     {
         SetLayoutManager(new LinearLayoutManager(Context));
-        AddItemDecoration(new OutOfStockListItemDecoration(Context, 1));
+        AddItemDecoration(new OutOfStockListItemDecoration(Context, LinearLayoutManager.Vertical));
     }
 
     protected override AppRecyclerViewAdapter CreateAdapter()
